@@ -1,0 +1,27 @@
+using QUAMELIN.MyParcelLive.Android.Helper;
+using QUAMELIN.MyParcelLive.Core.Resources;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
+using MvvmCross.Platforms.Android.Views.Fragments;
+
+namespace QUAMELIN.MyParcelLive.Android.Views.Fragments
+{
+    /// <summary>
+    /// Help page with two links. The ids txtHypercustomerSupport and txtHyperSupports must match
+    /// the layout exactly, including case.
+    /// </summary>
+    public class FAQ7View : MvxFragment
+    {
+        public override global::Android.Views.View OnCreateView(global::Android.Views.LayoutInflater inflater, global::Android.Views.ViewGroup container, global::Android.OS.Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+#pragma warning disable CS0612 // Type or member is obsolete
+            var view = this.BindingInflate(Resource.Layout.FAQ7View, null);
+#pragma warning restore CS0612 // Type or member is obsolete
+
+            view.CreateClickableLinks(Resource.Id.txtHypercustomerSupport, Resources.GetString(Resource.String.FAQ_ParcelTurnedBack_CustomerSupport));
+            view.CreateClickableLinks(Resource.Id.txtHyperSupports, Resources.GetString(Resource.String.FAQ_ParcelTurnedBack_Support));
+            view.SetFAQActionBarText(Resources.GetString(Resource.String.Menu_BackToFAQ));
+            return view;
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using Android.Content;
+using Android.OS;
+using Android.Text;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Plugin.Messenger;
+using QUAMELIN.MyParcelLive.Android.Views.Messenger;
+using QUAMELIN.MyParcelLive.Core.Resources;
+using QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab;
+using QUAMELIN.MyParcelLive.Android.CustomControls.Windows;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
+using MvvmCross.Platforms.Android.Views.Fragments;
+
+namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews
+{
+    /// <summary>
+    /// Page for editing the first name; it is untyped, so the binding set names its view model.
+    /// </summary>
+    public class EditFirstNameView : MvxFragment
+    {
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+
+            var view = this.BindingInflate(Resource.Layout.fr_editfirstname, null);
+
+            var headerLayout = SetActionBar(view);
+
+            var backButton = headerLayout.FindViewById<RelativeLayout>(Resource.Id.fr_profile_backbutton);
+
+            // The back button returns to the profile page.
+            var set = this.CreateBindingSet<EditFirstNameView, EditFirstNameViewModel>();
+            set.Bind(backButton).For("Click").To(vm => vm.NavigateBackToProfileCommand);
+            set.Apply();
+
+            // Hide tab bar
+            MainView.SetTabHostToInvisible();
+
+            return view;
+        }
+
+        private LinearLayout SetActionBar(View view)
+        {
+            var headerLayout = view.FindViewById<LinearLayout>(Resource.Id.fr_custom_action_bar_layout);
+            var headerTextTextView = headerLayout.FindViewById<TextView>(Resource.Id.fr_custom_action_bar_title);
+            // The header text is parsed as HTML, so markup in the string resource is rendered.
+            headerTextTextView.TextFormatted = Html.FromHtml(Resources.GetString(Resource.String.FirstName));
+
+            return headerLayout;
+        }
+
+
+    }
+}

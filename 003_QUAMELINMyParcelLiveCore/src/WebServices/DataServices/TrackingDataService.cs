@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using QUAMELIN.MyParcelLive.Core.Application.Models;
+using QUAMELIN.MyParcelLive.Core.WebServices.Interfaces;
+
+namespace QUAMELIN.MyParcelLive.Core.WebServices.DataServices
+{
+    public class TrackingDataService : ITrackingDataService
+    {
+        /// <summary>
+        /// The tracking number is placed in the path as given.
+        /// </summary>
+        public Task<TrackingData> GetTrackingDataForAsync(string trackingNumber, Guid authToken)
+        {
+            var resource = $"v1.8/ParcelTracking/GetTrackingData/{trackingNumber}";
+            var apiSecret = AppCredentials.GetAPISecret("1.8", "ParcelTracking", "GetTrackingData");
+            return HttpClientWrapper.GetAsync<TrackingData>(resource, apiSecret, authToken.ToString());
+        }
+
+
+        /// <summary>
+        /// The body is read as a bare JSON boolean.
+        /// </summary>
+        public Task<bool> IsMapAvailableForAsync(string trackingNumber, Guid authToken)
+        {
+            var resource = $"v1.8/IsMapAvailable/DisplayMap/{trackingNumber}";
+            var apiSecret = AppCredentials.GetAPISecret("1.8", "IsMapAvailable", "DisplayMap");
+            return HttpClientWrapper.GetAsync<bool>(resource, apiSecret, authToken.ToString());
+        }
+
+        /// <summary>
+        /// Route and action names differ per endpoint and must match the repository keys.
+        /// </summary>
+        public Task<RouteDetails> GetRouteDetailsForAsync(string trackingNumber, Guid authToken)
+        {
+            var resource = $"v1.8/GetTrackData/DisplayTracks/{trackingNumber}";
+            var apiSecret = AppCredentials.GetAPISecret("1.8", "GetTrackData", "DisplayTracks");
+            return HttpClientWrapper.GetAsync<RouteDetails>(resource, apiSecret, authToken.ToString());
+        }
+
+        /// <summary>
+        /// Email is added only when it is not blank. All values go into the query as given.
+        /// </summary>
+        public Task<List<AutoMatchItem>> GetAutoMatchingItemsAsync(string postcode, string phone, Guid authToken, string email = "")
+        {
+            var resource = string.IsNullOrWhiteSpace(email) ? $"v1.8/ParcelTracking/Automatching?postcode={postcode}&phone={phone}" : $"v1.8/ParcelTracking/Automatching?postcode={postcode}&phone={phone}&email={email}";
+            var apiSecret = AppCredentials.GetAPISecret("1.8", "ParcelTracking", "Automatching");
+            return HttpClientWrapper.GetAsync<List<AutoMatchItem>>(resource, apiSecret, authToken.ToString());
+        }
+    }
+}
