@@ -199,7 +199,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels
         private static async Task<bool> IsHostReachable()
         {
             // Any status other than 200, a timeout, or any exception counts as unreachable.
-            if (WebRequest.Create("https://www.google.com") is HttpWebRequest request)
+            if (WebRequest.Create(Configuration.AppConfig.ReachabilityProbeUrl) is HttpWebRequest request)
             {
                 try
                 {

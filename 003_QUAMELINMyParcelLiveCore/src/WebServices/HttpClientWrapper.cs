@@ -19,7 +19,7 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices
     /// </summary>
     public static class HttpClientWrapper
     {
-        private const string ApiBaseUrl = "https://app.delivery-service.example/api/";
+        private static string ApiBaseUrl => Configuration.AppConfig.ApiBaseUrl;
         
         /// <summary>
         /// Only TLS 1.2 is allowed. The server certificate is accepted only if

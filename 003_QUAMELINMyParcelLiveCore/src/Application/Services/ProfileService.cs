@@ -217,12 +217,12 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
         }
 
         /// <inheritdoc />
-        public async Task<(string resetToken, UserProfileResponseDto accountDetails)> CheckPinAndRetrieveAccountAsync(string pinCode)
+        public async Task<(string status, UserProfileResponseDto? profileData)> CheckPinAndRetrieveAccountAsync(string pinCode)
         {
             var token = _appSettingsRepo.GetAsync<Guid>(ApplicationSettingsKey.Token).GetAwaiter().GetResult();
             var checkForKnownAccount = await _userDataService.CheckPinAndExistingAccountAsync(token.ToString(), pinCode).ConfigureAwait(false);
 
-            // Any non-blank validation error wins and is returned in the resetToken slot with no
+            // Any non-blank validation error wins and is returned in the status slot with no
             // account details.
             if (!String.IsNullOrWhiteSpace(checkForKnownAccount.ValidationError))
             {

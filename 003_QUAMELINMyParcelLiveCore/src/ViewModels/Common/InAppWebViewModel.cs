@@ -105,7 +105,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.Common
         private async Task NavigateToBack()
         {
             // On iOS the terms page is opened before this one closes; other platforms only close.
-            if (AppConfig.Platform == QuamelinPlatform.Ios)
+            if (AppConfig.Platform == PlatformOS.iOS)
             {
                 await _navigationService.Navigate<QuamelinTermsAndConditionsPageViewModel>();
                 await _navigationService.Close(this);

@@ -278,7 +278,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.Legal
         /// </summary>
         private async Task Close()
         {
-            if(AppConfig.Platform == DevicePlatform.UIKit && MainViewModel.MoreViewVisible)
+            if(AppConfig.Platform == PlatformOS.iOS && MainViewModel.MoreViewVisible)
             {
                 await _navigationService.Navigate<MoreViewModel>();
 

@@ -21,7 +21,7 @@ namespace QUAMELIN.MyParcelLive.Core.Persistence.Models.Mappers
         }
 
 
-        public static UserProfileData ToDataServiceFullObject(UserDetailsDto userDetails, AddressDto addressData, string token)
+        public static UserProfileData ToDataServiceFullObject(this UserDetailsDto userDetails, AddressDto addressData, string token)
         {
             // Only the combined full address and driver notes are sent, not the separate address
             // fields.
