@@ -7,7 +7,7 @@ using QUAMELIN.MyParcelLive.Core.Persistence.Models;
 
 namespace QUAMELIN.MyParcelLive.Core.Persistence.Repositories
 {
-    public class LegalPolicyRepository : RepositoryBase, ILegalPolicyRepository
+    public partial class LegalPolicyRepository : RepositoryBase, ILegalPolicyRepository
     {
         private const string SelectQuery = "SELECT * FROM LegalPolicyTable";
 
@@ -50,9 +50,8 @@ namespace QUAMELIN.MyParcelLive.Core.Persistence.Repositories
                 {
                     foreach (var item in items)
                     {
-                        // Contains relies on LegalPolicyTable equality; with reference equality no
-                        // freshly built item would match and every one would be inserted.
-                        if (policies.Contains(item))
+                        // A stored row with the same name is updated; any other item is inserted.
+                        if (policies.Any(policy => policy.Name == item.Name))
                             await SafeExecuteAsync(() => Db.UpdateAsync(item, typeof(LegalPolicyTable))).ConfigureAwait(true);
                         else
                             await SafeExecuteAsync(() => Db.InsertAsync(item)).ConfigureAwait(false);
