@@ -72,7 +72,7 @@ namespace Com.Torvarel.Core {
 		{
 			// A non-zero handle means a Java object already exists, as when a Java-side subclass
 			// instance is being bound, so a second Java instance must not be created.
-			if (((global::Java.Interop.IJavaPeerable) this).Handle != IntPtr.Zero)
+			if (((global::Java.Interop.IJavaPeerable) this).PeerReference.Handle != IntPtr.Zero)
 				return;
 
 			// The managed list is marshalled into a new local JNI reference. The finally block
@@ -293,7 +293,7 @@ namespace Com.Torvarel.Core {
 		{
 			// This guard is the same as in ModuleManager: when a Java peer is already attached, a
 			// second Session must not be constructed.
-			if (((global::Java.Interop.IJavaPeerable) this).Handle != IntPtr.Zero)
+			if (((global::Java.Interop.IJavaPeerable) this).PeerReference.Handle != IntPtr.Zero)
 				return;
 
 			// The arguments must match the JNI signature (JJIZ)V in order: id, last event time,

@@ -10,7 +10,7 @@ namespace Com.Torvarel.Core.Collection {
 		/// Binds the JNI peer lookup to the Java type name. A mismatch with the Register name would
 		/// point the peer lookup at a different Java type than the one registered.
 		/// </summary>
-		static readonly JniPeerMembers _members = new XAPeerMembers ("com/torvarel/core/collection/DeviceData", typeof (IDeviceDataInvoker));
+		static readonly Java.Interop.JniPeerMembers _members = new XAPeerMembers ("com/torvarel/core/collection/DeviceData", typeof (IDeviceDataInvoker));
 
 		/// <summary>
 		/// Shared by every instance and used only by Validate. The reference stays owned by
