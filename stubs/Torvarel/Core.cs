@@ -98,7 +98,7 @@ namespace com.torvarel.core
 
         // The library's files for this account, profile and environment, under the app's documents folder.
         public java.io.File getTorvarelDirectory() => new java.io.File(System.IO.Path.Combine(
-            System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "torvarel", $"{accountName}.{profileName}.{environment}"));
+            System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), "torvarel", $"{accountName}.{profileName}.{environment}"));
     }
 
     public sealed class Session

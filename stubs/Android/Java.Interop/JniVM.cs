@@ -36,12 +36,15 @@ namespace Java.Interop
             }
         }
 
+        // A managed peer's reference to itself does not keep it alive: what Java holds, it holds directly.
+        internal static IntPtr NewSelfRef(Java.Lang.Object peer) => NewRef(new WeakReference(peer), true);
+
         public static object Target(IntPtr handle)
         {
             if (handle == IntPtr.Zero)
                 return null;
             lock (gate)
-                return refs.TryGetValue(handle, out var r) ? r.Target : throw new InvalidOperationException($"JNI: 0x{handle:x} is not a live reference");
+                return refs.TryGetValue(handle, out var r) ? (r.Target is WeakReference w ? w.Target : r.Target) : throw new InvalidOperationException($"JNI: 0x{handle:x} is not a live reference");
         }
 
         public static void DeleteRef(IntPtr handle, bool global)

@@ -12,7 +12,7 @@ namespace Java.Lang
         // A managed peer made by `new` is its own Java object.
         public Object()
         {
-            handle = JniVM.NewRef(this, true);
+            handle = JniVM.NewSelfRef(this);
         }
 
         public Object(IntPtr handle, JniHandleOwnership transfer)
