@@ -26,7 +26,7 @@ namespace java.lang
 
         public object newInstance() => JniVM.NewObject(this, "()V");
 
-        public override string ToString() =>(Type != null && Type.IsInterface ? "interface " : "class ") + Name.Replace('/', '.');
+        public override string ToString() => (Type != null && Type.IsInterface ? "interface " : "class ") + Name.Replace('/', '.');
     }
 
     public abstract class Enum

@@ -70,7 +70,7 @@ namespace Java.Interop
         public JniStaticMethods StaticMethods { get; }
         public JniStaticFields StaticFields { get; }
 
-        java.lang.Class Class =>(java.lang.Class) JniVM.Target(JniPeerType.PeerReference.Handle);
+        java.lang.Class Class => (java.lang.Class) JniVM.Target(JniPeerType.PeerReference.Handle);
 
         static(string Name, string Signature) Split(string encodedMember)
         {
@@ -105,12 +105,12 @@ namespace Java.Interop
 
             public unsafe JniObjectReference InvokeNonvirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Local(Call(encodedMember, self, parameters));
             public unsafe void InvokeNonvirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call(encodedMember, self, parameters);
-            public unsafe bool InvokeNonvirtualBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) =>(bool) Call(encodedMember, self, parameters);
-            public unsafe int InvokeNonvirtualInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) =>(int) Call(encodedMember, self, parameters);
-            public unsafe long InvokeNonvirtualInt64Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) =>(long) Call(encodedMember, self, parameters);
+            public unsafe bool InvokeNonvirtualBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (bool) Call(encodedMember, self, parameters);
+            public unsafe int InvokeNonvirtualInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (int) Call(encodedMember, self, parameters);
+            public unsafe long InvokeNonvirtualInt64Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (long) Call(encodedMember, self, parameters);
             public unsafe void InvokeVirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call(encodedMember, self, parameters);
             public unsafe void InvokeAbstractVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call(encodedMember, self, parameters);
-            public unsafe long InvokeAbstractInt64Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) =>(long) Call(encodedMember, self, parameters);
+            public unsafe long InvokeAbstractInt64Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (long) Call(encodedMember, self, parameters);
         }
 
         public sealed class JniStaticMethods
@@ -130,7 +130,7 @@ namespace Java.Interop
 
             public unsafe JniObjectReference InvokeObjectMethod(string encodedMember, JniArgumentValue* parameters) => Local(Call(encodedMember, parameters));
             public unsafe void InvokeVoidMethod(string encodedMember, JniArgumentValue* parameters) => Call(encodedMember, parameters);
-            public unsafe bool InvokeBooleanMethod(string encodedMember, JniArgumentValue* parameters) =>(bool) Call(encodedMember, parameters);
+            public unsafe bool InvokeBooleanMethod(string encodedMember, JniArgumentValue* parameters) => (bool) Call(encodedMember, parameters);
         }
 
         public sealed class JniStaticFields

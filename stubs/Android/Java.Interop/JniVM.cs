@@ -21,6 +21,7 @@ namespace Java.Interop
         static readonly ConditionalWeakTable<object, Java.Lang.Object> peers = new ConditionalWeakTable<object, Java.Lang.Object>();
         static readonly Dictionary<string, java.lang.Class> classes = new Dictionary<string, java.lang.Class>();
         static readonly Dictionary<string, MethodBase> members = new Dictionary<string, MethodBase>();
+        static readonly Dictionary<(Type, string), Delegate> handlers = new Dictionary<(Type, string), Delegate>();
         static Dictionary<string, List<Type>> registered;
         static int registeredFrom;
         static long next = 0x1000;
@@ -111,7 +112,7 @@ namespace Java.Interop
 
         static bool IsJavaObject(object value) => !(value is Java.Lang.Object || value is string || value is bool || value is int || value is long);
 
-        public static T FromJava<T>(object value) =>(T) FromJava(value, typeof(T));
+        public static T FromJava<T>(object value) => (T) FromJava(value, typeof(T));
 
         public static string JavaToString(object value) => value is bool b ? (b ? "true" : "false") : value is Java.Lang.Object peer ? peer.GetType().FullName : value?.ToString();
 
@@ -172,7 +173,7 @@ namespace Java.Interop
                     registeredFrom = assemblies.Length;
                     registered = assemblies.Where(a => a.GetName().Name == "Stubs.Android" || a.GetReferencedAssemblies().Any(r => r.Name == "Stubs.Android"))
                         .SelectMany(a => a.GetTypes())
-                        .Select(t =>(t, r: t.GetCustomAttribute<RegisterAttribute>(false))).Where(x => x.r != null)
+                        .Select(t => (t, r: t.GetCustomAttribute<RegisterAttribute>(false))).Where(x => x.r != null)
                         .GroupBy(x => x.r.Name).ToDictionary(g => g.Key, g => g.Select(x => x.t).ToList());
                 }
                 return registered.TryGetValue(javaName, out var list) ? list.ToArray() : Type.EmptyTypes;
@@ -224,10 +225,8 @@ namespace Java.Interop
 
         static object Invoke(MethodBase m, object target, object[] args)
         {
-            var ps = m.GetParameters();
-            var a = args.Select((v, i) => v == null || ps[i].ParameterType.IsInstanceOfType(v) ? v : Convert.ChangeType(v, ps[i].ParameterType)).ToArray();
-            return m is ConstructorInfo c ? c.Invoke(BindingFlags.DoNotWrapExceptions, null, a, null)
-                : m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, a, null);
+            return m is ConstructorInfo c ? c.Invoke(BindingFlags.DoNotWrapExceptions, null, args, null)
+                : m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
         }
 
         static MethodBase Find(Type type, string name, string signature, bool isStatic, string className = null)
@@ -276,18 +275,25 @@ namespace Java.Interop
         // Java calling a method of a managed peer: through the connector its[Register] names, as registered natives are.
         static object CallPeer(Java.Lang.Object peer, string name, string signature, object[] args)
         {
-            var method = peer.GetType().GetInterfaces().Concat(Bases(peer.GetType()))
-                .SelectMany(t => t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                .Select(m =>(m, r: m.GetCustomAttribute<RegisterAttribute>(false)))
-                .FirstOrDefault(x => x.r != null && x.r.Name == name && x.r.Signature == signature && !string.IsNullOrEmpty(x.r.Connector));
-            if (method.m == null) {
+            Delegate handler;
+            lock (handlers)
+                if (!handlers.TryGetValue((peer.GetType(), name + signature), out handler)) {
+                    var method = peer.GetType().GetInterfaces().Concat(Bases(peer.GetType()))
+                        .SelectMany(t => t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        .Select(m => (m, r: m.GetCustomAttribute<RegisterAttribute>(false)))
+                        .FirstOrDefault(x => x.r != null && x.r.Name == name && x.r.Signature == signature && !string.IsNullOrEmpty(x.r.Connector));
+                    if (method.m != null) {
+                        var connector = method.r.Connector.Split(':', 2);
+                        var owner = connector.Length > 1 ? Type.GetType(connector[1], true) : method.m.DeclaringType;
+                        handler = (Delegate) owner.GetMethod(connector[0], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null);
+                    }
+                    handlers[(peer.GetType(), name + signature)] = handler;
+                }
+            if (handler == null) {
                 if (name == "toString" && signature == "()Ljava/lang/String;")
                     return peer.GetType().FullName;
                 throw new MissingMethodException($"Java: {peer.GetType()} has no Java method {name}{signature}");
             }
-            var connector = method.r.Connector.Split(':', 2);
-            var owner = connector.Length > 1 ? Type.GetType(connector[1], true) : method.m.DeclaringType;
-            var handler = (Delegate) owner.GetMethod(connector[0], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null);
             var types = Parse(signature);
             var locals = new List<IntPtr>();
             IntPtr Local(object o) { var h = NewRef(o, false); locals.Add(h); return h; }
@@ -317,7 +323,7 @@ namespace Java.Interop
             var values = new object[types.Count - 1];
             for (int i = 0; i < values.Length; i++)
                 values[i] = types[i] switch {
-                    "Z" => args[i] != 0, "I" =>(int) args[i], "J" => args[i], _ => Target((IntPtr) args[i]),
+                    "Z" => args[i] != 0, "I" => (int) args[i], "J" => args[i], _ => Target((IntPtr) args[i]),
                 };
             return values;
         }

@@ -76,7 +76,7 @@ namespace Android.Runtime
         public static void DeleteGlobalRef(IntPtr handle) => JniVM.DeleteRef(handle, true);
         public static IntPtr NewGlobalRef(IntPtr handle) => JniVM.NewRef(JniVM.Target(handle), true);
         public static IntPtr GetObjectClass(IntPtr handle) => JniVM.NewRef(JniVM.ClassOf(JniVM.Target(handle)), false);
-        public static bool IsInstanceOf(IntPtr handle, IntPtr klass) =>((java.lang.Class) JniVM.Target(klass)).isInstance(JniVM.Target(handle));
+        public static bool IsInstanceOf(IntPtr handle, IntPtr klass) => ((java.lang.Class) JniVM.Target(klass)).isInstance(JniVM.Target(handle));
         public static string GetClassNameFromInstance(IntPtr handle) => JniVM.ClassOf(JniVM.Target(handle)).Name.Replace('/', '.');
 
         public static IntPtr GetMethodID(IntPtr klass, string name, string signature)
@@ -98,9 +98,9 @@ namespace Android.Runtime
         public static unsafe IntPtr CallObjectMethod(IntPtr handle, IntPtr methodId) => CallObjectMethod(handle, methodId, null);
         public static unsafe IntPtr CallObjectMethod(IntPtr handle, IntPtr methodId, JValue* args) => JniVM.NewRef(Call(handle, methodId, args), false);
         public static unsafe bool CallBooleanMethod(IntPtr handle, IntPtr methodId) => CallBooleanMethod(handle, methodId, null);
-        public static unsafe bool CallBooleanMethod(IntPtr handle, IntPtr methodId, JValue* args) =>(bool) Call(handle, methodId, args);
-        public static unsafe long CallLongMethod(IntPtr handle, IntPtr methodId) =>(long) Call(handle, methodId, null);
-        public static unsafe int CallIntMethod(IntPtr handle, IntPtr methodId) =>(int) Call(handle, methodId, null);
+        public static unsafe bool CallBooleanMethod(IntPtr handle, IntPtr methodId, JValue* args) => (bool) Call(handle, methodId, args);
+        public static unsafe long CallLongMethod(IntPtr handle, IntPtr methodId) => (long) Call(handle, methodId, null);
+        public static unsafe int CallIntMethod(IntPtr handle, IntPtr methodId) => (int) Call(handle, methodId, null);
         public static unsafe void CallVoidMethod(IntPtr handle, IntPtr methodId, JValue* args) => Call(handle, methodId, args);
 
         public static IntPtr ToLocalJniHandle(IJavaObject value) => JniVM.NewRef(JniVM.ToJava(value), false);

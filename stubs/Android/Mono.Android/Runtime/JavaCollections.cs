@@ -11,7 +11,7 @@ namespace Android.Runtime
     {
         public JavaList(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
 
-        IList<object> Items =>(IList<object>) JniVM.Target(Handle);
+        IList<object> Items => (IList<object>) JniVM.Target(Handle);
 
         public static IList<T> FromJniHandle(IntPtr handle, JniHandleOwnership transfer) =>
             handle == IntPtr.Zero ? null : new JavaList<T>(handle, transfer);
@@ -38,7 +38,7 @@ namespace Android.Runtime
     {
         public JavaSet(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
 
-        protected ICollection<object> Items =>(ICollection<object>) JniVM.Target(Handle);
+        protected ICollection<object> Items => (ICollection<object>) JniVM.Target(Handle);
 
         public static ICollection FromJniHandle(IntPtr handle, JniHandleOwnership transfer) =>
             handle == IntPtr.Zero ? null : new JavaSet(handle, transfer);
@@ -73,7 +73,7 @@ namespace Android.Runtime
     {
         public JavaDictionary(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
 
-        IDictionary<object, object> Items =>(IDictionary<object, object>) JniVM.Target(Handle);
+        IDictionary<object, object> Items => (IDictionary<object, object>) JniVM.Target(Handle);
 
         public static IDictionary<K, V> FromJniHandle(IntPtr handle, JniHandleOwnership transfer) =>
             handle == IntPtr.Zero ? null : new JavaDictionary<K, V>(handle, transfer);

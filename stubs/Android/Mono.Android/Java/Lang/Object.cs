@@ -49,8 +49,11 @@ namespace Java.Lang
 
         public static implicit operator Object(long value) => new Object(JniVM.NewRef(value, false), JniHandleOwnership.TransferLocalRef);
 
-        public override string ToString() =>
-            handle == IntPtr.Zero ? base.ToString() : JniVM.JavaToString(JniVM.Call(JniVM.Target(handle), "toString", "()Ljava/lang/String;"));
+        public override string ToString()
+        {
+            var target = JniVM.Target(handle);
+            return target == null || target == this ? base.ToString() : JniVM.JavaToString(JniVM.Call(target, "toString", "()Ljava/lang/String;"));
+        }
 
         public void Dispose()
         {
