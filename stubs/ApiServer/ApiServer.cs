@@ -11,6 +11,17 @@ public static class ApiServer
     private const string TokenHeader = "UserToken";
 
     /// <summary>
+    /// Starts the service on url, e.g. "http://127.0.0.1:0" for a free port; app.Urls then names
+    /// the one taken.
+    /// </summary>
+    public static WebApplication Start(string url)
+    {
+        var app = Create(new[] { "--urls", url });
+        app.StartAsync().GetAwaiter().GetResult();
+        return app;
+    }
+
+    /// <summary>
     /// Listens on http://127.0.0.1:5080 unless --urls says otherwise (port 0 takes a free port);
     /// --DataDir points at another folder of data files.
     /// </summary>

@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using MvvmCross;
+using MvvmCross.Base;
+using MvvmCross.IoC;
+using MvvmCross.Navigation;
+using MvvmCross.Plugin.Messenger;
+using MvvmCross.Presenters;
+using MvvmCross.ViewModels;
+using QUAMELIN.MyParcelLive.Core.AppSetup;
+using QUAMELIN.MyParcelLive.Core.Application.Interfaces;
+using QUAMELIN.MyParcelLive.Core.Configuration;
+using QUAMELIN.MyParcelLive.Core.Persistence.Repositories;
+using QUAMELIN.MyParcelLive.Core.ViewModels;
+using QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab;
+
+namespace MyParcelLive.Tests
+{
+    /// <summary>
+    /// The app as the platform setup builds it: App's registrations plus a device that presents
+    /// view models, answers dialogs and records the links it is asked to open. The API stand-in
+    /// runs in-process on a free loopback port, and both outside addresses point at it.
+    /// </summary>
+    internal sealed class TestApp : IMvxViewPresenter, IDialogService, IRMNavigationService
+    {
+        private static readonly Lazy<string> ServerUrl =
+            new Lazy<string>(() => global::MyParcelLive.ApiServer.ApiServer.Start("http://127.0.0.1:0").Urls.First());
+
+        private static readonly HttpClient Http = new HttpClient();
+
+        public List<IMvxViewModel> Shown { get; } = new List<IMvxViewModel>();
+        public List<string> Dialogs { get; } = new List<string>();
+        public List<string> Opened { get; } = new List<string>();
+
+        /// <summary>
+        /// The button each dialog is answered with: true is OK.
+        /// </summary>
+        public bool? Answer { get; set; } = true;
+
+        public bool InstalledApp { get; set; }
+
+        public static string Url => ServerUrl.Value;
+
+        /// <summary>
+        /// A fresh container, database and settings, as on a newly installed phone.
+        /// </summary>
+        public static async Task<TestApp> StartAsync()
+        {
+            AppConfig.Platform = PlatformOS.Android;
+            AppConfig.ApiBaseUrl = Url + "/api/";
+            AppConfig.ReachabilityProbeUrl = Url + "/";
+            File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "settings.json"));
+            ProfileDataBroker.ISUserLoggedIn = false;
+            ProfileDataBroker.RegistrationFlow = null;
+
+            var app = new TestApp();
+            var ioc = MvxIoCProvider.Initialize();
+            var dispatcher = new MvxMainThreadAsyncDispatcher(null);
+            ioc.RegisterSingleton<IMvxMainThreadAsyncDispatcher>(dispatcher);
+            ioc.RegisterSingleton<IMvxMainThreadDispatcher>(dispatcher);
+            ioc.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
+            ioc.RegisterSingleton<IMvxNavigationService>(new MvxNavigationService());
+            ioc.RegisterSingleton<IMvxViewPresenter>(app);
+            ioc.RegisterSingleton<IDialogService>(app);
+            ioc.RegisterSingleton<IRMNavigationService>(app);
+            var mvxApp = new App();
+            ioc.RegisterSingleton<IMvxApplication>(mvxApp);
+            mvxApp.Initialize();
+
+            var setup = new SetupRepository();
+            await setup.InitializeAsync();
+            await setup.DeleteAllTablesAsync();
+            return app;
+        }
+
+        public static T Get<T>() where T : class => Mvx.IoCProvider.Resolve<T>();
+
+        /// <summary>
+        /// Opens a screen as navigation does and waits for its Initialize.
+        /// </summary>
+        public async Task<T> OpenAsync<T>() where T : IMvxViewModel
+        {
+            await Get<IMvxNavigationService>().Navigate<T>();
+            return await ScreenAsync<T>();
+        }
+
+        /// <summary>
+        /// The latest screen of type T, once shown and initialised; it may be shown by work the
+        /// test did not await (a message handler).
+        /// </summary>
+        public async Task<T> ScreenAsync<T>() where T : IMvxViewModel
+        {
+            for (var i = 0; i < 100 && !Shown.OfType<T>().Any(); i++)
+                await Task.Delay(50);
+            var screen = Shown.OfType<T>().Last();
+            screen.ViewAppearing();
+            await screen.InitializeTask;
+            return screen;
+        }
+
+        /// <summary>
+        /// The last PIN the service sent to this phone number.
+        /// </summary>
+        public static async Task<string> PinSentToAsync(string phone)
+        {
+            var outbox = await Http.GetStringAsync(Url + "/outbox");
+            return Regex.Matches(outbox, "\"To\":\"" + Regex.Escape(phone) + "\",\"Text\":\"Your PIN is (\\d+)\"").Last().Groups[1].Value;
+        }
+
+        /// <summary>
+        /// Registers through the screens a user goes through: token, registration, captcha, PIN.
+        /// </summary>
+        public async Task<SearchPostcodeViewModel> RegisterAsync(string phone)
+        {
+            var main = await OpenAsync<MainViewModel>();
+            main.IsUserLoggedIn();
+            await main.CreateTokenAsync();
+            await Get<IApplicationService>().ImportAppDataAsync();
+
+            var registration = await OpenAsync<RegistrationViewModel>();
+            registration.FirstName = "Ann";
+            registration.LastName = "Lee";
+            registration.Email = "ann@example.com";
+            registration.PhoneNumber = phone;
+            await registration.NavigateToPinVerificationCommand.ExecuteAsync();
+            var captcha = await ScreenAsync<QUAMELIN.MyParcelLive.Core.ViewModels.Common.CaptchaViewModel>();
+            await captcha.VerifyCaptchaCommand.ExecuteAsync("solved-captcha");
+
+            var pin = await ScreenAsync<QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.PinVerification.PinVerificationViewModel>();
+            pin.PinCode = await PinSentToAsync(phone);
+            await pin.ConfirmPinCommand.ExecuteAsync();
+            return await ScreenAsync<SearchPostcodeViewModel>();
+        }
+
+        public Task<bool> Show(MvxViewModelRequest request)
+        {
+            Shown.Add(((MvxViewModelInstanceRequest)request).ViewModelInstance);
+            return Task.FromResult(true);
+        }
+
+        public Task<bool> Close(IMvxViewModel viewModel) => Task.FromResult(Shown.Remove(viewModel));
+
+        public Task<bool?> ShowAsync(string title, string message, string okContent = null, string cancelContent = null, bool okBeforeCancel = false)
+        {
+            Dialogs.Add(title + ": " + message);
+            return Task.FromResult(Answer);
+        }
+
+        public void ShowDialogWithoutButtons(string title, string message) => Dialogs.Add(title + ": " + message);
+
+        public void Dismiss() => Dialogs.Clear();
+
+        public bool IsInternetConnDialogDisplayed() => Dialogs.Count > 0;
+
+        public bool IsRMAppInstalled(string appName) => InstalledApp;
+
+        public void RedirectToStore(string url) => Opened.Add(url);
+
+        public void RedirectToWeb(string url) => Opened.Add(url);
+
+        public void RedirectToRMApp(string url, string appName) => Opened.Add(url);
+    }
+}
