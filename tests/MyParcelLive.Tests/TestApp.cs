@@ -57,6 +57,8 @@ namespace MyParcelLive.Tests
             File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "settings.json"));
             ProfileDataBroker.ISUserLoggedIn = false;
             ProfileDataBroker.RegistrationFlow = null;
+            MainViewModel.ShouldDisplayAccountConfirmationPopup = false;
+            MainViewModel.ShouldDisplayAccountRecoveryPopup = false;
 
             var app = new TestApp();
             var ioc = MvxIoCProvider.Initialize();
@@ -97,7 +99,8 @@ namespace MyParcelLive.Tests
         {
             for (var i = 0; i < 100 && !Shown.OfType<T>().Any(); i++)
                 await Task.Delay(50);
-            var screen = Shown.OfType<T>().Last();
+            var screen = Shown.OfType<T>().LastOrDefault()
+                ?? throw new InvalidOperationException($"{typeof(T).Name} not shown; dialogs: {string.Join(" | ", Dialogs)}");
             screen.ViewAppearing();
             await screen.InitializeTask;
             return screen;
@@ -115,7 +118,7 @@ namespace MyParcelLive.Tests
         /// <summary>
         /// Registers through the screens a user goes through: token, registration, captcha, PIN.
         /// </summary>
-        public async Task<SearchPostcodeViewModel> RegisterAsync(string phone)
+        public async Task RegisterAsync(string phone)
         {
             var main = await OpenAsync<MainViewModel>();
             main.IsUserLoggedIn();
@@ -125,7 +128,7 @@ namespace MyParcelLive.Tests
             var registration = await OpenAsync<RegistrationViewModel>();
             registration.FirstName = "Ann";
             registration.LastName = "Lee";
-            registration.Email = "ann@example.com";
+            registration.Email = "ann" + phone.Replace(" ", "") + "@example.com";
             registration.PhoneNumber = phone;
             await registration.NavigateToPinVerificationCommand.ExecuteAsync();
             var captcha = await ScreenAsync<QUAMELIN.MyParcelLive.Core.ViewModels.Common.CaptchaViewModel>();
@@ -134,7 +137,32 @@ namespace MyParcelLive.Tests
             var pin = await ScreenAsync<QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.PinVerification.PinVerificationViewModel>();
             pin.PinCode = await PinSentToAsync(phone);
             await pin.ConfirmPinCommand.ExecuteAsync();
-            return await ScreenAsync<SearchPostcodeViewModel>();
+        }
+
+        /// <summary>
+        /// Registers, then gives house 7 of the first street of ZX1 4AB and no other place.
+        /// </summary>
+        public async Task RegisterWithAddressAsync(string phone)
+        {
+            await RegisterAsync(phone);
+            var search = await ScreenAsync<SearchPostcodeViewModel>();
+            search.Postcode = "ZX1 4AB";
+            await search.NavigateToPostcodeListCommand.ExecuteAsync();
+            var list = await ScreenAsync<PostcodeListViewModel>();
+            await list.ShowPostcodeDetailsCommand.ExecuteAsync(list.Items.First(item => item.StreetAddress.StartsWith("7,")));
+            var address = await ScreenAsync<QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.DeliveryAddress.DeliveryAddressViewModel>();
+            address.DriverNotes = "Ring twice";
+            await address.NavigateNextCommand.ExecuteAsync();
+        }
+
+        /// <summary>
+        /// The profile as the service holds it for this app's token.
+        /// </summary>
+        public static async Task<QUAMELIN.MyParcelLive.Core.WebServices.Models.UserProfileData> ServerProfileAsync()
+        {
+            var token = await Get<QUAMELIN.MyParcelLive.Core.Persistence.Interfaces.IApplicationSettingsRepository>()
+                .GetAsync<Guid>(QUAMELIN.MyParcelLive.Core.Application.Models.ApplicationSettingsKey.Token);
+            return (await Get<QUAMELIN.MyParcelLive.Core.WebServices.Interfaces.IUserDataService>().GetUserDetailsAsync(token)).UserProfileData;
         }
 
         public Task<bool> Show(MvxViewModelRequest request)
