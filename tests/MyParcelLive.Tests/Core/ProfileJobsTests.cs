@@ -26,7 +26,7 @@ namespace MyParcelLive.Tests.Core
             await createAccount.NavigateToRegisterCommand.ExecuteAsync();
             Assert.IsType<RegistrationViewModel>(app.Shown.Last());
 
-            await app.RegisterWithAddressAsync("07700 900123");
+            await app.RegisterWithAddressAsync("07700 900200");
             var additional = await app.ScreenAsync<AdditionalAddressViewModel>();
             await additional.SaveAdditionalAddressCommand.ExecuteAsync();
 
