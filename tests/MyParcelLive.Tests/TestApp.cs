@@ -47,14 +47,16 @@ namespace MyParcelLive.Tests
         public static string Url => ServerUrl.Value;
 
         /// <summary>
-        /// A fresh container, database and settings, as on a newly installed phone.
+        /// A fresh container, database and settings, as on a newly installed phone; with keepData
+        /// the app starts again on the data of the last run.
         /// </summary>
-        public static async Task<TestApp> StartAsync()
+        public static async Task<TestApp> StartAsync(bool keepData = false)
         {
             AppConfig.Platform = PlatformOS.Android;
             AppConfig.ApiBaseUrl = Url + "/api/";
             AppConfig.ReachabilityProbeUrl = Url + "/";
-            File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "settings.json"));
+            if (!keepData)
+                File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "settings.json"));
             ProfileDataBroker.ISUserLoggedIn = false;
             ProfileDataBroker.RegistrationFlow = null;
             MainViewModel.ShouldDisplayAccountConfirmationPopup = false;
@@ -76,7 +78,8 @@ namespace MyParcelLive.Tests
 
             var setup = new SetupRepository();
             await setup.InitializeAsync();
-            await setup.DeleteAllTablesAsync();
+            if (!keepData)
+                await setup.DeleteAllTablesAsync();
             return app;
         }
 
@@ -97,13 +100,21 @@ namespace MyParcelLive.Tests
         /// </summary>
         public async Task<T> ScreenAsync<T>() where T : IMvxViewModel
         {
-            for (var i = 0; i < 100 && !Shown.OfType<T>().Any(); i++)
-                await Task.Delay(50);
+            await WaitAsync(() => Shown.OfType<T>().Any());
             var screen = Shown.OfType<T>().LastOrDefault()
                 ?? throw new InvalidOperationException($"{typeof(T).Name} not shown; dialogs: {string.Join(" | ", Dialogs)}");
             screen.ViewAppearing();
             await screen.InitializeTask;
             return screen;
+        }
+
+        /// <summary>
+        /// Waits up to five seconds for work the screens start without awaiting it.
+        /// </summary>
+        public static async Task WaitAsync(Func<bool> done)
+        {
+            for (var i = 0; i < 100 && !done(); i++)
+                await Task.Delay(50);
         }
 
         /// <summary>

@@ -150,8 +150,7 @@ namespace MyParcelLive.Tests.Core
             email.Email = "anna@example.org";
             await email.SaveCommand.ExecuteAsync();
             await (await app.ScreenAsync<QUAMELIN.MyParcelLive.Core.ViewModels.Common.CaptchaViewModel>()).VerifyCaptchaCommand.ExecuteAsync("solved");
-            for (var i = 0; i < 50 && app.Shown.Contains(email); i++)
-                await Task.Delay(50);
+            await TestApp.WaitAsync(() => !app.Shown.Contains(email));
 
             await profile.GoToEditPhoneNumberCommand.ExecuteAsync();
             var phone = await app.ScreenAsync<EditPhoneNumberViewModel>();
