@@ -202,6 +202,6 @@ namespace MyParcelLive.Tests
 
         public void RedirectToWeb(string url) => Opened.Add(url);
 
-        public void RedirectToRMApp(string url, string appName) => Opened.Add(url);
+        public void RedirectToRMApp(string url, string appName) => Opened.Add(string.IsNullOrEmpty(url) ? appName : url);
     }
 }

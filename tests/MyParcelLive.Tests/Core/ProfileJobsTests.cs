@@ -171,6 +171,24 @@ namespace MyParcelLive.Tests.Core
         }
 
         [Fact]
+        public async Task The_pin_step_of_a_phone_change_leads_back_to_the_profile()
+        {
+            var app = await TestApp.StartAsync();
+            await app.RegisterWithAddressAsync("07700 900208");
+            var profile = await app.OpenAsync<ProfileViewModel>();
+            await profile.GoToEditPhoneNumberCommand.ExecuteAsync();
+            var phone = await app.ScreenAsync<EditPhoneNumberViewModel>();
+            await TestApp.Get<IProfileService>().SetPhoneNumberAsync("07700 900298", "solved");
+
+            var pin = await app.OpenAsync<EditPinVerificationViewModel>();
+            pin.PinCode = await TestApp.PinSentToAsync("07700 900298");
+            await pin.ConfirmPinCommand.ExecuteAsync();
+
+            Assert.DoesNotContain(phone, app.Shown);
+            Assert.True((await TestApp.ServerProfileAsync()).ProfileData.PhoneValidated);
+        }
+
+        [Fact]
         public async Task A_resent_pin_replaces_the_first_one()
         {
             var app = await TestApp.StartAsync();
@@ -233,8 +251,10 @@ namespace MyParcelLive.Tests.Core
             var accessibility = await app.OpenAsync<AccessibilityViewModel>();
 
             accessibility.NavigateToRmAppCommand.Execute();
+            app.InstalledApp = true;
+            accessibility.NavigateToRmAppCommand.Execute();
 
-            Assert.Single(app.Opened);
+            Assert.Equal(new[] { "https://play.google.com/store/apps/details?id=com.example.trackerapp.droid", "com.example.trackerapp.droid" }, app.Opened);
         }
     }
 }

@@ -188,6 +188,20 @@ namespace MyParcelLive.Tests.Core
         }
 
         [Fact]
+        public async Task A_newer_policy_replaces_the_stored_one()
+        {
+            await StartWithTokenAsync();
+            var policies = TestApp.Get<ILegalPolicyService>();
+            await policies.SavePoliciesAsync(await policies.DownloadPoliciesAsync());
+
+            var newer = new LegalPolicies { TermsAndConditions = new LegalPolicy("<h1>New terms</h1>", "TermsAndConditions", "2026-01-01T00:00:00Z") };
+            await policies.SavePoliciesAsync(new System.Collections.Generic.Dictionary<string, LegalPolicies> { ["LegalPolicies"] = newer });
+
+            Assert.Equal("<h1>New terms</h1>", (await policies.GetPolicyAsync("TermsAndConditions")).Html);
+            Assert.Contains("<h1>Privacy policy</h1>", (await policies.GetPolicyAsync("PrivacyPolicy")).Html);
+        }
+
+        [Fact]
         public async Task A_policy_download_that_fails_blocks_the_tabs_offers_a_retry_and_stays_due()
         {
             var app = await StartWithTokenAsync();
