@@ -31,7 +31,8 @@ namespace MyParcelLive.Tests.Core
             await additional.SaveAdditionalAddressCommand.ExecuteAsync();
 
             Assert.True(TestApp.Get<IApplicationService>().IsUserLoggedIn());
-            var profile = await app.ScreenAsync<MainViewModel>();
+            Assert.IsType<MainViewModel>(app.Shown.Last());
+            Assert.True(MainViewModel.ShouldDisplayAccountConfirmationPopup);
             var stored = await TestApp.Get<IProfileService>().GetUserInfoAsync();
             Assert.Equal(("Ann", "7, Larkspur Lane, Lindenford, ZX1 4AB", "Ring twice"),
                 (stored.UserDetails.FirstName, stored.DeliveryInformation.Address.FullAddress, stored.DeliveryInformation.Address.DriverNotes));
