@@ -15,7 +15,7 @@ using MvvmCross.ViewModels;
 using QUAMELIN.MyParcelLive.Core.AppSetup;
 using QUAMELIN.MyParcelLive.Core.Application.Interfaces;
 using QUAMELIN.MyParcelLive.Core.Configuration;
-using QUAMELIN.MyParcelLive.Core.Persistence.Repositories;
+using QUAMELIN.MyParcelLive.Core.Persistence.Interfaces;
 using QUAMELIN.MyParcelLive.Core.ViewModels;
 using QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab;
 
@@ -76,10 +76,12 @@ namespace MyParcelLive.Tests
             ioc.RegisterSingleton<IMvxApplication>(mvxApp);
             mvxApp.Initialize();
 
-            var setup = new SetupRepository();
-            await setup.InitializeAsync();
+            // As the tab screen's view sets up storage.
+            var appService = Get<IApplicationService>();
+            await appService.InitializeDbAsync();
             if (!keepData)
-                await setup.DeleteAllTablesAsync();
+                await Get<ISetupRepository>().DeleteAllTablesAsync();
+            await appService.ImportAppDataAsync();
             return app;
         }
 
@@ -134,7 +136,6 @@ namespace MyParcelLive.Tests
             var main = await OpenAsync<MainViewModel>();
             main.IsUserLoggedIn();
             await main.CreateTokenAsync();
-            await Get<IApplicationService>().ImportAppDataAsync();
 
             var registration = await OpenAsync<RegistrationViewModel>();
             registration.FirstName = "Ann";
