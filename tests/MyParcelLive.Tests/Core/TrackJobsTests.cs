@@ -37,7 +37,11 @@ namespace MyParcelLive.Tests.Core
             Assert.Equal(("MPL0000000101", "Your parcel is on its way to the Lindenford delivery office.", 2),
                 (parcel.TrackingNumber, parcel.TrackingSummary, parcel.DeliveryEvents.Count));
             search.ViewAppearing();
-            Assert.Equal("MPL0000000101", search.Items.Single().Id);
+            var recent = search.Items.Single();
+            Assert.Equal("MPL0000000101", recent.Id);
+            app.Shown.Remove(parcel);
+            await search.NavigateToItemCommand.ExecuteAsync(recent);
+            Assert.Equal("MPL0000000101", Assert.IsType<TrackParcelViewModel>(app.Shown.Last()).TrackingNumber);
         }
 
         [Fact]
