@@ -2,6 +2,7 @@ using AndroidX.Fragment.App;
 using Android.OS;
 using Android.Content;
 using MvvmCross.Platforms.Android.Views;
+using MvvmCross.Platforms.Android.Views.Fragments;
 using QUAMELIN.MyParcelLive.Core.ViewModels.Common;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Binding.BindingContext;

@@ -1,3 +1,4 @@
+using MvvmCross.Binding.BindingContext;
 using Android.Text;
 using Android.Views;
 using Android.Widget;

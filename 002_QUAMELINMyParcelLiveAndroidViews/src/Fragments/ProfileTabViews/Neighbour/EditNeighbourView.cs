@@ -1,3 +1,4 @@
+using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.NeighbourViewModels;
 using Android.Text;

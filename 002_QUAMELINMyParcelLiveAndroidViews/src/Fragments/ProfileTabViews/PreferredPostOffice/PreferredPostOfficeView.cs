@@ -1,3 +1,4 @@
+using MvvmCross.Binding.BindingContext;
 using Android.Gms.Maps;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using QUAMELIN.MyParcelLive.Android.CustomControls.Builders;

@@ -6,7 +6,7 @@ using Java.Lang;
 using MvvmCross;
 using MvvmCross.Base;
 using MvvmCross.Binding.BindingContext;
-using MvvmCross.DroidX.SwipeRefreshLayout;
+using MvvmCross.DroidX;
 using MvvmCross.Platforms.Android.Binding;
 using QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.SafePlaceViewModels;
 

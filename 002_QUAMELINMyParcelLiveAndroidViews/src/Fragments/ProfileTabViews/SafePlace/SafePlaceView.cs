@@ -1,3 +1,4 @@
+using MvvmCross.Binding.BindingContext;
 using Android.OS;
 using Android.Views;
 using Android.Widget;

@@ -1,0 +1,272 @@
+// Stand-in for the Android system around the app: it creates the application, starts activities and
+// drives their lifecycle, keeps the task's activity stack, records intents for other apps, and takes
+// the user's input (tap, type, pick a row, Back) on the screen of the top activity and its dialogs.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Android.App;
+using Android.Content;
+using Android.Content.PM;
+using Android.Content.Res;
+using Android.Views;
+using Android.Webkit;
+using Android.Widget;
+
+namespace Android.Host
+{
+    public interface IHasRows
+    {
+        IReadOnlyList<string> Rows { get; }
+
+        void TapRow(int index);
+    }
+
+    public static class Device
+    {
+        private static readonly List<Activity> Task = new List<Activity>();
+
+        public static Application Application { get; private set; }
+        public static PackageManager PackageManager { get; } = new PackageManager();
+        public static Resources Resources { get; } = new Resources();
+        public static AssetManager Assets { get; } = new AssetManager();
+        public static HashSet<string> InstalledPackages { get; } = new HashSet<string>();
+
+        /// <summary>
+        /// Intents handed to other apps (a browser, a store, another app), in order.
+        /// </summary>
+        public static List<Intent> OpenedIntents { get; } = new List<Intent>();
+
+        public static IReadOnlyList<Activity> Activities => Task;
+        public static bool KeyboardShown { get; set; }
+        public static Activity TopActivity => Task.LastOrDefault(a => !a.IsFinishing);
+
+        /// <summary>
+        /// Set when the last activity has finished: the app is closed.
+        /// </summary>
+        public static bool IsClosed => Application != null && Task.Count == 0;
+
+        /// <summary>
+        /// Creates the application through the constructor Android uses and starts the launcher
+        /// activity, on the calling thread, which becomes the UI thread.
+        /// </summary>
+        public static void Start(Type applicationType, Type launcherActivity)
+        {
+            UiThread.Install();
+            ResourceTable.Load(applicationType.Assembly);
+            Task.Clear();
+            OpenedIntents.Clear();
+            var app = (Application)Activator.CreateInstance(applicationType, IntPtr.Zero, global::Android.Runtime.JniHandleOwnership.DoNotTransfer);
+            Application = app;
+            Application.Context = app;
+            app.OnCreate();
+            app.StartActivity(new Intent(app, launcherActivity));
+            UiThread.Current.RunUntilIdle();
+        }
+
+        internal static void StartActivity(Context from, Intent intent)
+        {
+            if (intent.Component == null)
+            {
+                OpenedIntents.Add(intent);
+                return;
+            }
+            // As on Android, the new activity is created from the UI thread's queue.
+            UiThread.Current.Post(_ => Launch(intent), null);
+        }
+
+        private static void Launch(Intent intent)
+        {
+            var previous = TopActivity;
+            previous?.PerformPause();
+            var activity = (Activity)Activator.CreateInstance(intent.Component);
+            activity.Intent = intent;
+            Task.Add(activity);
+            activity.PerformCreate(null);
+            if (activity.IsFinishing)
+                return;
+            activity.PerformStart();
+            activity.PerformResume();
+            if (previous != null)
+            {
+                previous.PerformStop();
+                if (previous.GetType().GetCustomAttribute<ActivityAttribute>()?.NoHistory == true)
+                    previous.Finish();
+            }
+        }
+
+        internal static void OnFinish(Activity activity)
+        {
+            var wasTop = Task.LastOrDefault() == activity;
+            activity.PerformPause();
+            activity.PerformStop();
+            activity.PerformDestroy();
+            Task.Remove(activity);
+            if (wasTop)
+            {
+                var top = TopActivity;
+                if (top != null)
+                {
+                    top.PerformStart();
+                    top.PerformResume();
+                }
+            }
+        }
+
+        internal static void FinishAffinity(Activity activity)
+        {
+            var index = Task.IndexOf(activity);
+            for (var i = Task.Count - 1; i >= 0 && i <= index; i--)
+                Task[i].Finish();
+        }
+
+        // ---- The user's input ----
+
+        /// <summary>
+        /// Back: the top dialog takes it first, else the activity.
+        /// </summary>
+        public static void Back()
+        {
+            var activity = TopActivity ?? throw new InvalidOperationException("The app is closed");
+            var dialog = activity.Dialogs.LastOrDefault();
+            if (dialog != null)
+                dialog.OnBackPressed();
+            else
+                activity.OnBackPressed();
+        }
+
+        /// <summary>
+        /// A tap on a view (by id name or visible text), a dialog button or a tab. The activity
+        /// sees the touch first, as Android dispatches it.
+        /// </summary>
+        public static void Tap(string target)
+        {
+            var activity = TopActivity ?? throw new InvalidOperationException("The app is closed");
+            var dialog = activity.Dialogs.LastOrDefault();
+            if (dialog is AlertDialog alert)
+            {
+                var index = alert.Buttons.FindIndex(b => string.Equals(b.Text, target, StringComparison.OrdinalIgnoreCase));
+                if (index < 0)
+                    throw new ArgumentException($"No button '{target}' on the dialog");
+                alert.PressButton(index);
+                return;
+            }
+
+            var root = dialog?.ContentView ?? activity.ContentView;
+            var view = Find(root, target);
+            if (view == null)
+            {
+                var web = Visible(root).OfType<WebView>().FirstOrDefault(w => w.Links.Any(l => l.Text == target));
+                if (web != null)
+                {
+                    web.FollowLink(web.Links.First(l => l.Text == target).Href);
+                    return;
+                }
+                throw new ArgumentException($"Nothing to tap named '{target}' on the screen");
+            }
+            activity.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, -1, -1));
+            if (view is EditText)
+                view.RequestFocus();
+            view.PerformClick();
+        }
+
+        /// <summary>
+        /// Typing into an edit text replaces its text.
+        /// </summary>
+        public static void Type(string id, string text)
+        {
+            var view = FindOnScreen(id) as EditText ?? throw new ArgumentException($"No edit text '{id}' on the screen");
+            if (!view.Enabled)
+                throw new InvalidOperationException($"'{id}' is disabled");
+            view.RequestFocus();
+            KeyboardShown = true;
+            view.Text = text;
+        }
+
+        /// <summary>
+        /// A tap on row n of a list, spinner or map.
+        /// </summary>
+        public static void Item(string id, int index)
+        {
+            var view = FindOnScreen(id) ?? throw new ArgumentException($"No '{id}' on the screen");
+            if (view is AdapterView adapterView)
+            {
+                if (!adapterView.PerformItemClick(index))
+                    throw new ArgumentException($"'{id}' has no row {index}");
+                return;
+            }
+            var rows = view as IHasRows ?? Visible(view).OfType<IHasRows>().FirstOrDefault()
+                ?? throw new ArgumentException($"'{id}' has no rows");
+            rows.TapRow(index);
+        }
+
+        /// <summary>
+        /// The page's script calling an interface the app added to a web view on the screen.
+        /// </summary>
+        public static void Script(string interfaceName, string method, string argument)
+        {
+            var activity = TopActivity ?? throw new InvalidOperationException("The app is closed");
+            var web = activity.Dialogs.Select(d => d.ContentView).Append(activity.ContentView)
+                .SelectMany(Visible).OfType<WebView>().FirstOrDefault(w => w.HasJavascriptInterface(interfaceName))
+                ?? throw new ArgumentException($"No page on the screen has the interface '{interfaceName}'");
+            web.CallJavascriptInterface(interfaceName, method, argument);
+        }
+
+        public static View FindOnScreen(string target)
+        {
+            var activity = TopActivity ?? throw new InvalidOperationException("The app is closed");
+            var dialog = activity.Dialogs.LastOrDefault();
+            return Find(dialog?.ContentView ?? activity.ContentView, target);
+        }
+
+        private static View Find(View root, string target)
+        {
+            var views = Visible(root).ToList();
+            return views.FirstOrDefault(v => IdName(v) == target)
+                ?? views.OfType<TextView>().FirstOrDefault(v => string.Equals(v.Text, target, StringComparison.OrdinalIgnoreCase) && Clickable(v))
+                ?? views.OfType<TextView>().Where(v => string.Equals(v.Text, target, StringComparison.OrdinalIgnoreCase)).Select(ClickableAncestor).FirstOrDefault(v => v != null);
+        }
+
+        private static bool Clickable(View view) => view is Button || view.HasClickHandler;
+
+        private static View ClickableAncestor(View view)
+        {
+            for (var v = view; v != null; v = v.Parent)
+            {
+                if (Clickable(v))
+                    return v;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The views shown: visible ones, and in a frame only its last visible child, which covers
+        /// the others.
+        /// </summary>
+        public static IEnumerable<View> Visible(View root)
+        {
+            if (root == null || root.Visibility != ViewStates.Visible)
+                yield break;
+            yield return root;
+            if (root is ViewGroup group)
+            {
+                var children = group.Children.ToList();
+                if (root is FrameLayout && !(root is TabHost) && !(root is ScrollView))
+                    children = children.Where(c => c.Visibility == ViewStates.Visible).TakeLast(1).ToList();
+                foreach (var child in children)
+                {
+                    foreach (var view in Visible(child))
+                        yield return view;
+                }
+            }
+        }
+
+        public static string IdName(View view)
+        {
+            if (view.Id == 0)
+                return null;
+            return ResourceTable.Current.NameOf("id", view.Id)
+                ?? typeof(global::Android.Resource.Id).GetFields().FirstOrDefault(f => (int)f.GetValue(null) == view.Id)?.Name.ToLowerInvariant();
+        }
+    }
+}

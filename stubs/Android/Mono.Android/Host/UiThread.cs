@@ -1,0 +1,89 @@
+// Stand-in for Android's main looper: one UI thread with a message queue, as a SynchronizationContext.
+// Whoever plays the device pumps it; work posted from other threads (HTTP replies) waits in the queue.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Threading;
+
+namespace Android.Host
+{
+    public sealed class UiThread : SynchronizationContext
+    {
+        private readonly Queue<(SendOrPostCallback Callback, object State)> _queue = new Queue<(SendOrPostCallback, object)>();
+        private int _operations;
+        private long _lastActivity = Environment.TickCount64;
+
+        public static UiThread Current { get; private set; }
+
+        public Thread Thread { get; private set; }
+
+        /// <summary>
+        /// Makes the calling thread the UI thread.
+        /// </summary>
+        public static UiThread Install()
+        {
+            Current = new UiThread { Thread = Thread.CurrentThread };
+            SetSynchronizationContext(Current);
+            return Current;
+        }
+
+        public bool IsOnUiThread => Thread.CurrentThread == Thread;
+
+        public override void Post(SendOrPostCallback d, object state)
+        {
+            lock (_queue)
+            {
+                _queue.Enqueue((d, state));
+                Monitor.PulseAll(_queue);
+            }
+        }
+
+        public override void Send(SendOrPostCallback d, object state)
+        {
+            if (IsOnUiThread)
+            {
+                d(state);
+                return;
+            }
+            using var done = new ManualResetEventSlim();
+            Post(_ => { try { d(state); } finally { done.Set(); } }, null);
+            done.Wait();
+        }
+
+        // async void methods started on this thread count as work in progress until they end.
+        public override void OperationStarted() => Interlocked.Increment(ref _operations);
+
+        public override void OperationCompleted() => Interlocked.Decrement(ref _operations);
+
+        public override SynchronizationContext CreateCopy() => this;
+
+        /// <summary>
+        /// Runs queued work until the app is idle: the queue is empty and no async work started on
+        /// this thread is still running, or nothing has happened for quietMs (work waiting on the
+        /// user, such as an open dialog). Exceptions thrown by the app's code on this thread
+        /// propagate, as they would crash the app.
+        /// </summary>
+        public void RunUntilIdle(int timeoutMs = 20000, int quietMs = 400)
+        {
+            var watch = Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < timeoutMs)
+            {
+                (SendOrPostCallback Callback, object State) item;
+                lock (_queue)
+                {
+                    if (_queue.Count == 0)
+                    {
+                        var quiet = Environment.TickCount64 - Interlocked.Read(ref _lastActivity);
+                        if ((Volatile.Read(ref _operations) <= 0 && quiet >= 30) || quiet >= quietMs)
+                            return;
+                        Monitor.Wait(_queue, 10);
+                        continue;
+                    }
+                    item = _queue.Dequeue();
+                }
+                item.Callback(item.State);
+                Interlocked.Exchange(ref _lastActivity, Environment.TickCount64);
+            }
+        }
+    }
+}

@@ -1,0 +1,19 @@
+// Stand-in for Mono.Android's Android.Net.Uri: a parsed address that prints as it was given.
+namespace Android.Net
+{
+    public class Uri : Java.Lang.Object
+    {
+        private readonly string _uri;
+
+        private Uri(string uri)
+        {
+            _uri = uri;
+        }
+
+        public static Uri Parse(string uriString) => new Uri(uriString);
+
+        public string Scheme => _uri.Contains(':') ? _uri.Substring(0, _uri.IndexOf(':')) : null;
+
+        public override string ToString() => _uri;
+    }
+}
