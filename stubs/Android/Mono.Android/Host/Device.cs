@@ -22,6 +22,16 @@ namespace Android.Host
         void TapRow(int index);
     }
 
+    /// <summary>
+    /// The user asked for something the screen does not offer.
+    /// </summary>
+    public class DeviceInputException : Exception
+    {
+        public DeviceInputException(string message) : base(message)
+        {
+        }
+    }
+
     public static class Device
     {
         private static readonly List<Activity> Task = new List<Activity>();
@@ -127,7 +137,7 @@ namespace Android.Host
         /// </summary>
         public static void Back()
         {
-            var activity = TopActivity ?? throw new InvalidOperationException("The app is closed");
+            var activity = TopActivity ?? throw new DeviceInputException("The app is closed");
             var dialog = activity.Dialogs.LastOrDefault();
             if (dialog != null)
                 dialog.OnBackPressed();
@@ -141,13 +151,13 @@ namespace Android.Host
         /// </summary>
         public static void Tap(string target)
         {
-            var activity = TopActivity ?? throw new InvalidOperationException("The app is closed");
+            var activity = TopActivity ?? throw new DeviceInputException("The app is closed");
             var dialog = activity.Dialogs.LastOrDefault();
             if (dialog is AlertDialog alert)
             {
                 var index = alert.Buttons.FindIndex(b => string.Equals(b.Text, target, StringComparison.OrdinalIgnoreCase));
                 if (index < 0)
-                    throw new ArgumentException($"No button '{target}' on the dialog");
+                    throw new DeviceInputException($"No button '{target}' on the dialog");
                 alert.PressButton(index);
                 return;
             }
@@ -162,7 +172,7 @@ namespace Android.Host
                     web.FollowLink(web.Links.First(l => l.Text == target).Href);
                     return;
                 }
-                throw new ArgumentException($"Nothing to tap named '{target}' on the screen");
+                throw new DeviceInputException($"Nothing to tap named '{target}' on the screen");
             }
             activity.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, -1, -1));
             if (view is EditText)
@@ -175,9 +185,9 @@ namespace Android.Host
         /// </summary>
         public static void Type(string id, string text)
         {
-            var view = FindOnScreen(id) as EditText ?? throw new ArgumentException($"No edit text '{id}' on the screen");
+            var view = FindOnScreen(id) as EditText ?? throw new DeviceInputException($"No edit text '{id}' on the screen");
             if (!view.Enabled)
-                throw new InvalidOperationException($"'{id}' is disabled");
+                throw new DeviceInputException($"'{id}' is disabled");
             view.RequestFocus();
             KeyboardShown = true;
             view.Text = text;
@@ -188,15 +198,15 @@ namespace Android.Host
         /// </summary>
         public static void Item(string id, int index)
         {
-            var view = FindOnScreen(id) ?? throw new ArgumentException($"No '{id}' on the screen");
+            var view = FindOnScreen(id) ?? throw new DeviceInputException($"No '{id}' on the screen");
             if (view is AdapterView adapterView)
             {
                 if (!adapterView.PerformItemClick(index))
-                    throw new ArgumentException($"'{id}' has no row {index}");
+                    throw new DeviceInputException($"'{id}' has no row {index}");
                 return;
             }
             var rows = view as IHasRows ?? Visible(view).OfType<IHasRows>().FirstOrDefault()
-                ?? throw new ArgumentException($"'{id}' has no rows");
+                ?? throw new DeviceInputException($"'{id}' has no rows");
             rows.TapRow(index);
         }
 
@@ -205,16 +215,16 @@ namespace Android.Host
         /// </summary>
         public static void Script(string interfaceName, string method, string argument)
         {
-            var activity = TopActivity ?? throw new InvalidOperationException("The app is closed");
+            var activity = TopActivity ?? throw new DeviceInputException("The app is closed");
             var web = activity.Dialogs.Select(d => d.ContentView).Append(activity.ContentView)
                 .SelectMany(Visible).OfType<WebView>().FirstOrDefault(w => w.HasJavascriptInterface(interfaceName))
-                ?? throw new ArgumentException($"No page on the screen has the interface '{interfaceName}'");
+                ?? throw new DeviceInputException($"No page on the screen has the interface '{interfaceName}'");
             web.CallJavascriptInterface(interfaceName, method, argument);
         }
 
         public static View FindOnScreen(string target)
         {
-            var activity = TopActivity ?? throw new InvalidOperationException("The app is closed");
+            var activity = TopActivity ?? throw new DeviceInputException("The app is closed");
             var dialog = activity.Dialogs.LastOrDefault();
             return Find(dialog?.ContentView ?? activity.ContentView, target);
         }
@@ -251,7 +261,7 @@ namespace Android.Host
             if (root is ViewGroup group)
             {
                 var children = group.Children.ToList();
-                if (root is FrameLayout && !(root is TabHost) && !(root is ScrollView))
+                if (root.GetType() == typeof(FrameLayout))
                     children = children.Where(c => c.Visibility == ViewStates.Visible).TakeLast(1).ToList();
                 foreach (var child in children)
                 {
