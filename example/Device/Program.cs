@@ -22,9 +22,23 @@ Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.Spe
 Device.Start(typeof(MainApplication), typeof(SplashScreen));
 Console.Write(Screen.Describe());
 
-string line;
-while (!Device.IsClosed && (line = Console.ReadLine()) != null)
+// Input comes from its own thread; the UI thread keeps running while the user reads the screen.
+var input = new System.Collections.Concurrent.BlockingCollection<string>();
+new System.Threading.Thread(() =>
 {
+    string read;
+    while ((read = Console.ReadLine()) != null)
+        input.Add(read);
+    input.CompleteAdding();
+}) { IsBackground = true }.Start();
+
+while (!Device.IsClosed && !input.IsCompleted)
+{
+    if (!input.TryTake(out var line, 20))
+    {
+        UiThread.Current.RunUntilIdle(50);
+        continue;
+    }
     var parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
     if (parts.Length == 0)
         continue;

@@ -63,6 +63,9 @@ namespace Android.Host
         public static void Start(Type applicationType, Type launcherActivity)
         {
             UiThread.Install();
+            // The app blocks pool threads on async work (GetAwaiter().GetResult()); enough threads
+            // keep that from starving the pool, as on a phone.
+            System.Threading.ThreadPool.SetMinThreads(32, 32);
             ResourceTable.Load(applicationType.Assembly);
             Task.Clear();
             OpenedIntents.Clear();

@@ -75,12 +75,16 @@ namespace Android.Host
                     foreach (var link in web.Links)
                         text.AppendLine($"    link \"{link.Text}\" -> {link.Href}");
                     return;
+                case Spinner spinner:
+                    var choices = Enumerable.Range(0, spinner.ChildCount).Select(i => $"{i} {RowText(spinner.GetChildAt(i))}").ToList();
+                    text.AppendLine($"{id ?? "-"} {view.GetType().Name} \"{(spinner.SelectedItemPosition >= 0 && spinner.SelectedItemPosition < choices.Count ? RowText(spinner.GetChildAt(spinner.SelectedItemPosition)) : "")}\"{flags}");
+                    text.AppendLine($"    rows: {string.Join(", ", choices)}");
+                    return;
                 case AdapterView list:
                     text.AppendLine($"{id ?? "-"} {view.GetType().Name} ({list.Count} rows){flags}");
                     for (var i = 0; i < list.ChildCount; i++)
                     {
-                        var row = string.Join(" | ", Device.Visible(list.GetChildAt(i)).OfType<TextView>().Select(v => v.Text).Where(t => !string.IsNullOrEmpty(t)));
-                        text.AppendLine($"    {(list is Spinner && list.SelectedItemPosition == i ? "*" : "")}[{i}] {OneLine(row, 160)}");
+                        text.AppendLine($"    [{i}] {OneLine(RowText(list.GetChildAt(i)), 160)}");
                     }
                     return;
                 case IHasRows rows:
@@ -91,8 +95,10 @@ namespace Android.Host
                 case EditText edit:
                     text.AppendLine($"{id ?? "-"} EditText \"{OneLine(edit.Text, 120)}\"{(string.IsNullOrEmpty(edit.Hint) ? "" : $" hint \"{edit.Hint}\"")}{flags}");
                     return;
-                case TextView label when id != null || !string.IsNullOrEmpty(label.Text):
+                case TextView label when !string.IsNullOrEmpty(label.Text) || (id != null && label is Button):
                     text.AppendLine($"{id ?? "-"} {view.GetType().Name} \"{OneLine(label.Text, 160)}\"{flags}");
+                    return;
+                case TextView _ when !view.HasClickHandler:
                     return;
             }
 
@@ -107,6 +113,9 @@ namespace Android.Host
                     Describe(child, text);
             }
         }
+
+        private static string RowText(View row) =>
+            string.Join(" | ", Device.Visible(row).OfType<TextView>().Select(v => v.Text).Where(t => !string.IsNullOrEmpty(t)));
 
         private static string OneLine(string value, int max)
         {

@@ -9,6 +9,41 @@ namespace Android.Host
 {
     public sealed class UiThread : SynchronizationContext
     {
+        /// <summary>
+        /// Counts the app's HTTP requests in flight, from the events HttpClient reports.
+        /// </summary>
+        private sealed class HttpWatch : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+        {
+            public static int InFlight;
+
+            public void OnNext(DiagnosticListener listener)
+            {
+                if (listener.Name == "HttpHandlerDiagnosticListener")
+                    listener.Subscribe(this);
+            }
+
+            public void OnNext(KeyValuePair<string, object> value)
+            {
+                if (value.Key == "System.Net.Http.HttpRequestOut.Start")
+                    Interlocked.Increment(ref InFlight);
+                else if (value.Key == "System.Net.Http.HttpRequestOut.Stop")
+                    Interlocked.Decrement(ref InFlight);
+            }
+
+            public void OnCompleted()
+            {
+            }
+
+            public void OnError(Exception error)
+            {
+            }
+        }
+
+        static UiThread()
+        {
+            DiagnosticListener.AllListeners.Subscribe(new HttpWatch());
+        }
+
         private readonly Queue<(SendOrPostCallback Callback, object State)> _queue = new Queue<(SendOrPostCallback, object)>();
         private int _operations;
         private long _lastActivity = Environment.TickCount64;
@@ -58,14 +93,16 @@ namespace Android.Host
         public override SynchronizationContext CreateCopy() => this;
 
         /// <summary>
-        /// Runs queued work until the app is idle: the queue is empty and no async work started on
-        /// this thread is still running, or nothing has happened for quietMs (work waiting on the
-        /// user, such as an open dialog). Exceptions thrown by the app's code on this thread
+        /// Runs queued work until the app is idle: the queue is empty, no HTTP request is in flight,
+        /// the thread pool has settled, and no async work started on this thread is still running,
+        /// or nothing has happened for quietMs (work waiting on the user, such as an open dialog). Exceptions thrown by the app's code on this thread
         /// propagate, as they would crash the app.
         /// </summary>
         public void RunUntilIdle(int timeoutMs = 20000, int quietMs = 400)
         {
             var watch = Stopwatch.StartNew();
+            var poolCompleted = ThreadPool.CompletedWorkItemCount;
+            var poolActivity = Environment.TickCount64;
             while (watch.ElapsedMilliseconds < timeoutMs)
             {
                 (SendOrPostCallback Callback, object State) item;
@@ -73,10 +110,18 @@ namespace Android.Host
                 {
                     if (_queue.Count == 0)
                     {
-                        var quiet = Environment.TickCount64 - Interlocked.Read(ref _lastActivity);
-                        if ((Volatile.Read(ref _operations) <= 0 && quiet >= 30) || quiet >= quietMs)
+                        var now = Environment.TickCount64;
+                        if (ThreadPool.CompletedWorkItemCount != poolCompleted || ThreadPool.PendingWorkItemCount > 0)
+                        {
+                            poolCompleted = ThreadPool.CompletedWorkItemCount;
+                            poolActivity = now;
+                        }
+                        var quiet = now - Interlocked.Read(ref _lastActivity);
+                        var poolQuiet = now - poolActivity;
+                        if (Volatile.Read(ref HttpWatch.InFlight) <= 0 && poolQuiet >= 30
+                            && ((Volatile.Read(ref _operations) <= 0 && quiet >= 30) || quiet >= quietMs))
                             return;
-                        Monitor.Wait(_queue, 10);
+                        Monitor.Wait(_queue, 5);
                         continue;
                     }
                     item = _queue.Dequeue();
