@@ -20,7 +20,8 @@ AppConfig.ReachabilityProbeUrl = api;
 Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Documents"));
 
 Device.Start(typeof(MainApplication), typeof(SplashScreen));
-Console.Write(Screen.Describe());
+var shown = Screen.Describe();
+Console.Write(shown);
 
 // Input comes from its own thread; the UI thread keeps running while the user reads the screen.
 var input = new System.Collections.Concurrent.BlockingCollection<string>();
@@ -36,7 +37,12 @@ while (!Device.IsClosed && !input.IsCompleted)
 {
     if (!input.TryTake(out var line, 20))
     {
-        UiThread.Current.RunUntilIdle(50);
+        // The display also follows what the app does on its own (timers, late replies).
+        if (UiThread.Current.RunUntilIdle(50) && Screen.Describe(keepIntents: true) != shown)
+        {
+            UiThread.Current.RunUntilIdle();
+            Console.Write(shown = Screen.Describe());
+        }
         continue;
     }
     var parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
@@ -79,5 +85,5 @@ while (!Device.IsClosed && !input.IsCompleted)
         continue;
     }
     UiThread.Current.RunUntilIdle();
-    Console.Write(Screen.Describe());
+    Console.Write(shown = Screen.Describe());
 }

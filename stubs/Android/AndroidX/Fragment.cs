@@ -342,7 +342,7 @@ namespace AndroidX.Fragment.App
         {
             _planned.Add(() =>
             {
-                foreach (var old in _manager.Added.Where(f => f.ContainerId == containerViewId).ToList())
+                foreach (var old in _manager.Added.Where(f => f.ContainerId == containerViewId && !f.IsDetached).ToList())
                     Run(Op.Remove, old);
                 fragment.ContainerId = containerViewId;
                 fragment.Tag = tag;

@@ -15,7 +15,10 @@ namespace Android.Host
 {
     public static class Screen
     {
-        public static string Describe()
+        /// <summary>
+        /// The screen; the intents listed are forgotten unless keepIntents.
+        /// </summary>
+        public static string Describe(bool keepIntents = false)
         {
             var text = new StringBuilder();
             var activity = Device.TopActivity;
@@ -49,7 +52,8 @@ namespace Android.Host
 
             foreach (var intent in Device.OpenedIntents)
                 text.AppendLine($"opened: {intent}");
-            Device.OpenedIntents.Clear();
+            if (!keepIntents)
+                Device.OpenedIntents.Clear();
             if (Device.KeyboardShown)
                 text.AppendLine("(keyboard shown)");
             return text.ToString();

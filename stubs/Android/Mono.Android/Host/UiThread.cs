@@ -96,10 +96,11 @@ namespace Android.Host
         /// Runs queued work until the app is idle: the queue is empty, no HTTP request is in flight,
         /// the thread pool has settled, and no async work started on this thread is still running,
         /// or nothing has happened for quietMs (work waiting on the user, such as an open dialog). Exceptions thrown by the app's code on this thread
-        /// propagate, as they would crash the app.
+        /// propagate, as they would crash the app. Tells whether any work ran.
         /// </summary>
-        public void RunUntilIdle(int timeoutMs = 20000, int quietMs = 400)
+        public bool RunUntilIdle(int timeoutMs = 20000, int quietMs = 400)
         {
+            var ran = false;
             var watch = Stopwatch.StartNew();
             var poolCompleted = ThreadPool.CompletedWorkItemCount;
             var poolActivity = Environment.TickCount64;
@@ -120,15 +121,17 @@ namespace Android.Host
                         var poolQuiet = now - poolActivity;
                         if (Volatile.Read(ref HttpWatch.InFlight) <= 0 && poolQuiet >= 30
                             && ((Volatile.Read(ref _operations) <= 0 && quiet >= 30) || quiet >= quietMs))
-                            return;
+                            return ran;
                         Monitor.Wait(_queue, 5);
                         continue;
                     }
                     item = _queue.Dequeue();
                 }
                 item.Callback(item.State);
+                ran = true;
                 Interlocked.Exchange(ref _lastActivity, Environment.TickCount64);
             }
+            return ran;
         }
     }
 }
