@@ -41,7 +41,8 @@ namespace Android.Host
                     text.AppendLine($"-- alert: {title} --");
                     if (!string.IsNullOrEmpty(alert.Message))
                         text.AppendLine(OneLine(alert.Message, 400));
-                    text.AppendLine(string.Join("  ", alert.Buttons.Select(b => $"[{b.Text}]")));
+                    if (alert.Buttons.Count > 0)
+                        text.AppendLine(string.Join("  ", alert.Buttons.Select(b => $"[{b.Text}]")));
                 }
                 else
                 {
