@@ -1,0 +1,182 @@
+using System;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace MyParcelLive.Tests.Android
+{
+    /// <summary>
+    /// The screens' jobs, done on the device as a user does them.
+    /// </summary>
+    public class AndroidAppTests
+    {
+        private static readonly Random Numbers = new Random();
+
+        /// <summary>
+        /// From a first start to the tab screen with cookie consent answered.
+        /// </summary>
+        private static Phone StartPastConsent()
+        {
+            var phone = new Phone();
+            phone.WaitFor("continueButton");
+            phone.Do("tap Continue").WaitFor("onboarding_get_started");
+            phone.Do("tap Get started").WaitFor("AddMoreButton");
+            phone.Do("tap Accept all");
+            return phone;
+        }
+
+        /// <summary>
+        /// Registers a new user with the PIN the service texted, the first address of ZX1 4AB and
+        /// no extra preferences; ends on the profile.
+        /// </summary>
+        private static async Task<string> RegisterAsync(Phone phone)
+        {
+            var number = "07700" + Numbers.Next(100000, 999999);
+            phone.Do("tap Profile").WaitFor("create_account_register");
+            phone.Do("tap Register").WaitFor("RegistrationView");
+            phone.Do("type first_name_input Ann").Do("type last_name_input Lee").Do($"type email_input ann{number}@example.com").Do($"type phone_number_input {number}");
+            phone.Do("tap continue_button").WaitFor("dialog CaptchaView");
+            phone.Do("js captchahandler.postMessage solved-token").WaitFor("PinVerificationView");
+            phone.Do($"type pin_input {await Phone.PinSentToAsync(number)}").Do("tap confirm_button").WaitFor("SearchPostcodeView");
+            phone.Do("type postcode_input ZX1 4AB").Do("tap find_address_button").WaitFor("[0] 3, Larkspur Lane");
+            phone.Do("item postcode_list 0").WaitFor("DeliveryAddressView");
+            phone.Do("tap next_button").WaitFor("AdditionalAddressView");
+            phone.Do("tap addresses_finish").WaitFor("Registration complete");
+            phone.Do("tap OK").WaitFor("ProfileView");
+            return number;
+        }
+
+        [Fact]
+        public void First_start_shows_onboarding_then_the_track_tab_under_cookie_consent()
+        {
+            using var phone = new Phone();
+            phone.WaitFor("== OnboardingView > OnboardingAutoTrackView ==");
+            phone.Do("tap Continue").WaitFor("OnboardingOffersDiscountsView");
+
+            var screen = phone.Do("tap Get started").WaitFor("-- dialog CookiesConsentView --");
+
+            Assert.Contains("== MainView > TrackHomeView ==", screen);
+            Assert.Contains("tabs TabWidget: *Track | Send | Profile | More", screen);
+        }
+
+        [Fact]
+        public void Accepting_the_cookies_closes_consent_and_it_is_not_asked_again()
+        {
+            string home;
+            using (var phone = StartPastConsent())
+            {
+                Assert.DoesNotContain("CookiesConsentView", phone.Settle());
+                home = phone.Home;
+            }
+
+            using var again = new Phone(home);
+            var screen = again.WaitFor("TrackHomeView");
+            Assert.DoesNotContain("CookiesConsentView", screen + again.Settle());
+        }
+
+        [Fact]
+        public async Task Registering_with_the_texted_pin_shows_the_new_profile()
+        {
+            using var phone = StartPastConsent();
+
+            var number = await RegisterAsync(phone);
+
+            var profile = phone.WaitFor("profile_phone_number");
+            Assert.Contains("profile_first_name TextView \"Ann\"", profile);
+            Assert.Contains(number, profile);
+        }
+
+        [Fact]
+        public async Task A_wrong_pin_keeps_the_user_on_the_pin_screen()
+        {
+            using var phone = StartPastConsent();
+            var number = "07700" + Numbers.Next(100000, 999999);
+            phone.Do("tap Profile").Do("tap Register").WaitFor("RegistrationView");
+            phone.Do("type first_name_input Ann").Do("type last_name_input Lee").Do($"type email_input w{number}@example.com").Do($"type phone_number_input {number}");
+            phone.Do("tap continue_button").WaitFor("dialog CaptchaView");
+            phone.Do("js captchahandler.postMessage solved-token").WaitFor("PinVerificationView");
+            var pin = await Phone.PinSentToAsync(number);
+
+            phone.Do("type pin_input " + (pin == "000000" ? "111111" : "000000")).Do("tap confirm_button");
+
+            var screen = phone.Settle();
+            Assert.DoesNotContain("SearchPostcodeView", screen);
+            Assert.Contains("PinVerificationView", screen);
+        }
+
+        [Fact]
+        public async Task Changing_the_first_name_shows_it_on_the_profile()
+        {
+            using var phone = StartPastConsent();
+            await RegisterAsync(phone);
+
+            phone.Do("tap profile_first_name").WaitFor("EditFirstNameView");
+            phone.Do("type first_name_input Anna").Do("tap save_button");
+
+            Assert.Contains("profile_first_name TextView \"Anna\"", phone.WaitFor("profile_first_name TextView \"Anna\""));
+        }
+
+        [Fact]
+        public async Task A_safe_place_chosen_on_the_profile_is_shown_there()
+        {
+            using var phone = StartPastConsent();
+            await RegisterAsync(phone);
+
+            phone.Do("tap deliveryInfoTab").WaitFor("profile_safe_place TextView \"Not set\"");
+            phone.Do("tap profile_safe_place").WaitFor("[2] Greenhouse");
+            phone.Do("item safe_place_list 2").Do("type safe_place_notes_input behind the bin").Do("tap save_button");
+
+            phone.WaitFor("profile_safe_place TextView \"Greenhouse\"");
+        }
+
+        [Fact]
+        public async Task Tapping_a_post_office_marker_makes_it_the_preferred_one()
+        {
+            using var phone = StartPastConsent();
+            await RegisterAsync(phone);
+
+            phone.Do("tap deliveryInfoTab").Do("tap profile_post_office").WaitFor("marker \"Marrowby Post Office\"");
+            phone.Do("item PostOfficeMapCanvas 1").WaitFor("marker \"Marrowby Post Office\" (52.3309,-2.0521) alpha 1");
+            phone.Do("tap save_button");
+
+            phone.WaitFor("profile_post_office TextView \"Marrowby Post Office\"");
+        }
+
+        [Fact]
+        public void Going_offline_shows_the_no_connection_dialog_until_back_online()
+        {
+            using var phone = StartPastConsent();
+            phone.Settle();
+
+            phone.Do("offline").WaitFor("-- alert: No internet connection --");
+            phone.Do("online");
+
+            Assert.DoesNotContain("No internet connection", phone.Settle());
+        }
+
+        [Fact]
+        public void A_quote_for_a_uk_parcel_opens_in_the_browser()
+        {
+            using var phone = StartPastConsent();
+            phone.Do("tap Send").WaitFor("SendView");
+            phone.Do("type sending_from_input ZX1 4AB").Do("item fr_sendtab_sendingTo 80").Do("item fr_sendtab_sendingTo 226");
+            phone.Do("type uk_postcode_input ZX9 7CD").Do("type weight_input 2").Do("type length_input 30").Do("type width_input 20").Do("type height_input 10");
+
+            var screen = phone.Do("tap get_quote_button").WaitFor("opened:");
+
+            Assert.Contains("https://send.shipping-quotes.example/quotes?", screen);
+            Assert.Contains("cp=ZX1 4AB&dp=ZX9 7CD", screen);
+        }
+
+        [Fact]
+        public void Back_on_another_tab_goes_to_track_and_back_on_track_closes_the_app()
+        {
+            using var phone = StartPastConsent();
+            phone.Do("tap More").WaitFor("MoreView");
+
+            phone.Do("back").WaitFor("tabs TabWidget: *Track");
+            phone.Do("back").WaitFor("(the app is closed)");
+
+            Assert.True(phone.HasExited());
+        }
+    }
+}

@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text.Json;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Builder;
+using MyParcelLive.ApiServer;
+using Xunit;
+
+namespace MyParcelLive.Tests.Android
+{
+    /// <summary>
+    /// The app on the device (example/Device), each phone in a process and home of its own, talking
+    /// to the API stand-in run in the test. Commands go in as a user types them; the screens it
+    /// prints come back.
+    /// </summary>
+    internal sealed class Phone : IDisposable
+    {
+        private static readonly Lazy<(WebApplication App, string Url)> Server = new Lazy<(WebApplication, string)>(() =>
+        {
+            var app = ApiServer.ApiServer.Create(new[] { "--urls", "http://127.0.0.1:0" });
+            app.StartAsync().GetAwaiter().GetResult();
+            return (app, app.Urls.First().TrimEnd('/') + "/");
+        });
+
+        private readonly Process _process;
+        private readonly List<string> _lines = new List<string>();
+        private int _read;
+
+        public Phone(string home = null)
+        {
+            Home = home ?? Directory.CreateTempSubdirectory("myparcelLive-phone-").FullName;
+            var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Device.dll"))
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                UseShellExecute = false
+            };
+            start.Environment["HOME"] = Home;
+            start.Environment["MYPARCELLIVE_API"] = Server.Value.Url;
+            _process = Process.Start(start);
+            _process.OutputDataReceived += (s, e) => { lock (_lines) { if (e.Data != null) _lines.Add(e.Data); Monitor.PulseAll(_lines); } };
+            _process.ErrorDataReceived += (s, e) => { lock (_lines) { if (e.Data != null) _lines.Add("stderr: " + e.Data); Monitor.PulseAll(_lines); } };
+            _process.BeginOutputReadLine();
+            _process.BeginErrorReadLine();
+        }
+
+        public string Home { get; }
+
+        /// <summary>
+        /// Types a device command: tap, type, item, back, offline, online, js.
+        /// </summary>
+        public Phone Do(string command)
+        {
+            _process.StandardInput.WriteLine(command);
+            return this;
+        }
+
+        /// <summary>
+        /// Waits for the screen to show the text, and returns what the device printed up to it.
+        /// </summary>
+        public string WaitFor(string text, int timeoutMs = 20000)
+        {
+            var deadline = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+            lock (_lines)
+            {
+                while (true)
+                {
+                    var index = _lines.FindIndex(_read, l => l.Contains(text));
+                    if (index >= 0)
+                    {
+                        var seen = string.Join("\n", _lines.Skip(_read).Take(index - _read + 1));
+                        _read = index + 1;
+                        return seen;
+                    }
+                    var left = deadline - DateTime.UtcNow;
+                    Assert.False(left <= TimeSpan.Zero || _process.HasExited && _lines.Count == _read,
+                        $"The screen never showed '{text}'. The device printed:\n{string.Join("\n", _lines.Skip(_read))}");
+                    Monitor.Wait(_lines, left > TimeSpan.Zero ? left : TimeSpan.Zero);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Everything printed since the last wait, once the device has been quiet for a moment.
+        /// </summary>
+        public string Settle(int quietMs = 1500)
+        {
+            int count;
+            do
+            {
+                lock (_lines)
+                    count = _lines.Count;
+                Thread.Sleep(quietMs);
+            }
+            while (_lines.Count != count);
+            lock (_lines)
+            {
+                var seen = string.Join("\n", _lines.Skip(_read));
+                _read = _lines.Count;
+                return seen;
+            }
+        }
+
+        public bool HasExited(int timeoutMs = 10000) => _process.WaitForExit(timeoutMs);
+
+        /// <summary>
+        /// The last PIN the service sent by text to the number.
+        /// </summary>
+        public static async Task<string> PinSentToAsync(string phoneNumber)
+        {
+            using var client = new HttpClient();
+            var outbox = JsonDocument.Parse(await client.GetStringAsync(Server.Value.Url + "outbox"));
+            var text = outbox.RootElement.EnumerateArray().Select(m => m.ToString()).Last(m => m.Contains(phoneNumber) && m.Contains("PIN is"));
+            return Regex.Match(text, @"PIN is (\d+)").Groups[1].Value;
+        }
+
+        public void Dispose()
+        {
+            if (!_process.HasExited)
+            {
+                _process.StandardInput.WriteLine("quit");
+                if (!_process.WaitForExit(5000))
+                    _process.Kill();
+            }
+            _process.Dispose();
+        }
+    }
+}
