@@ -456,7 +456,38 @@ namespace Android.Widget
         }
     }
 
-    public class ListView : AdapterView
+    /// <summary>
+    /// All rows are on the screen, so each change of the rows reports them all as visible, as a
+    /// list reports its scroll state after a layout.
+    /// </summary>
+    public abstract class AbsListView : AdapterView
+    {
+        protected AbsListView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public event EventHandler<ScrollEventArgs> Scroll;
+
+        protected void OnRowsChanged() => Scroll?.Invoke(this, new ScrollEventArgs(this, 0, Count, Count));
+
+        public class ScrollEventArgs : EventArgs
+        {
+            public ScrollEventArgs(AbsListView view, int firstVisibleItem, int visibleItemCount, int totalItemCount)
+            {
+                View = view;
+                FirstVisibleItem = firstVisibleItem;
+                VisibleItemCount = visibleItemCount;
+                TotalItemCount = totalItemCount;
+            }
+
+            public AbsListView View { get; }
+            public int FirstVisibleItem { get; }
+            public int VisibleItemCount { get; }
+            public int TotalItemCount { get; }
+        }
+    }
+
+    public class ListView : AbsListView
     {
         public ListView(Context context, IAttributeSet attrs) : base(context, attrs)
         {

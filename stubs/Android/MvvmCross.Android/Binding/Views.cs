@@ -23,10 +23,12 @@ namespace MvvmCross.Platforms.Android.Binding.Views
         private readonly AdapterView _owner;
         private readonly int _templateId;
         private readonly List<object> _items = new List<object>();
+        private readonly Action _rowsChanged;
         private IEnumerable _itemsSource;
 
-        public MvxRows(AdapterView owner, IAttributeSet attrs, string templateAttribute)
+        public MvxRows(AdapterView owner, IAttributeSet attrs, string templateAttribute, Action rowsChanged = null)
         {
+            _rowsChanged = rowsChanged;
             _owner = owner;
             var template = (attrs as XmlAttributeSet)?.Get(templateAttribute) ?? (attrs as XmlAttributeSet)?.Get("MvxItemTemplate");
             _templateId = template == null ? 0 : ResourceTable.Current.IdOf("layout", template.Substring(template.IndexOf('/') + 1));
@@ -66,6 +68,7 @@ namespace MvvmCross.Platforms.Android.Binding.Views
                     : MvvmCross.Platforms.Android.Binding.BindingContext.MvxBindingContextOwnerExtensions.BindingInflate(new MvxBindingContext(item), _owner.Context, _templateId, null);
                 _owner.AddView(row);
             }
+            _rowsChanged?.Invoke();
         }
     }
 
@@ -75,7 +78,7 @@ namespace MvvmCross.Platforms.Android.Binding.Views
 
         public MvxListView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
-            _rows = new MvxRows(this, attrs, "MvxItemTemplate");
+            _rows = new MvxRows(this, attrs, "MvxItemTemplate", OnRowsChanged);
             base.ItemClick += (s, e) =>
             {
                 var item = _rows.Items[e.Position];
