@@ -28,9 +28,9 @@ namespace MyParcelLive.Tests.Android
         /// Registers a new user with the PIN the service texted, the first address of ZX1 4AB and
         /// no extra preferences; ends on the profile.
         /// </summary>
-        private static async Task<string> RegisterAsync(Phone phone)
+        private static async Task<string> RegisterAsync(Phone phone, string number = null)
         {
-            var number = "07700" + Numbers.Next(100000, 999999);
+            number ??= "07700" + Numbers.Next(100000, 999999);
             phone.Do("tap Profile").WaitFor("create_account_register");
             phone.Do("tap Register").WaitFor("RegistrationView");
             phone.Do("type first_name_input Ann").Do("type last_name_input Lee").Do($"type email_input ann{number}@example.com").Do($"type phone_number_input {number}");
@@ -139,6 +139,30 @@ namespace MyParcelLive.Tests.Android
             phone.Do("tap save_button");
 
             phone.WaitFor("profile_post_office TextView \"Marrowby Post Office\"");
+        }
+
+        [Fact]
+        public async Task The_parcels_sent_to_the_users_phone_and_postcode_are_listed_on_the_track_tab()
+        {
+            using var phone = StartPastConsent();
+            await RegisterAsync(phone, "07700900123");
+
+            var screen = phone.Do("tap Track").WaitFor("[2] MPL0000000103");
+
+            Assert.Contains("fr_track_home_automatch_items IncrementalListView (3 rows)", screen);
+            Assert.Contains("[0] MPL0000000101 | In transit", screen);
+        }
+
+        [Fact]
+        public async Task Deleting_the_account_brings_back_the_register_screen()
+        {
+            using var phone = StartPastConsent();
+            await RegisterAsync(phone);
+
+            phone.Do("tap profile_delete_account").WaitFor("-- alert: Delete account --");
+            phone.Do("tap OK");
+
+            phone.WaitFor("== MainView > CreateAccountView ==");
         }
 
         [Fact]

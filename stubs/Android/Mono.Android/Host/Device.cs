@@ -178,9 +178,12 @@ namespace Android.Host
                 throw new DeviceInputException($"Nothing to tap named '{target}' on the screen");
             }
             activity.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, -1, -1));
-            if (view is EditText)
-                view.RequestFocus();
             view.PerformClick();
+            if (view is EditText)
+            {
+                view.RequestFocus();
+                KeyboardShown = true;
+            }
         }
 
         /// <summary>
