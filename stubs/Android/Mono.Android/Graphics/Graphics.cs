@@ -1,4 +1,5 @@
-// Stand-in for Mono.Android's Android.Graphics: rectangles, colours, typefaces and drawables, as values.
+// Stand-in for Mono.Android's Android.Graphics: rectangles, colours, typefaces, bitmaps and drawables, as values.
+using System;
 using System.IO;
 using Android.Content.Res;
 
@@ -58,6 +59,31 @@ namespace Android.Graphics
             using (mgr.Open(path))
                 return new Typeface(Path.GetFileNameWithoutExtension(path), TypefaceStyle.Normal);
         }
+    }
+}
+
+namespace Android.Graphics
+{
+    /// <summary>
+    /// An image as the bytes it was decoded from; pixels are not rebuilt.
+    /// </summary>
+    public class Bitmap : Java.Lang.Object
+    {
+        internal Bitmap(byte[] data)
+        {
+            Data = data;
+        }
+
+        public byte[] Data { get; }
+    }
+
+    public static class BitmapFactory
+    {
+        /// <summary>
+        /// No data decodes to no bitmap (null), as on the device.
+        /// </summary>
+        public static Bitmap DecodeByteArray(byte[] data, int offset, int length) =>
+            data == null || length <= 0 ? null : new Bitmap(data.AsSpan(offset, length).ToArray());
     }
 }
 

@@ -287,7 +287,11 @@ namespace Android.Widget
 
         public int ImageResource { get; private set; }
 
+        public global::Android.Graphics.Bitmap ImageBitmap { get; private set; }
+
         public void SetImageResource(int resId) => ImageResource = resId;
+
+        public void SetImageBitmap(global::Android.Graphics.Bitmap bm) => ImageBitmap = bm;
     }
 
     public class ProgressBar : View
