@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Xunit;
 
-namespace MyParcelLive.Tests.Android
+namespace MyParcelLive.Tests.Droid
 {
     /// <summary>
     /// The screens' jobs, done on the device as a user does them.

@@ -12,7 +12,7 @@ using Microsoft.AspNetCore.Builder;
 using MyParcelLive.ApiServer;
 using Xunit;
 
-namespace MyParcelLive.Tests.Android
+namespace MyParcelLive.Tests.Droid
 {
     /// <summary>
     /// The app on the device (example/Device), each phone in a process and home of its own, talking
