@@ -13,9 +13,21 @@ namespace Java.Lang
         {
         }
 
-        // The Java class a bound type is registered for.
+        private readonly Type _managedType;
+
+        private Class(Type managedType)
+        {
+            _managedType = managedType;
+        }
+
+        // The Java class a bound type is registered for; a type of the app's own (a fragment) stands for itself.
         public static Class FromType(Type type) =>
-            GetObject<Class>(JniVM.NewRef(JniVM.FindClass(type.GetCustomAttribute<RegisterAttribute>(false).Name), false), JniHandleOwnership.TransferLocalRef);
+            type.GetCustomAttribute<RegisterAttribute>(false) is RegisterAttribute register
+                ? GetObject<Class>(JniVM.NewRef(JniVM.FindClass(register.Name), false), JniHandleOwnership.TransferLocalRef)
+                : new Class(type);
+
+        // The name of an app's own type, which Fragment.Instantiate takes back.
+        public string Name => _managedType.AssemblyQualifiedName;
 
         public Object NewInstance() =>
             GetObject<Object>(JniVM.NewRef(((java.lang.Class)JniVM.Target(Handle)).newInstance(), false), JniHandleOwnership.TransferLocalRef);
