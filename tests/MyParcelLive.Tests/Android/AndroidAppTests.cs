@@ -12,7 +12,8 @@ namespace MyParcelLive.Tests.Droid
         private static readonly Random Numbers = new Random();
 
         /// <summary>
-        /// From a first start to the tab screen with cookie consent answered.
+        /// From a first start to the tab screen with cookie consent answered, and the popups the
+        /// app shows then (new terms, a service alert) answered too.
         /// </summary>
         private static Phone StartPastConsent()
         {
@@ -20,8 +21,17 @@ namespace MyParcelLive.Tests.Droid
             phone.WaitFor("continueButton");
             phone.Do("tap Continue").WaitFor("onboarding_get_started");
             phone.Do("tap Get started").WaitFor("AddMoreButton");
-            phone.Do("tap Accept all");
-            return phone;
+            var screen = phone.Do("tap Accept all").Settle();
+            while (true)
+            {
+                var last = screen.Substring(Math.Max(0, screen.LastIndexOf("== MainView")));
+                if (last.Contains("-- dialog TermsAndConditionsPopupView"))
+                    screen = phone.Do("tap Accept").Settle();
+                else if (last.Contains("-- dialog ServiceAlertPopUpView"))
+                    screen = phone.Do("tap OK").Settle();
+                else
+                    return phone;
+            }
         }
 
         /// <summary>
@@ -62,9 +72,11 @@ namespace MyParcelLive.Tests.Droid
         public void Accepting_the_cookies_closes_consent_and_it_is_not_asked_again()
         {
             string home;
-            using (var phone = StartPastConsent())
+            using (var phone = new Phone())
             {
-                Assert.DoesNotContain("CookiesConsentView", phone.Settle());
+                phone.WaitFor("continueButton");
+                phone.Do("tap Continue").Do("tap Get started").WaitFor("AddMoreButton");
+                Assert.DoesNotContain("CookiesConsentView", phone.Do("tap Accept all").Settle());
                 home = phone.Home;
             }
 
