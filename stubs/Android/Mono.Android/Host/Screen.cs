@@ -105,6 +105,9 @@ namespace Android.Host
                     return;
                 case TextView _ when !view.HasClickHandler:
                     return;
+                case ImageView image when image.ImageBitmap != null:
+                    text.AppendLine($"{id ?? "-"} ImageView image ({image.ImageBitmap.Data.Length} bytes){flags}");
+                    return;
             }
 
             if (id != null && (view.HasClickHandler || !(view is ViewGroup)))
