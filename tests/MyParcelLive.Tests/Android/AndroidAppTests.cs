@@ -12,19 +12,6 @@ namespace MyParcelLive.Tests.Droid
         private static readonly Random Numbers = new Random();
 
         /// <summary>
-        /// From a first start to the tab screen with cookie consent answered.
-        /// </summary>
-        private static Phone StartPastConsent()
-        {
-            var phone = new Phone();
-            phone.WaitFor("continueButton");
-            phone.Do("tap Continue").WaitFor("onboarding_get_started");
-            phone.Do("tap Get started").WaitFor("AddMoreButton");
-            phone.Do("tap Accept all");
-            return phone;
-        }
-
-        /// <summary>
         /// Registers a new user with the PIN the service texted, the first address of ZX1 4AB and
         /// no extra preferences; ends on the profile.
         /// </summary>
@@ -62,7 +49,7 @@ namespace MyParcelLive.Tests.Droid
         public void Accepting_the_cookies_closes_consent_and_it_is_not_asked_again()
         {
             string home;
-            using (var phone = StartPastConsent())
+            using (var phone = Phone.StartOnTrackTab())
             {
                 Assert.DoesNotContain("CookiesConsentView", phone.Settle());
                 home = phone.Home;
@@ -76,7 +63,7 @@ namespace MyParcelLive.Tests.Droid
         [Fact]
         public async Task Registering_with_the_texted_pin_shows_the_new_profile()
         {
-            using var phone = StartPastConsent();
+            using var phone = Phone.StartOnTrackTab();
 
             var number = await RegisterAsync(phone);
 
@@ -88,7 +75,7 @@ namespace MyParcelLive.Tests.Droid
         [Fact]
         public async Task A_wrong_pin_keeps_the_user_on_the_pin_screen()
         {
-            using var phone = StartPastConsent();
+            using var phone = Phone.StartOnTrackTab();
             var number = "07700" + Numbers.Next(100000, 999999);
             phone.Do("tap Profile").Do("tap Register").WaitFor("RegistrationView");
             phone.Do("type first_name_input Ann").Do("type last_name_input Lee").Do($"type email_input w{number}@example.com").Do($"type phone_number_input {number}");
@@ -106,7 +93,7 @@ namespace MyParcelLive.Tests.Droid
         [Fact]
         public async Task Changing_the_first_name_shows_it_on_the_profile()
         {
-            using var phone = StartPastConsent();
+            using var phone = Phone.StartOnTrackTab();
             await RegisterAsync(phone);
 
             phone.Do("tap profile_first_name").WaitFor("EditFirstNameView");
@@ -118,7 +105,7 @@ namespace MyParcelLive.Tests.Droid
         [Fact]
         public async Task A_safe_place_chosen_on_the_profile_is_shown_there()
         {
-            using var phone = StartPastConsent();
+            using var phone = Phone.StartOnTrackTab();
             await RegisterAsync(phone);
 
             phone.Do("tap deliveryInfoTab").WaitFor("profile_safe_place TextView \"Not set\"");
@@ -131,7 +118,7 @@ namespace MyParcelLive.Tests.Droid
         [Fact]
         public async Task Tapping_a_post_office_marker_makes_it_the_preferred_one()
         {
-            using var phone = StartPastConsent();
+            using var phone = Phone.StartOnTrackTab();
             await RegisterAsync(phone);
 
             phone.Do("tap deliveryInfoTab").Do("tap profile_post_office").WaitFor("marker \"Marrowby Post Office\"");
@@ -144,7 +131,7 @@ namespace MyParcelLive.Tests.Droid
         [Fact]
         public async Task The_parcels_sent_to_the_users_phone_and_postcode_are_listed_on_the_track_tab()
         {
-            using var phone = StartPastConsent();
+            using var phone = Phone.StartOnTrackTab();
             await RegisterAsync(phone, "07700900123");
 
             var screen = phone.Do("tap Track").WaitFor("[2] MPL0000000103");
@@ -156,7 +143,7 @@ namespace MyParcelLive.Tests.Droid
         [Fact]
         public async Task Deleting_the_account_brings_back_the_register_screen()
         {
-            using var phone = StartPastConsent();
+            using var phone = Phone.StartOnTrackTab();
             await RegisterAsync(phone);
 
             phone.Do("tap profile_delete_account").WaitFor("-- alert: Delete account --");
@@ -168,7 +155,7 @@ namespace MyParcelLive.Tests.Droid
         [Fact]
         public void Going_offline_shows_the_no_connection_dialog_until_back_online()
         {
-            using var phone = StartPastConsent();
+            using var phone = Phone.StartOnTrackTab();
             phone.Settle();
 
             phone.Do("offline").WaitFor("-- alert: No internet connection --");
@@ -180,7 +167,7 @@ namespace MyParcelLive.Tests.Droid
         [Fact]
         public void A_quote_for_a_uk_parcel_opens_in_the_browser()
         {
-            using var phone = StartPastConsent();
+            using var phone = Phone.StartOnTrackTab();
             phone.Do("tap Send").WaitFor("SendView");
             phone.Do("type sending_from_input ZX1 4AB").Do("item fr_sendtab_sendingTo 80").Do("item fr_sendtab_sendingTo 226");
             phone.Do("type uk_postcode_input ZX9 7CD").Do("type weight_input 2").Do("type length_input 30").Do("type width_input 20").Do("type height_input 10");
@@ -194,7 +181,7 @@ namespace MyParcelLive.Tests.Droid
         [Fact]
         public void Back_on_another_tab_goes_to_track_and_back_on_track_closes_the_app()
         {
-            using var phone = StartPastConsent();
+            using var phone = Phone.StartOnTrackTab();
             phone.Do("tap More").WaitFor("MoreView");
 
             phone.Do("back").WaitFor("tabs TabWidget: *Track");

@@ -54,6 +54,31 @@ namespace MyParcelLive.Tests.Droid
         public string Home { get; }
 
         /// <summary>
+        /// From a first start to the tab screen with cookie consent answered, under the terms popup.
+        /// </summary>
+        public static Phone StartPastConsent()
+        {
+            var phone = new Phone();
+            phone.WaitFor("continueButton");
+            phone.Do("tap Continue").WaitFor("onboarding_get_started");
+            phone.Do("tap Get started").WaitFor("AddMoreButton");
+            phone.Do("tap Accept all").WaitFor("terms_popup_accept");
+            return phone;
+        }
+
+        /// <summary>
+        /// From a first start to the track tab with the cookies and terms accepted and the service
+        /// alert read.
+        /// </summary>
+        public static Phone StartOnTrackTab()
+        {
+            var phone = StartPastConsent();
+            phone.Do("tap terms_popup_accept").WaitFor("service_alert_ok");
+            phone.Do("tap service_alert_ok");
+            return phone;
+        }
+
+        /// <summary>
         /// Types a device command: tap, type, item, back, offline, online, js.
         /// </summary>
         public Phone Do(string command)
