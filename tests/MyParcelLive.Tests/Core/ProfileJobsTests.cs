@@ -157,9 +157,8 @@ namespace MyParcelLive.Tests.Core
             var phone = await app.ScreenAsync<EditPhoneNumberViewModel>();
             phone.PhoneNumber = "07700 900299";
             await phone.SaveCommand.ExecuteAsync();
-            app.Shown.Remove(app.Shown.OfType<PinVerificationViewModel>().Single());
             await (await app.ScreenAsync<QUAMELIN.MyParcelLive.Core.ViewModels.Common.CaptchaViewModel>()).VerifyCaptchaCommand.ExecuteAsync("solved");
-            var pin = await app.ScreenAsync<PinVerificationViewModel>();
+            var pin = await app.ScreenAsync<EditPinVerificationViewModel>();
             pin.PinCode = await TestApp.PinSentToAsync("07700 900299");
             await pin.ConfirmPinCommand.ExecuteAsync();
 
@@ -179,9 +178,11 @@ namespace MyParcelLive.Tests.Core
             var profile = await app.OpenAsync<ProfileViewModel>();
             await profile.GoToEditPhoneNumberCommand.ExecuteAsync();
             var phone = await app.ScreenAsync<EditPhoneNumberViewModel>();
-            await TestApp.Get<IProfileService>().SetPhoneNumberAsync("07700 900298", "solved");
+            phone.PhoneNumber = "07700 900298";
+            await phone.SaveCommand.ExecuteAsync();
+            await (await app.ScreenAsync<QUAMELIN.MyParcelLive.Core.ViewModels.Common.CaptchaViewModel>()).VerifyCaptchaCommand.ExecuteAsync("solved");
 
-            var pin = await app.OpenAsync<EditPinVerificationViewModel>();
+            var pin = await app.ScreenAsync<EditPinVerificationViewModel>();
             pin.PinCode = await TestApp.PinSentToAsync("07700 900298");
             await pin.ConfirmPinCommand.ExecuteAsync();
 

@@ -138,7 +138,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
                     return;
                 }
 
-                await _navigationService.Navigate<PinVerificationViewModel>();
+                await _navigationService.Navigate<EditPinVerificationViewModel>();
             }
             catch (UnauthorisedException unauthorisedException)
             {
