@@ -1,5 +1,6 @@
 using Android.Content;
 using Android.Webkit;
+using Java.Interop;
 using QUAMELIN.MyParcelLive.Android.Interfaces;
 
 namespace QUAMELIN.MyParcelLive.Android.CustomControls
@@ -20,6 +21,7 @@ namespace QUAMELIN.MyParcelLive.Android.CustomControls
         }
 
         [JavascriptInterface]
+        [Export("postMessage")]
         public void PostMessage(string data)
         {
             _callback(data);

@@ -3,6 +3,7 @@
 // asked to run, lists the page's links, and lets a link be followed or the page's script call an
 // interface the app added.
 using System;
+using System.Reflection;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
@@ -130,7 +131,7 @@ namespace Android.Webkit
         {
             var target = _interfaces[interfaceName];
             var info = target.GetType().GetMethods()
-                .First(m => string.Equals(m.Name, method, StringComparison.OrdinalIgnoreCase) && m.IsDefined(typeof(JavascriptInterfaceAttribute), true));
+                .First(m => m.GetCustomAttribute<Java.Interop.ExportAttribute>()?.Name == method && m.IsDefined(typeof(JavascriptInterfaceAttribute), true));
             info.Invoke(target, info.GetParameters().Length == 0 ? null : new object[] { argument });
         }
     }
