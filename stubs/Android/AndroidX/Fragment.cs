@@ -22,7 +22,6 @@ namespace AndroidX.Fragment.App
         public Context Context => Activity;
         public Resources Resources => Activity?.Resources ?? Device.Resources;
         public FragmentManager FragmentManager { get; internal set; }
-        public FragmentManager ParentFragmentManager => FragmentManager;
         public View View { get; private set; }
         public string Tag { get; internal set; }
         public int Id => ContainerId;
@@ -127,8 +126,6 @@ namespace AndroidX.Fragment.App
     /// </summary>
     public class DialogFragment : Fragment
     {
-        public const int StyleNormal = 0;
-        public const int StyleNoTitle = 1;
         public const int StyleNoFrame = 2;
 
         private bool _removing;
@@ -198,18 +195,12 @@ namespace AndroidX.Fragment.App
 
         public IList<Fragment> Fragments => Added.ToList();
 
-        public int BackStackEntryCount => _backStack.Count;
-
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
 
         /// <summary>
         /// The fragment shown in a container: the last one added there and not detached.
         /// </summary>
         public Fragment FindFragmentById(int id) => Added.LastOrDefault(f => f.ContainerId == id && !f.IsDetached);
-
-        public Fragment FindFragmentByTag(string tag) => Added.LastOrDefault(f => f.Tag == tag);
-
-        public void PopBackStack() => UiThread.Current.Post(_ => PopBackStackImmediate(), null);
 
         public bool PopBackStackImmediate()
         {
@@ -236,10 +227,6 @@ namespace AndroidX.Fragment.App
             while (_backStack.Count > index)
                 popped |= PopBackStackImmediate();
             return popped;
-        }
-
-        public void ExecutePendingTransactions()
-        {
         }
 
         internal void AddToBackStack(FragmentTransaction transaction) => _backStack.Add(transaction);
@@ -384,8 +371,6 @@ namespace AndroidX.Fragment.App
             UiThread.Current.Post(_ => CommitNow(), null);
             return 0;
         }
-
-        public int CommitAllowingStateLoss() => Commit();
 
         public void CommitNow()
         {

@@ -25,8 +25,6 @@ namespace AndroidX.ViewPager.Widget
         {
         }
 
-        public event EventHandler PageChanged;
-
         public int CurrentItem { get; private set; }
 
         public PagerAdapter Adapter
@@ -50,7 +48,6 @@ namespace AndroidX.ViewPager.Widget
                 transaction.Remove(_page);
             _page = adapter.GetItem(item);
             transaction.Add(Id, _page, "page" + item).CommitNow();
-            PageChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 }

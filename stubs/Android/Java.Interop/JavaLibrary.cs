@@ -79,8 +79,7 @@ namespace java.util.concurrent
 {
     public sealed class TimeUnit : java.lang.Enum
     {
-        public static readonly TimeUnit SECONDS = new TimeUnit("SECONDS", 1), MINUTES = new TimeUnit("MINUTES", 60),
-            HOURS = new TimeUnit("HOURS", 3600), DAYS = new TimeUnit("DAYS", 86400);
+        public static readonly TimeUnit DAYS = new TimeUnit("DAYS", 86400);
 
         readonly long seconds;
 

@@ -62,8 +62,6 @@ namespace Android.Gms.Maps
 
         public void MoveCamera(CameraUpdate update) => Camera = update;
 
-        public void AnimateCamera(CameraUpdate update) => Camera = update;
-
         internal void TapMarker(Marker marker) => MarkerClick?.Invoke(this, new MarkerClickEventArgs(marker));
 
         public class MarkerClickEventArgs : EventArgs
@@ -74,7 +72,6 @@ namespace Android.Gms.Maps
             }
 
             public Marker Marker { get; }
-            public bool Handled { get; set; }
         }
     }
 

@@ -90,10 +90,6 @@ namespace MvvmCross.ViewModels
         public abstract void Prepare(TParameter parameter);
     }
 
-    public class MvxNullViewModel : MvxViewModel
-    {
-    }
-
     public interface IMvxBundle
     {
         IDictionary<string, string> Data { get; }
@@ -148,9 +144,6 @@ namespace MvvmCross.ViewModels
         {
         }
 
-        protected void RegisterAppStart<TViewModel>() where TViewModel : IMvxViewModel =>
-            Mvx.IoCProvider.LazyConstructAndRegisterSingleton<IMvxAppStart, MvxAppStart<TViewModel>>();
-
         protected void RegisterCustomAppStart<TMvxAppStart>() where TMvxAppStart : class, IMvxAppStart =>
             Mvx.IoCProvider.LazyConstructAndRegisterSingleton<IMvxAppStart, TMvxAppStart>();
     }
@@ -181,15 +174,5 @@ namespace MvvmCross.ViewModels
         }
 
         protected abstract Task NavigateToFirstViewModel(object hint = null);
-    }
-
-    public class MvxAppStart<TViewModel> : MvxAppStart where TViewModel : IMvxViewModel
-    {
-        public MvxAppStart(IMvxApplication application, IMvxNavigationService navigationService)
-            : base(application, navigationService)
-        {
-        }
-
-        protected override Task NavigateToFirstViewModel(object hint = null) => NavigationService.Navigate<TViewModel>();
     }
 }

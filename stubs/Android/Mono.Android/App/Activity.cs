@@ -19,7 +19,6 @@ namespace Android.App
         public View ContentView { get; private set; }
         public bool IsFinishing { get; private set; }
         public bool IsResumed { get; private set; }
-        public bool IsDestroyed { get; private set; }
         public List<Dialog> Dialogs { get; } = new List<Dialog>();
         public LayoutInflater LayoutInflater => new LayoutInflater(this);
 
@@ -104,11 +103,7 @@ namespace Android.App
 
         internal void PerformStop() => OnStop();
 
-        internal void PerformDestroy()
-        {
-            IsDestroyed = true;
-            OnDestroy();
-        }
+        internal void PerformDestroy() => OnDestroy();
     }
 
     [AttributeUsage(AttributeTargets.Class)]

@@ -62,7 +62,7 @@ namespace Android.App
         /// </summary>
         public void OnBackPressed()
         {
-            if (_keyListener != null && _keyListener.OnKey(this, Keycode.Back, new KeyEvent(KeyEventActions.Up, Keycode.Back)))
+            if (_keyListener != null && _keyListener.OnKey(this, Keycode.Back, new KeyEvent(KeyEventActions.Up)))
                 return;
             if (Cancelable)
                 Dismiss();

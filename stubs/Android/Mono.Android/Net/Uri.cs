@@ -12,8 +12,6 @@ namespace Android.Net
 
         public static Uri Parse(string uriString) => new Uri(uriString);
 
-        public string Scheme => _uri.Contains(':') ? _uri.Substring(0, _uri.IndexOf(':')) : null;
-
         public override string ToString() => _uri;
     }
 }

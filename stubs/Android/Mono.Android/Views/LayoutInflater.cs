@@ -104,7 +104,6 @@ namespace Android.Util
 {
     public interface IAttributeSet
     {
-        string GetAttributeValue(string namespaceUri, string name);
     }
 }
 
@@ -123,7 +122,5 @@ namespace Android.Host
         }
 
         public string Get(string localName) => _element.Attributes().FirstOrDefault(a => a.Name.LocalName == localName)?.Value;
-
-        public string GetAttributeValue(string namespaceUri, string name) => Get(name);
     }
 }

@@ -39,7 +39,6 @@ namespace Android.Views
         public ViewStates Visibility { get; set; }
         public virtual bool Enabled { get; set; } = true;
         public virtual bool Selected { get; set; }
-        public bool Focusable { get; set; } = true;
         public ViewGroup.LayoutParams LayoutParameters { get; set; } = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
         public int Height => LayoutParameters != null && LayoutParameters.Height > 0 ? LayoutParameters.Height : 0;
         public int Width => LayoutParameters != null && LayoutParameters.Width > 0 ? LayoutParameters.Width : 0;
@@ -102,10 +101,6 @@ namespace Android.Views
         public virtual void SetPadding(int left, int top, int right, int bottom)
         {
             (_paddingLeft, _paddingTop, _paddingRight, _paddingBottom) = (left, top, right, bottom);
-        }
-
-        public virtual void SetBackgroundColor(Color color)
-        {
         }
 
         public bool RequestFocus()
@@ -215,14 +210,6 @@ namespace Android.Views
         }
 
         public void AddOnScrollChangedListener(IOnScrollChangedListener listener) => _scrollListeners.Add(listener);
-
-        public void RemoveOnScrollChangedListener(IOnScrollChangedListener listener) => _scrollListeners.Remove(listener);
-
-        public void DispatchOnScrollChanged()
-        {
-            foreach (var listener in _scrollListeners.ToArray())
-                listener.OnScrollChanged();
-        }
     }
 
     public enum MotionEventActions
@@ -258,14 +245,12 @@ namespace Android.Views
 
     public class KeyEvent : Java.Lang.Object
     {
-        public KeyEvent(KeyEventActions action, Keycode code)
+        public KeyEvent(KeyEventActions action)
         {
             Action = action;
-            KeyCode = code;
         }
 
         public KeyEventActions Action { get; }
-        public Keycode KeyCode { get; }
     }
 
     [Flags]

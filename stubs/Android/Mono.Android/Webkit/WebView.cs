@@ -30,7 +30,6 @@ namespace Android.Webkit
 
     public interface IValueCallback
     {
-        void OnReceiveValue(Java.Lang.Object value);
     }
 
     public class WebViewClient : Java.Lang.Object

@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android's Android.Widget: text views, edit texts, buttons, check and radio buttons,
+// Stand-in for Mono.Android's Android.Widget: text views, edit texts, buttons, radio buttons,
 // the layouts, images, progress bars, scroll views and the adapter views. Each keeps the state a user
 // would see and raises the events a tap or typing would.
 using System;
@@ -148,20 +148,6 @@ namespace Android.Widget
         }
     }
 
-    public class CheckBox : CompoundButton
-    {
-        public CheckBox(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    public class Switch : CompoundButton
-    {
-        public Switch(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
     public class RadioButton : CompoundButton
     {
         public RadioButton(Context context, IAttributeSet attrs) : base(context, attrs)
@@ -243,8 +229,6 @@ namespace Android.Widget
             public LayoutParams(int width, int height) : base(width, height)
             {
             }
-
-            public IReadOnlyCollection<LayoutRules> Rules => _rules;
 
             public void AddRule(LayoutRules verb) => _rules.Add(verb);
 

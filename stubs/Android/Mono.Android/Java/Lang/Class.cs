@@ -39,7 +39,5 @@ namespace Java.Lang
         internal Long(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
         {
         }
-
-        public long LongValue() => (long)JniVM.Call(JniVM.Target(Handle), "longValue", "()J");
     }
 }

@@ -17,9 +17,6 @@ namespace Java.Util.Concurrent
         static TimeUnit Field(string name) =>
             GetObject<TimeUnit>(_members.StaticFields.GetObjectValue(name + ".Ljava/util/concurrent/TimeUnit;").Handle, JniHandleOwnership.TransferLocalRef);
 
-        public static TimeUnit Seconds => Field("SECONDS");
-        public static TimeUnit Minutes => Field("MINUTES");
-        public static TimeUnit Hours => Field("HOURS");
         public static TimeUnit Days => Field("DAYS");
     }
 }
