@@ -46,7 +46,6 @@ namespace MvvmCross.Platforms.Android.Views
                     ? instance.ViewModelInstance
                     : (IMvxViewModel)Mvx.IoCProvider.IoCConstruct(request.ViewModelType);
             }
-            ViewModel?.ViewCreated();
         }
 
         public override void SetContentView(int layoutResId) => SetContentView(this.BindingInflate(layoutResId, null));
@@ -60,15 +59,8 @@ namespace MvvmCross.Platforms.Android.Views
 
         protected override void OnPause()
         {
-            ViewModel?.ViewDisappearing();
             base.OnPause();
             ViewModel?.ViewDisappeared();
-        }
-
-        protected override void OnDestroy()
-        {
-            base.OnDestroy();
-            ViewModel?.ViewDestroy(IsFinishing);
         }
     }
 
@@ -205,7 +197,6 @@ namespace MvvmCross.Platforms.Android.Views.Fragments
 
         public override void OnPause()
         {
-            ViewModel?.ViewDisappearing();
             base.OnPause();
             ViewModel?.ViewDisappeared();
         }
@@ -214,12 +205,6 @@ namespace MvvmCross.Platforms.Android.Views.Fragments
         {
             base.OnDestroyView();
             BindingContext.ClearAllBindings();
-        }
-
-        public override void OnDestroy()
-        {
-            base.OnDestroy();
-            ViewModel?.ViewDestroy();
         }
     }
 
@@ -258,7 +243,6 @@ namespace MvvmCross.Platforms.Android.Views.Fragments
 
         public override void OnPause()
         {
-            ViewModel?.ViewDisappearing();
             base.OnPause();
             ViewModel?.ViewDisappeared();
         }
@@ -267,12 +251,6 @@ namespace MvvmCross.Platforms.Android.Views.Fragments
         {
             base.OnDestroyView();
             BindingContext.ClearAllBindings();
-        }
-
-        public override void OnDestroy()
-        {
-            base.OnDestroy();
-            ViewModel?.ViewDestroy();
         }
     }
 

@@ -18,12 +18,6 @@ namespace MvvmCross.Plugin.Messenger
         public object Sender { get; }
     }
 
-    public enum MvxReference
-    {
-        Weak,
-        Strong
-    }
-
     public sealed class MvxSubscriptionToken : IDisposable
     {
         private readonly Action _unsubscribe;
@@ -41,10 +35,10 @@ namespace MvvmCross.Plugin.Messenger
 
     public interface IMvxMessenger
     {
-        MvxSubscriptionToken Subscribe<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak, string tag = null)
+        MvxSubscriptionToken Subscribe<TMessage>(Action<TMessage> deliveryAction)
             where TMessage : MvxMessage;
 
-        MvxSubscriptionToken SubscribeOnMainThread<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak, string tag = null)
+        MvxSubscriptionToken SubscribeOnMainThread<TMessage>(Action<TMessage> deliveryAction)
             where TMessage : MvxMessage;
 
         void Unsubscribe<TMessage>(MvxSubscriptionToken subscriptionToken) where TMessage : MvxMessage;
@@ -58,18 +52,17 @@ namespace MvvmCross.Plugin.Messenger
         {
             public Type MessageType;
             public WeakReference<MvxSubscriptionToken> WeakToken;
-            public MvxSubscriptionToken StrongToken;
         }
 
         private readonly List<Subscription> _subscriptions = new List<Subscription>();
 
-        public MvxSubscriptionToken Subscribe<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak, string tag = null)
+        public MvxSubscriptionToken Subscribe<TMessage>(Action<TMessage> deliveryAction)
             where TMessage : MvxMessage =>
-            Add(deliveryAction, reference);
+            Add(deliveryAction);
 
-        public MvxSubscriptionToken SubscribeOnMainThread<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak, string tag = null)
+        public MvxSubscriptionToken SubscribeOnMainThread<TMessage>(Action<TMessage> deliveryAction)
             where TMessage : MvxMessage =>
-            Add<TMessage>(message => Mvx.IoCProvider.Resolve<IMvxMainThreadAsyncDispatcher>().ExecuteOnMainThreadAsync(() => deliveryAction(message)), reference);
+            Add<TMessage>(message => Mvx.IoCProvider.Resolve<IMvxMainThreadAsyncDispatcher>().ExecuteOnMainThreadAsync(() => deliveryAction(message)));
 
         public void Unsubscribe<TMessage>(MvxSubscriptionToken subscriptionToken) where TMessage : MvxMessage =>
             subscriptionToken.Dispose();
@@ -91,7 +84,7 @@ namespace MvvmCross.Plugin.Messenger
                 ((Action<TMessage>)token.DeliveryAction)(message);
         }
 
-        private MvxSubscriptionToken Add<TMessage>(Action<TMessage> deliveryAction, MvxReference reference)
+        private MvxSubscriptionToken Add<TMessage>(Action<TMessage> deliveryAction)
         {
             Subscription subscription = null;
             var token = new MvxSubscriptionToken(deliveryAction, () =>
@@ -102,8 +95,7 @@ namespace MvvmCross.Plugin.Messenger
             subscription = new Subscription
             {
                 MessageType = typeof(TMessage),
-                WeakToken = new WeakReference<MvxSubscriptionToken>(token),
-                StrongToken = reference == MvxReference.Strong ? token : null
+                WeakToken = new WeakReference<MvxSubscriptionToken>(token)
             };
             lock (_subscriptions)
                 _subscriptions.Add(subscription);

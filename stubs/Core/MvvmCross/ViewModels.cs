@@ -52,12 +52,9 @@ namespace MvvmCross.ViewModels
 
     public interface IMvxViewModel : INotifyPropertyChanged
     {
-        void ViewCreated();
         void ViewAppearing();
         void ViewAppeared();
-        void ViewDisappearing();
         void ViewDisappeared();
-        void ViewDestroy(bool viewFinishing = true);
         void Prepare();
         Task Initialize();
         Task InitializeTask { get; set; }
@@ -70,12 +67,9 @@ namespace MvvmCross.ViewModels
 
     public abstract class MvxViewModel : MvxNotifyPropertyChanged, IMvxViewModel
     {
-        public virtual void ViewCreated() { }
         public virtual void ViewAppearing() { }
         public virtual void ViewAppeared() { }
-        public virtual void ViewDisappearing() { }
         public virtual void ViewDisappeared() { }
-        public virtual void ViewDestroy(bool viewFinishing = true) { }
         public virtual void Prepare() { }
         public virtual Task Initialize() => Task.CompletedTask;
 

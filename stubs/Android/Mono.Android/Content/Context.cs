@@ -45,8 +45,7 @@ namespace Android.Content
     [Flags]
     public enum ActivityFlags
     {
-        NewTask = 0x10000000,
-        ClearTop = 0x4000000
+        NewTask = 0x10000000
     }
 
     public class Intent : Java.Lang.Object
@@ -125,7 +124,6 @@ namespace Android.Content.PM
 {
     public enum ScreenOrientation
     {
-        Unspecified = -1,
         Portrait = 1
     }
 
