@@ -24,9 +24,7 @@ namespace AndroidX.Fragment.App
         public FragmentManager FragmentManager { get; internal set; }
         public View View { get; private set; }
         public string Tag { get; internal set; }
-        public int Id => ContainerId;
         public bool IsAdded => FragmentManager != null && FragmentManager.Added.Contains(this);
-        public bool IsResumed => _resumed;
         internal int ContainerId { get; set; }
         internal bool IsDetached { get; set; }
 

@@ -15,7 +15,6 @@ namespace Android.App
         public Intent Intent { get; internal set; }
         public Application Application => Device.Application;
         public View CurrentFocus { get; set; }
-        public Window Window { get; } = new Window();
         public View ContentView { get; private set; }
         public bool IsFinishing { get; private set; }
         public bool IsResumed { get; private set; }

@@ -62,7 +62,7 @@ namespace Android.App
         /// </summary>
         public void OnBackPressed()
         {
-            if (_keyListener != null && _keyListener.OnKey(this, Keycode.Back, new KeyEvent(KeyEventActions.Up)))
+            if (_keyListener != null && _keyListener.OnKey(this, Keycode.Back, new KeyEvent()))
                 return;
             if (Cancelable)
                 Dismiss();
@@ -104,12 +104,6 @@ namespace Android.App
             public Builder SetCustomTitle(View customTitleView)
             {
                 _dialog.CustomTitle = customTitleView;
-                return this;
-            }
-
-            public Builder SetTitle(string title)
-            {
-                _dialog.Title = title;
                 return this;
             }
 

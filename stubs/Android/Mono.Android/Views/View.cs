@@ -42,7 +42,6 @@ namespace Android.Views
         public int Height => LayoutParameters != null && LayoutParameters.Height > 0 ? LayoutParameters.Height : 0;
         public int Width => LayoutParameters != null && LayoutParameters.Width > 0 ? LayoutParameters.Width : 0;
         public ViewTreeObserver ViewTreeObserver { get; } = new ViewTreeObserver();
-        public object Tag { get; set; }
         public global::Android.OS.IBinder WindowToken => null;
 
         public event EventHandler Click;
@@ -236,20 +235,8 @@ namespace Android.Views
         Back = 4
     }
 
-    public enum KeyEventActions
-    {
-        Down = 0,
-        Up = 1
-    }
-
     public class KeyEvent : Java.Lang.Object
     {
-        public KeyEvent(KeyEventActions action)
-        {
-            Action = action;
-        }
-
-        public KeyEventActions Action { get; }
     }
 
     [Flags]

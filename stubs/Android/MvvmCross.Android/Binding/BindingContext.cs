@@ -139,18 +139,6 @@ namespace MvvmCross.Binding.BindingContext
             return this;
         }
 
-        public MvxFluentBindingDescription<TTarget, TSource> TwoWay()
-        {
-            _description.Mode = MvxBindingMode.TwoWay;
-            return this;
-        }
-
-        public MvxFluentBindingDescription<TTarget, TSource> OneWay()
-        {
-            _description.Mode = MvxBindingMode.OneWay;
-            return this;
-        }
-
         void IApplicable.Apply(IMvxBindingContext context) =>
             context.RegisterBinding(_target, new MvxFullBinding(_target, _description));
     }

@@ -132,8 +132,6 @@ namespace MvvmCross.Binding.Bindings
             _setTarget = CreateTargetSetter();
         }
 
-        public object Target => _target;
-
         public void SetSource(object source)
         {
             _source = source;

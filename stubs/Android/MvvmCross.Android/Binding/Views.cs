@@ -96,8 +96,6 @@ namespace MvvmCross.Platforms.Android.Binding.Views
         public new ICommand ItemClick { get; set; }
 
         public override int Count => _rows.Items.Count;
-
-        public object GetItem(int position) => _rows.Items[position];
     }
 
     public class MvxSpinner : Spinner
