@@ -3,7 +3,6 @@
 // lifecycle; the splash screen that runs the setup and the app start; the tabs activity.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Android.Host;
 using Android.OS;
 using Android.Views;
@@ -13,7 +12,6 @@ using AndroidX.Fragment.App;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Core;
-using MvvmCross.Platforms.Android.Presenters;
 using MvvmCross.ViewModels;
 
 namespace MvvmCross.Platforms.Android.Views

@@ -7,14 +7,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.Linq;
 using System.Windows.Input;
 using Android.Content;
 using Android.Host;
 using Android.Util;
 using Android.Widget;
 using MvvmCross.Binding.BindingContext;
-using MvvmCross.Platforms.Android.Binding.BindingContext;
 
 namespace MvvmCross.Platforms.Android.Binding.Views
 {
