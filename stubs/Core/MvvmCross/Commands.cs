@@ -9,14 +9,11 @@ namespace MvvmCross.Commands
     public interface IMvxCommand : ICommand
     {
         void Execute();
-        bool CanExecute();
-        void RaiseCanExecuteChanged();
     }
 
     public interface IMvxCommand<in T> : IMvxCommand
     {
         void Execute(T parameter);
-        bool CanExecute(T parameter);
     }
 
     public interface IMvxAsyncCommand : IMvxCommand
@@ -72,7 +69,6 @@ namespace MvvmCross.Commands
 
         public bool CanExecute(T parameter) => _canExecute == null || _canExecute(parameter);
         public bool CanExecute(object parameter) => CanExecute((T)parameter);
-        public bool CanExecute() => CanExecute(default(T));
 
         public void Execute(T parameter)
         {
@@ -154,7 +150,6 @@ namespace MvvmCross.Commands
 
         public bool CanExecute(T parameter) => !IsRunning && (_canExecute == null || _canExecute(parameter));
         public bool CanExecute(object parameter) => CanExecute((T)parameter);
-        public bool CanExecute() => CanExecute(default(T));
 
         public Task ExecuteAsync(T parameter) => CanExecute(parameter) ? RunAsync(() => _execute(parameter)) : Task.CompletedTask;
 

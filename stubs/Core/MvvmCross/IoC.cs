@@ -1,5 +1,5 @@
-// Stand-in for MvvmCross's IoC container (Mvx.IoCProvider): registers singletons, lazy singletons and
-// types, resolves them, and constructs classes with their constructor arguments resolved.
+// Stand-in for MvvmCross's IoC container (Mvx.IoCProvider): registers singletons and lazy singletons,
+// resolves them, and constructs classes with their constructor arguments resolved.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,8 +20,6 @@ namespace MvvmCross.IoC
         void RegisterSingleton<TInterface>(TInterface theObject) where TInterface : class;
         void RegisterSingleton<TInterface>(Func<TInterface> theConstructor) where TInterface : class;
         void RegisterSingleton(Type type, object theObject);
-        void RegisterType<TFrom, TTo>() where TFrom : class where TTo : class, TFrom;
-        void RegisterType<TInterface>(Func<TInterface> constructor) where TInterface : class;
         bool CanResolve<T>() where T : class;
         bool CanResolve(Type type);
         bool TryResolve<T>(out T resolved) where T : class;
@@ -57,12 +55,6 @@ namespace MvvmCross.IoC
             var lazy = new Lazy<TInterface>(theConstructor);
             Set(typeof(TInterface), () => lazy.Value);
         }
-
-        public void RegisterType<TFrom, TTo>() where TFrom : class where TTo : class, TFrom =>
-            Set(typeof(TFrom), () => IoCConstruct(typeof(TTo)));
-
-        public void RegisterType<TInterface>(Func<TInterface> constructor) where TInterface : class =>
-            Set(typeof(TInterface), constructor);
 
         public bool CanResolve<T>() where T : class => CanResolve(typeof(T));
 

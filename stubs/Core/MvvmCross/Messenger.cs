@@ -41,8 +41,6 @@ namespace MvvmCross.Plugin.Messenger
         MvxSubscriptionToken SubscribeOnMainThread<TMessage>(Action<TMessage> deliveryAction)
             where TMessage : MvxMessage;
 
-        void Unsubscribe<TMessage>(MvxSubscriptionToken subscriptionToken) where TMessage : MvxMessage;
-
         void Publish<TMessage>(TMessage message) where TMessage : MvxMessage;
     }
 
@@ -63,9 +61,6 @@ namespace MvvmCross.Plugin.Messenger
         public MvxSubscriptionToken SubscribeOnMainThread<TMessage>(Action<TMessage> deliveryAction)
             where TMessage : MvxMessage =>
             Add<TMessage>(message => Mvx.IoCProvider.Resolve<IMvxMainThreadAsyncDispatcher>().ExecuteOnMainThreadAsync(() => deliveryAction(message)));
-
-        public void Unsubscribe<TMessage>(MvxSubscriptionToken subscriptionToken) where TMessage : MvxMessage =>
-            subscriptionToken.Dispose();
 
         public void Publish<TMessage>(TMessage message) where TMessage : MvxMessage
         {
