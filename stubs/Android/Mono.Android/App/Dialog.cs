@@ -78,7 +78,6 @@ namespace Android.App
         }
 
         public View CustomTitle { get; internal set; }
-        public string Title { get; internal set; }
         public string Message { get; internal set; }
         public List<(string Text, EventHandler<DialogClickEventArgs> Handler, int Which)> Buttons { get; } = new List<(string, EventHandler<DialogClickEventArgs>, int)>();
 

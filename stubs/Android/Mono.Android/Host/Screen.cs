@@ -37,7 +37,7 @@ namespace Android.Host
             {
                 if (dialog is AlertDialog alert)
                 {
-                    var title = alert.Title ?? (alert.CustomTitle as TextView)?.Text;
+                    var title = (alert.CustomTitle as TextView)?.Text;
                     text.AppendLine($"-- alert: {title} --");
                     if (!string.IsNullOrEmpty(alert.Message))
                         text.AppendLine(OneLine(alert.Message, 400));
