@@ -232,7 +232,7 @@ namespace AndroidX.Fragment.App
         internal ViewGroup FindContainer(int id) =>
             Activity.Dialogs.Select(d => d.ContentView).Append(Activity.ContentView)
                 .Select(root => root?.FindViewById<ViewGroup>(id)).FirstOrDefault(v => v != null)
-            ?? throw new InvalidOperationException($"No view found for id 0x{id:x8} ({ResourceTable.Current.NameOf("id", id)}) for fragment");
+            ?? throw new InvalidOperationException($"The container {ResourceTable.Current.NameOf("id", id)} of a fragment is not on the screen");
 
         internal void AddFragment(Fragment fragment)
         {

@@ -95,7 +95,7 @@ namespace Android.Views
             var type = AppDomain.CurrentDomain.GetAssemblies()
                 .SelectMany(a => { try { return a.GetTypes(); } catch { return Array.Empty<Type>(); } })
                 .FirstOrDefault(t => typeof(View).IsAssignableFrom(t) && candidates.Any(c => string.Equals(t.FullName, c, StringComparison.OrdinalIgnoreCase)));
-            return type ?? throw new InvalidOperationException($"Binary XML: error inflating class {n}");
+            return type ?? throw new InvalidOperationException($"The layout names the unknown view {n}");
         });
     }
 }

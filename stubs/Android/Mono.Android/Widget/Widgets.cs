@@ -317,9 +317,9 @@ namespace Android.Widget
         public void Setup()
         {
             TabWidget = FindViewById<TabWidget>(global::Android.Resource.Id.Tabs)
-                ?? throw new InvalidOperationException("Your TabHost must have a TabWidget whose id attribute is 'android.R.id.tabs'");
+                ?? throw new InvalidOperationException("The tab host holds no tab widget with the id tabs");
             if (FindViewById<FrameLayout>(global::Android.Resource.Id.Tabcontent) == null)
-                throw new InvalidOperationException("Your TabHost must have a FrameLayout whose id attribute is 'android.R.id.tabcontent'");
+                throw new InvalidOperationException("The tab host holds no frame with the id tabcontent");
         }
 
         public TabSpec NewTabSpec(string tag) => new TabSpec(tag);
