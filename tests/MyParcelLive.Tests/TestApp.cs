@@ -122,9 +122,9 @@ namespace MyParcelLive.Tests
         /// <summary>
         /// The last PIN the service sent to this phone number.
         /// </summary>
-        public static async Task<string> PinSentToAsync(string phone)
+        public static async Task<string> PinSentToAsync(string phone, string serverUrl = null)
         {
-            var outbox = await Http.GetStringAsync(Url + "/outbox");
+            var outbox = await Http.GetStringAsync((serverUrl ?? Url) + "/outbox");
             return Regex.Matches(outbox, "\"To\":\"" + Regex.Escape(phone) + "\",\"Text\":\"Your PIN is (\\d+)\"").Last().Groups[1].Value;
         }
 

@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
-using System.Text.Json;
-using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
-using Microsoft.AspNetCore.Builder;
 using MyParcelLive.ApiServer;
 using Xunit;
 
@@ -21,12 +17,11 @@ namespace MyParcelLive.Tests.Droid
     /// </summary>
     internal sealed class Phone : IDisposable
     {
-        private static readonly Lazy<(WebApplication App, string Url)> Server = new Lazy<(WebApplication, string)>(() =>
-        {
-            var app = ApiServer.ApiServer.Create(new[] { "--urls", "http://127.0.0.1:0" });
-            app.StartAsync().GetAwaiter().GetResult();
-            return (app, app.Urls.First().TrimEnd('/') + "/");
-        });
+        /// <summary>
+        /// A server of the phones' own, apart from the core tests' one, so that their users don't meet.
+        /// </summary>
+        private static readonly Lazy<string> ServerUrl =
+            new Lazy<string>(() => ApiServer.ApiServer.Start("http://127.0.0.1:0").Urls.First());
 
         private readonly Process _process;
         private readonly List<string> _lines = new List<string>();
@@ -43,7 +38,7 @@ namespace MyParcelLive.Tests.Droid
                 UseShellExecute = false
             };
             start.Environment["HOME"] = Home;
-            start.Environment["MYPARCELLIVE_API"] = Server.Value.Url;
+            start.Environment["MYPARCELLIVE_API"] = ServerUrl.Value + "/";
             _process = Process.Start(start);
             _process.OutputDataReceived += (s, e) => { lock (_lines) { if (e.Data != null) _lines.Add(e.Data); Monitor.PulseAll(_lines); } };
             _process.ErrorDataReceived += (s, e) => { lock (_lines) { if (e.Data != null) _lines.Add("stderr: " + e.Data); Monitor.PulseAll(_lines); } };
@@ -138,13 +133,7 @@ namespace MyParcelLive.Tests.Droid
         /// <summary>
         /// The last PIN the service sent by text to the number.
         /// </summary>
-        public static async Task<string> PinSentToAsync(string phoneNumber)
-        {
-            using var client = new HttpClient();
-            var outbox = JsonDocument.Parse(await client.GetStringAsync(Server.Value.Url + "outbox"));
-            var text = outbox.RootElement.EnumerateArray().Select(m => m.ToString()).Last(m => m.Contains(phoneNumber) && m.Contains("PIN is"));
-            return Regex.Match(text, @"PIN is (\d+)").Groups[1].Value;
-        }
+        public static Task<string> PinSentToAsync(string phoneNumber) => TestApp.PinSentToAsync(phoneNumber, ServerUrl.Value);
 
         public void Dispose()
         {
