@@ -111,6 +111,15 @@ namespace QUAMELIN.MyParcelLive.Android.Views
                 base.OnBackPressed();
             }
         }
+        /// <summary>
+        /// Each tab opens on its own root: the screens opened on the tab left are closed first, so
+        /// Back stays within the tab shown.
+        /// </summary>
+        public override void OnTabChanged(string tag)
+        {
+            Presenter.ClearBackStack();
+            base.OnTabChanged(tag);
+        }
         protected override void OnPause()
         {
             // Zero animations turn off the transition when leaving this activity.

@@ -27,9 +27,15 @@ namespace QUAMELIN.MyParcelLive.Core.Helpers
         }
 
         /// <summary>
-        /// Closes the flow recorded in ProfileDataBroker.RegistrationFlow and clears the slot.
+        /// Closes the flow recorded in ProfileDataBroker.RegistrationFlow and clears the slot. Past
+        /// the PIN step the user is logged in, so the new profile is shown as well.
         /// </summary>
         public static Task CloseRegistrationAsync(this IMvxNavigationService navigationService)
+        {
+            return ProfileDataBroker.ISUserLoggedIn ? NavigateToProfileTabAsync(navigationService) : CloseRegistrationFlowAsync(navigationService);
+        }
+
+        private static Task CloseRegistrationFlowAsync(IMvxNavigationService navigationService)
         {
             var registrationFlow = ProfileDataBroker.RegistrationFlow;
             ProfileDataBroker.RegistrationFlow = null;
@@ -85,7 +91,7 @@ namespace QUAMELIN.MyParcelLive.Core.Helpers
         private static async Task NavigateToProfileTabAsync(IMvxNavigationService navigationService)
         {
             MainViewModel.ShouldRecreateTabs = true;
-            await navigationService.CloseRegistrationAsync().ConfigureAwait(true);
+            await CloseRegistrationFlowAsync(navigationService).ConfigureAwait(true);
             await navigationService.Navigate<MainViewModel>().ConfigureAwait(true);
         }
 

@@ -12,10 +12,10 @@ namespace MyParcelLive.Tests.Droid
         private static readonly Random Numbers = new Random();
 
         /// <summary>
-        /// Registers a new user with the PIN the service texted, the first address of ZX1 4AB and
-        /// no extra preferences; ends on the profile.
+        /// Fills in the registration form for a new user and solves the captcha; ends on the PIN
+        /// screen.
         /// </summary>
-        private static async Task<string> RegisterAsync(Phone phone, string number = null)
+        private static string StartRegistration(Phone phone, string number = null)
         {
             number ??= "07700" + Numbers.Next(100000, 999999);
             phone.Do("tap Profile").WaitFor("create_account_register");
@@ -23,6 +23,16 @@ namespace MyParcelLive.Tests.Droid
             phone.Do("type first_name_input Ann").Do("type last_name_input Lee").Do($"type email_input ann{number}@example.com").Do($"type phone_number_input {number}");
             phone.Do("tap continue_button").WaitFor("dialog CaptchaView");
             phone.Do("js captchahandler.postMessage solved-token").WaitFor("PinVerificationView");
+            return number;
+        }
+
+        /// <summary>
+        /// Registers a new user with the PIN the service texted, the first address of ZX1 4AB and
+        /// no extra preferences; ends on the profile.
+        /// </summary>
+        private static async Task<string> RegisterAsync(Phone phone, string number = null)
+        {
+            number = StartRegistration(phone, number);
             phone.Do($"type pin_input {await Phone.PinSentToAsync(number)}").Do("tap confirm_button").WaitFor("SearchPostcodeView");
             phone.Do("type postcode_input ZX1 4AB").Do("tap find_address_button").WaitFor("[0] 3, Larkspur Lane");
             phone.Do("item postcode_list 0").WaitFor("DeliveryAddressView");
@@ -78,11 +88,7 @@ namespace MyParcelLive.Tests.Droid
         public async Task A_wrong_pin_keeps_the_user_on_the_pin_screen()
         {
             using var phone = Phone.StartOnTrackTab();
-            var number = "07700" + Numbers.Next(100000, 999999);
-            phone.Do("tap Profile").Do("tap Register").WaitFor("RegistrationView");
-            phone.Do("type first_name_input Ann").Do("type last_name_input Lee").Do($"type email_input w{number}@example.com").Do($"type phone_number_input {number}");
-            phone.Do("tap continue_button").WaitFor("dialog CaptchaView");
-            phone.Do("js captchahandler.postMessage solved-token").WaitFor("PinVerificationView");
+            var number = StartRegistration(phone);
             var pin = await Phone.PinSentToAsync(number);
 
             phone.Do("type pin_input " + (pin == "000000" ? "111111" : "000000")).Do("tap confirm_button");
@@ -90,6 +96,18 @@ namespace MyParcelLive.Tests.Droid
             var screen = phone.Settle();
             Assert.DoesNotContain("SearchPostcodeView", screen);
             Assert.Contains("PinVerificationView", screen);
+        }
+
+        [Fact]
+        public async Task Closing_the_registration_after_the_pin_shows_the_new_profile_on_the_profile_tab()
+        {
+            using var phone = Phone.StartOnTrackTab();
+            var number = StartRegistration(phone);
+            phone.Do($"type pin_input {await Phone.PinSentToAsync(number)}").Do("tap confirm_button").WaitFor("SearchPostcodeView");
+
+            Assert.Contains("== MainView > ProfileView ==", phone.Do("tap LinkLayout").WaitFor("tabs TabWidget: Track | Send | *Profile"));
+            phone.Do("tap Track").WaitFor("tabs TabWidget: *Track");
+            Assert.Contains("== MainView > ProfileView ==", phone.Do("tap Profile").WaitFor("tabs TabWidget: Track | Send | *Profile"));
         }
 
         [Fact]
@@ -180,12 +198,20 @@ namespace MyParcelLive.Tests.Droid
             Assert.Contains("cp=ZX1 4AB&dp=ZX9 7CD", screen);
         }
 
+        /// <summary>
+        /// Back returns within the tab shown, whatever another tab opened; the track tab's link
+        /// opens an FAQ on the More tab.
+        /// </summary>
         [Fact]
-        public void Back_on_another_tab_goes_to_track_and_back_on_track_closes_the_app()
+        public void Back_stays_in_the_tab_goes_to_track_from_another_tab_and_closes_the_app_on_track()
         {
             using var phone = Phone.StartOnTrackTab();
-            phone.Do("tap More").WaitFor("MoreView");
+            phone.Do("tap More").Do("tap more_faqs").Do("tap faq_question_1").WaitFor("FAQ1View");
+            phone.Do("tap Track").Do("tap track_parcel_button").WaitFor("LastSearchesView");
 
+            Assert.Contains("== MainView > TrackHomeView ==", phone.Do("back").WaitFor("tabs TabWidget: *Track"));
+            Assert.Contains("== MainView > FAQ1View ==", phone.Do("tap find_tracking_number").WaitFor("tabs TabWidget: Track | Send | Profile | *More"));
+            Assert.Contains("== MainView > MoreView ==", phone.Do("back").WaitFor("tabs TabWidget: Track | Send | Profile | *More"));
             phone.Do("back").WaitFor("tabs TabWidget: *Track");
             phone.Do("back").WaitFor("(the app is closed)");
 

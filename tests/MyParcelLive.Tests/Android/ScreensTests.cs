@@ -98,6 +98,20 @@ namespace MyParcelLive.Tests.Droid
         }
 
         [Fact]
+        public void Back_on_the_terms_popup_closes_the_app_and_the_terms_are_asked_again()
+        {
+            string home;
+            using (var phone = Phone.StartPastConsent())
+            {
+                phone.Do("back").WaitFor("(the app is closed)");
+                home = phone.Home;
+            }
+
+            using var again = new Phone(home);
+            again.WaitFor("-- dialog TermsAndConditionsPopupView --");
+        }
+
+        [Fact]
         public void The_service_alert_follows_the_terms_and_closes_with_ok()
         {
             using var phone = Phone.StartPastConsent();

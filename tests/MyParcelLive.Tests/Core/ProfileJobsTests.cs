@@ -162,32 +162,13 @@ namespace MyParcelLive.Tests.Core
             pin.PinCode = await TestApp.PinSentToAsync("07700 900299");
             await pin.ConfirmPinCommand.ExecuteAsync();
 
+            Assert.DoesNotContain(phone, app.Shown);
             var server = (await TestApp.ServerProfileAsync()).ProfileData;
             Assert.Equal(("Anna", "Leigh", "anna@example.org", "07700 900299", true),
                 (server.FirstName, server.LastName, server.Email, server.Phone, server.PhoneValidated));
             var stored = await TestApp.Get<IUserService>().GetUserDetailsAsync();
             Assert.Equal(("Anna", "Leigh", "anna@example.org", "07700 900299"), (stored.FirstName, stored.LastName, stored.Email, stored.Phone));
             Assert.Empty(app.Dialogs);
-        }
-
-        [Fact]
-        public async Task The_pin_step_of_a_phone_change_leads_back_to_the_profile()
-        {
-            var app = await TestApp.StartAsync();
-            await app.RegisterWithAddressAsync("07700 900208");
-            var profile = await app.OpenAsync<ProfileViewModel>();
-            await profile.GoToEditPhoneNumberCommand.ExecuteAsync();
-            var phone = await app.ScreenAsync<EditPhoneNumberViewModel>();
-            phone.PhoneNumber = "07700 900298";
-            await phone.SaveCommand.ExecuteAsync();
-            await (await app.ScreenAsync<QUAMELIN.MyParcelLive.Core.ViewModels.Common.CaptchaViewModel>()).VerifyCaptchaCommand.ExecuteAsync("solved");
-
-            var pin = await app.ScreenAsync<EditPinVerificationViewModel>();
-            pin.PinCode = await TestApp.PinSentToAsync("07700 900298");
-            await pin.ConfirmPinCommand.ExecuteAsync();
-
-            Assert.DoesNotContain(phone, app.Shown);
-            Assert.True((await TestApp.ServerProfileAsync()).ProfileData.PhoneValidated);
         }
 
         [Fact]
@@ -203,7 +184,11 @@ namespace MyParcelLive.Tests.Core
             var pin = await app.OpenAsync<PinVerificationViewModel>();
 
             await pin.ResendPinCommand.ExecuteAsync();
-            pin.PinCode = await TestApp.PinSentToAsync("07700 900205");
+            var second = await TestApp.PinSentToAsync("07700 900205");
+            pin.PinCode = first;
+            await pin.ConfirmPinCommand.ExecuteAsync();
+            Assert.IsType<PinVerificationViewModel>(app.Shown.Last());
+            pin.PinCode = second;
             await pin.ConfirmPinCommand.ExecuteAsync();
 
             Assert.IsType<SearchPostcodeViewModel>(app.Shown.Last());

@@ -1,6 +1,7 @@
+using Android.Content;
 using Android.OS;
+using Android.Runtime;
 using Android.Views;
-using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Views.Fragments;
 using QUAMELIN.MyParcelLive.Core.ViewModels.Legal;
@@ -11,7 +12,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.LegalViews
     /// Popup asking the user to review or accept the updated terms; both buttons are bound in the
     /// layout. Reviewing opens the terms page on top and leaves this popup open underneath.
     /// </summary>
-    public class TermsAndConditionsPopupView : MvxDialogFragment<TermsAndConditionsPopupViewModel>
+    public class TermsAndConditionsPopupView : MvxDialogFragment<TermsAndConditionsPopupViewModel>, IDialogInterfaceOnKeyListener
     {
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
@@ -19,14 +20,21 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.LegalViews
 
             var view = this.BindingInflate(Resource.Layout.view_terms_popup, null);
 
-            // A tap outside must not dismiss the terms silently.
+            // Neither a tap outside nor Back may dismiss the terms silently.
             Dialog.SetCanceledOnTouchOutside(false);
-
-            // No bindings are added, so this set applies nothing beyond what the layout declares.
-            var set = this.CreateBindingSet<TermsAndConditionsPopupView, TermsAndConditionsPopupViewModel>();
-            set.Apply();
+            Dialog.SetOnKeyListener(this);
 
             return view;
+        }
+
+        public bool OnKey(IDialogInterface dialog, [GeneratedEnum] Keycode keyCode, KeyEvent e)
+        {
+            // The popup is open only while the terms are unaccepted, so, as on the consent dialog,
+            // Back closes the app and the key is consumed.
+            if (keyCode != Keycode.Back)
+                return false;
+            Activity.FinishAffinity();
+            return true;
         }
     }
 }
