@@ -2,7 +2,8 @@
 // Android would, then prints the screen once the app is idle after each command read from stdin:
 //   tap <id or visible text> | type <id> <text> | item <id> <n> | back | offline | online
 //   js <interface>.<method> <argument>  (the page's script calling the app, e.g. a solved captcha)
-//   quit
+//   install <package>  (installs another app, as from the store) | quit
+// A link or another app the app opens comes to the front; back returns to the app.
 // The app talks to the API stand-in on 127.0.0.1:5080 (dotnet run --project stubs/ApiServer).
 using System;
 using System.IO;
@@ -38,7 +39,7 @@ while (!Device.IsClosed && !input.IsCompleted)
     if (!input.TryTake(out var line, 20))
     {
         // The display also follows what the app does on its own (timers, late replies).
-        if (UiThread.Current.RunUntilIdle(50) && Screen.Describe(keepIntents: true) != shown)
+        if (UiThread.Current.RunUntilIdle(50) && Screen.Describe() != shown)
         {
             UiThread.Current.RunUntilIdle();
             Console.Write(shown = Screen.Describe());
@@ -68,6 +69,9 @@ while (!Device.IsClosed && !input.IsCompleted)
             case "online":
                 ((ConnectivityImplementation)CrossConnectivity.Current).IsConnected = parts[0] == "online";
                 break;
+            case "install":
+                Device.InstalledPackages.Add(parts[1]);
+                break;
             case "js":
                 var call = parts[1].Split('.', 2);
                 Device.Script(call[0], call[1], parts.Length > 2 ? parts[2] : null);
@@ -75,7 +79,7 @@ while (!Device.IsClosed && !input.IsCompleted)
             case "quit":
                 return;
             default:
-                Console.WriteLine("commands: tap <id or text> | type <id> <text> | item <id> <n> | back | offline | online | js <interface>.<method> <arg> | quit");
+                Console.WriteLine("commands: tap <id or text> | type <id> <text> | item <id> <n> | back | offline | online | js <interface>.<method> <arg> | install <package> | quit");
                 continue;
         }
     }

@@ -184,13 +184,17 @@ namespace MyParcelLive.Tests.Droid
             Assert.DoesNotContain("No internet connection", phone.Settle());
         }
 
+        /// <summary>
+        /// The United Kingdom is the destination from the start, and asks for a valid UK postcode.
+        /// </summary>
         [Fact]
         public void A_quote_for_a_uk_parcel_opens_in_the_browser()
         {
             using var phone = Phone.StartOnTrackTab();
             phone.Do("tap Send").WaitFor("SendView");
-            phone.Do("type sending_from_input ZX1 4AB").Do("item fr_sendtab_sendingTo 80").Do("item fr_sendtab_sendingTo 226");
-            phone.Do("type uk_postcode_input ZX9 7CD").Do("type weight_input 2").Do("type length_input 30").Do("type width_input 20").Do("type height_input 10");
+            phone.Do("type sending_from_input ZX1 4AB").Do("type weight_input 2").Do("type length_input 30").Do("type width_input 20").Do("type height_input 10");
+            phone.Do("type uk_postcode_input ZZ1 1ZZ").Do("tap get_quote_button").WaitFor("uk_postcode_error TextView \"Please enter a valid postcode\"");
+            phone.Do("type uk_postcode_input ZX9 7CD");
 
             var screen = phone.Do("tap get_quote_button").WaitFor("opened:");
 

@@ -74,7 +74,7 @@ namespace MyParcelLive.Tests.Droid
         }
 
         /// <summary>
-        /// Types a device command: tap, type, item, back, offline, online, js.
+        /// Types a device command: tap, type, item, back, offline, online, js, install.
         /// </summary>
         public Phone Do(string command)
         {

@@ -74,7 +74,28 @@ namespace MyParcelLive.Tests.Droid
             phone.Do("tap BackButton").WaitFor("MoreView");
             phone.Do("tap more_offers").WaitFor("marketing_marketplace_link");
             Assert.Contains("https://send.shipping.example/rewards4u?consent=performance,marketing", phone.Do("tap marketing_rewards_link").WaitFor("opened:"));
+            phone.Do("back").WaitFor("marketing_marketplace_link");
             Assert.Contains("https://www.shipping.example/marketplace-shipping?consent=performance,marketing", phone.Do("tap marketing_marketplace_link").WaitFor("opened:"));
+        }
+
+        /// <summary>
+        /// Without the partner app a partner number offers its store; back from the store with the
+        /// app installed, the app asks before leaving for it, and Cancel stays.
+        /// </summary>
+        [Fact]
+        public void A_partner_number_offers_the_store_then_the_installed_partner_app()
+        {
+            using var phone = Phone.StartOnTrackTab();
+            Track(phone, "AB123456789GB", "FrTrackRMDetails_ButtonDownload");
+            Assert.Contains("opened: android.intent.action.VIEW https://play.google.com/store/apps/details?id=com.example.trackerapp.droid",
+                phone.Do("tap FrTrackRMDetails_ButtonDownload").WaitFor("opened:"));
+
+            phone.Do("install com.example.trackerapp.droid").Do("back").WaitFor("-- alert: You are leaving this app --");
+            Assert.DoesNotContain("opened:", phone.Do("tap Cancel").WaitFor("last_searches_list"));
+            phone.Do("tap track_search_button").WaitFor("[Open app]");
+
+            Assert.Contains("opened: android.intent.action.MAIN com.example.trackerapp.droid com.example.trackerapp.droid://track-your-item#/tracking-results/AB123456789GB",
+                phone.Do("tap Open app").WaitFor("opened:"));
         }
 
         [Fact]

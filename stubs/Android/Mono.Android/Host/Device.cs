@@ -1,6 +1,7 @@
 // Stand-in for the Android system around the app: it creates the application, starts activities and
-// drives their lifecycle, keeps the task's activity stack, records intents for other apps, and takes
-// the user's input (tap, type, pick a row, Back) on the screen of the top activity and its dialogs.
+// drives their lifecycle, keeps the task's activity stack, brings other apps to the front for their
+// intents, and takes the user's input (tap, type, pick a row, Back) on the screen of the top activity
+// and its dialogs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,9 +44,10 @@ namespace Android.Host
         public static HashSet<string> InstalledPackages { get; } = new HashSet<string>();
 
         /// <summary>
-        /// Intents handed to other apps (a browser, a store, another app), in order.
+        /// The other app (a browser, a store, another app) in front of this one, as the intent that
+        /// opened it; null while this app is shown.
         /// </summary>
-        public static List<Intent> OpenedIntents { get; } = new List<Intent>();
+        public static Intent OtherApp { get; private set; }
 
         public static IReadOnlyList<Activity> Activities => Task;
         public static bool KeyboardShown { get; set; }
@@ -68,7 +70,7 @@ namespace Android.Host
             System.Threading.ThreadPool.SetMinThreads(32, 32);
             ResourceTable.Load(applicationType.Assembly);
             Task.Clear();
-            OpenedIntents.Clear();
+            OtherApp = null;
             var app = (Application)Activator.CreateInstance(applicationType, IntPtr.Zero, global::Android.Runtime.JniHandleOwnership.DoNotTransfer);
             Application = app;
             Application.Context = app;
@@ -79,13 +81,26 @@ namespace Android.Host
 
         internal static void StartActivity(Context from, Intent intent)
         {
-            if (intent.Component == null)
+            // As on Android, the new activity is created, or the other app opened, from the UI
+            // thread's queue.
+            UiThread.Current.Post(_ =>
             {
-                OpenedIntents.Add(intent);
-                return;
-            }
-            // As on Android, the new activity is created from the UI thread's queue.
-            UiThread.Current.Post(_ => Launch(intent), null);
+                if (intent.Component == null)
+                    Leave(intent);
+                else
+                    Launch(intent);
+            }, null);
+        }
+
+        /// <summary>
+        /// Another app comes to the front: this app's activity is paused and stopped until Back.
+        /// </summary>
+        private static void Leave(Intent intent)
+        {
+            var top = OtherApp == null ? TopActivity : null;
+            OtherApp = intent;
+            top?.PerformPause();
+            top?.PerformStop();
         }
 
         private static void Launch(Intent intent)
@@ -136,11 +151,19 @@ namespace Android.Host
         // ---- The user's input ----
 
         /// <summary>
-        /// Back: the top dialog takes it first, else the activity.
+        /// Back: from another app it returns to this one, which starts and resumes again; else the
+        /// top dialog takes it first, then the activity.
         /// </summary>
         public static void Back()
         {
             var activity = TopActivity ?? throw new DeviceInputException("The app is closed");
+            if (OtherApp != null)
+            {
+                OtherApp = null;
+                activity.PerformStart();
+                activity.PerformResume();
+                return;
+            }
             var dialog = activity.Dialogs.LastOrDefault();
             if (dialog != null)
                 dialog.OnBackPressed();
@@ -154,7 +177,7 @@ namespace Android.Host
         /// </summary>
         public static void Tap(string target)
         {
-            var activity = TopActivity ?? throw new DeviceInputException("The app is closed");
+            var activity = Front();
             var dialog = activity.Dialogs.LastOrDefault();
             if (dialog is AlertDialog alert)
             {
@@ -221,7 +244,7 @@ namespace Android.Host
         /// </summary>
         public static void Script(string interfaceName, string method, string argument)
         {
-            var activity = TopActivity ?? throw new DeviceInputException("The app is closed");
+            var activity = Front();
             var web = activity.Dialogs.Select(d => d.ContentView).Append(activity.ContentView)
                 .SelectMany(Visible).OfType<WebView>().FirstOrDefault(w => w.HasJavascriptInterface(interfaceName))
                 ?? throw new DeviceInputException($"No page on the screen has the interface '{interfaceName}'");
@@ -230,9 +253,19 @@ namespace Android.Host
 
         public static View FindOnScreen(string target)
         {
-            var activity = TopActivity ?? throw new DeviceInputException("The app is closed");
+            var activity = Front();
             var dialog = activity.Dialogs.LastOrDefault();
             return Find(dialog?.ContentView ?? activity.ContentView, target);
+        }
+
+        /// <summary>
+        /// The top activity, when this app is the one in front.
+        /// </summary>
+        private static Activity Front()
+        {
+            if (OtherApp != null)
+                throw new DeviceInputException("Another app is in front; back returns to this one");
+            return TopActivity ?? throw new DeviceInputException("The app is closed");
         }
 
         private static View Find(View root, string target)

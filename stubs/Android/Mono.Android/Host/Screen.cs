@@ -1,7 +1,8 @@
 // Stand-in for the phone's display: the screen as text. The top activity and the fragments shown in it,
 // then each dialog on top; each visible view with an id (and each label with text) is one line: id,
 // kind, text or value, hint, and whether it is disabled, checked or selected. Rows of lists, spinners
-// and maps, links of web pages, and intents handed to other apps follow their view.
+// and maps, and links of web pages follow their view. Another app in front is shown by the intent that
+// opened it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,14 +17,16 @@ namespace Android.Host
     public static class Screen
     {
         /// <summary>
-        /// The screen; the intents listed are forgotten unless keepIntents.
+        /// The screen.
         /// </summary>
-        public static string Describe(bool keepIntents = false)
+        public static string Describe()
         {
             var text = new StringBuilder();
             var activity = Device.TopActivity;
             if (activity == null)
                 return "(the app is closed)\n";
+            if (Device.OtherApp != null)
+                return $"== another app ==\nopened: {Device.OtherApp}\n";
 
             var fragments = activity is AndroidX.Fragment.App.FragmentActivity fragmentActivity
                 ? fragmentActivity.SupportFragmentManager.Fragments
@@ -51,10 +54,6 @@ namespace Android.Host
                 }
             }
 
-            foreach (var intent in Device.OpenedIntents)
-                text.AppendLine($"opened: {intent}");
-            if (!keepIntents)
-                Device.OpenedIntents.Clear();
             if (Device.KeyboardShown)
                 text.AppendLine("(keyboard shown)");
             return text.ToString();

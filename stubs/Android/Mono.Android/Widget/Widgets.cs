@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Android.Content;
 using Android.Graphics;
+using Android.Host;
 using Android.Text;
 using Android.Text.Method;
 using Android.Util;
@@ -426,10 +427,14 @@ namespace Android.Widget
 
         public virtual int Count => ChildCount;
 
+        /// <summary>
+        /// The selection changes at once; its listeners hear of it later, from the UI thread's
+        /// queue, as on Android.
+        /// </summary>
         public virtual void SetSelection(int position)
         {
             SelectedItemPosition = position;
-            ItemSelected?.Invoke(this, new ItemSelectedEventArgs(position));
+            UiThread.Current.Post(_ => ItemSelected?.Invoke(this, new ItemSelectedEventArgs(position)), null);
         }
 
         /// <summary>
