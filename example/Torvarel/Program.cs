@@ -18,7 +18,7 @@ config.LogLevel = LogLevel.ValueOf("INFO");
 config.Options["region"] = "GB";
 config.TimedEventTriggers = new List<IEventTrigger> { EventTrigger.Companion.ForEventName("track_start", "track_end", "tracking") };
 Console.WriteLine($"config: {config.AccountName}/{config.ProfileName}/{config.Environment}, data source {config.DataSourceId}, log level {config.LogLevel}");
-Console.WriteLine($"  options: {string.Join(", ", config.Options.Select(o => o.Key + "=" + o.Value))}; timed events: {string.Join(", ", config.TimedEventTriggers.Select(t => t.EventName))}");
+Console.WriteLine($"  options: {string.Join(", ", config.Options.OrderBy(o => o.Key).Select(o => o.Key + "=" + o.Value))}; timed events: {string.Join(", ", config.TimedEventTriggers.ToList().Select(t => t.EventName))}");
 Console.WriteLine($"  directory: {config.TorvarelDirectory.Path}");
 
 var settings = new LibrarySettings();
@@ -34,9 +34,14 @@ var expiry = Expiry.AfterDate(1, 2, 0, 0, now);
 Console.WriteLine($"expiry after 1 day 2 hours: at {expiry.ExpiryTime()}, {expiry.TimeRemaining()}s left, expired {Expiry.IsExpired(expiry)}");
 Console.WriteLine($"expiry at now - 60: expired {Expiry.IsExpired(Expiry.AfterEpochTime(now - 60))}; forever expired {Expiry.IsExpired(Expiry.Forever)}");
 
-var manager = new ModuleManager(new List<IModule> { new Module("tags"), new Module("consent") });
+var modules = new List<IModule> { new Module("tags"), new Module("consent") };
+var manager = new ModuleManager(modules);
 Console.WriteLine($"modules: consent found {manager.GetModule("consent") != null}, audit found {manager.GetModule("audit") != null}, " +
     $"{manager.GetModulesForType(Java.Lang.Class.FromType(typeof(IModule))).Count} of type Module");
+manager.OnLibrarySettingsUpdated(new LibrarySettings { DisableLibrary = true });
+Console.WriteLine($"  library disabled by its settings: {string.Join(", ", modules.Select(m => m.Name + (m.Enabled ? " on" : " off")))}");
+manager.OnLibrarySettingsUpdated(settings);
+Console.WriteLine($"  enabled again: {string.Join(", ", modules.Select(m => m.Name + (m.Enabled ? " on" : " off")))}");
 
 var messenger = (MessengerService)Java.Lang.Class.FromType(typeof(MessengerService)).NewInstance();
 messenger.Subscribe(new Listener());
@@ -46,6 +51,7 @@ var json = new Org.Json.JSONStringer().Object();
 #pragma warning disable CS0618
 DispatchDefaultImpls.Encode(new Dispatch(), json, "account", account);
 DispatchDefaultImpls.Encode(new Dispatch(), json, "expires", expiry.ExpiryTime());
+DispatchDefaultImpls.Encode(new Dispatch(), json, "note", "line 1\n\tline 2");
 #pragma warning restore CS0618
 Console.WriteLine($"encoded: {json.EndObject()}");
 

@@ -135,7 +135,8 @@ namespace com.torvarel.core
         public static readonly Modules INSTANCE = new Modules();
     }
 
-    // Looks its modules up by name (each module's getName) and by Java type.
+    // Looks its modules up by name (each module's getName) and by Java type. As the listener of library-settings
+    // updates, it turns every module off while the settings disable the library, and on again when they don't.
     public class ModuleManager
     {
         readonly List modules;
@@ -160,5 +161,11 @@ namespace com.torvarel.core
         public object getModule(string name) => modules.FirstOrDefault(m => NameOf(m) == name);
 
         public Set getModulesForType(java.lang.Class clazz) => new LinkedHashSet(modules.Where(clazz.isInstance));
+
+        public void onLibrarySettingsUpdated(settings.LibrarySettings librarySettings)
+        {
+            foreach (var module in modules)
+                JniVM.Call(module, "setEnabled", "(Z)V", !librarySettings.getDisableLibrary());
+        }
     }
 }

@@ -156,7 +156,11 @@ namespace org.json
             return this;
         }
 
-        static string Quote(string s) => "\"" + s.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+        // Backslashes, quotes and control characters are escaped, so that the text stays valid JSON.
+        static string Quote(string s) => "\"" + string.Concat(s.Select(c => c switch {
+            '\\' or '"' => "\\" + c, '\b' => "\\b", '\t' => "\\t", '\n' => "\\n", '\f' => "\\f", '\r' => "\\r",
+            < ' ' => $"\\u{(int)c:x4}", _ => c.ToString(),
+        })) + "\"";
 
         public override string ToString() => text.ToString();
     }

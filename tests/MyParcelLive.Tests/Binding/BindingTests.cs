@@ -4,7 +4,6 @@ using System.Linq;
 using Com.Torvarel.Core;
 using Com.Torvarel.Core.Collection;
 using Com.Torvarel.Core.Events;
-using Com.Torvarel.Core.Messaging;
 using Com.Torvarel.Core.Persistence;
 using Com.Torvarel.Core.Settings;
 using Com.Torvarel.Dispatcher;
@@ -31,7 +30,7 @@ namespace MyParcelLive.Tests.Binding
             public Java.Lang.Object Collect(Kotlin.Coroutines.IContinuation p0) => null;
         }
 
-        private class Listener : Java.Lang.Object, IListener { }
+        private class Collector : Java.Lang.Object, ICollectorFactory { }
 
         private class Hit : Java.Lang.Object, IDispatch { }
 
@@ -44,11 +43,14 @@ namespace MyParcelLive.Tests.Binding
             config.QrTraceEnabled = true;
             config.Options["channel"] = "app";
             config.OverrideDefaultLibrarySettings = new LibrarySettings { RefreshInterval = 30 };
+            config.Collectors.Add(new Collector());
 
             Assert.Same(application, config.Application);
             Assert.Equal(("acct", "main", "QA", "ds1", "WARN", true, false), (config.AccountName, config.ProfileName, config.Environment.ToString(),
                 config.DataSourceId, config.LogLevel.ToString(), config.QrTraceEnabled, config.DeepLinkTrackingEnabled));
             Assert.Equal("app", config.Options["channel"].ToString());
+            Assert.Equal("channel", config.Options.ToList().Single().Key);
+            Assert.Single(config.Collectors.ToList());
             Assert.Equal(30, config.OverrideDefaultLibrarySettings.RefreshInterval);
             Assert.EndsWith("acct.main.QA", config.TorvarelDirectory.Path);
             Assert.Throws<ArgumentException>(() => Com.Torvarel.Core.Environment.ValueOf("STAGING"));
@@ -99,13 +101,17 @@ namespace MyParcelLive.Tests.Binding
         }
 
         [Fact]
-        public void The_messenger_takes_and_drops_listeners()
+        public void Settings_that_disable_the_library_turn_its_modules_off_until_they_enable_it()
         {
-            var messenger = (MessengerService)Java.Lang.Class.FromType(typeof(MessengerService)).NewInstance();
-            var listener = new Listener();
+            var tags = new Module("tags") { Enabled = true };
+            var carrier = new Carrier("carrier") { Enabled = true };
+            var manager = new ModuleManager(new List<IModule> { tags, carrier });
 
-            messenger.Subscribe(listener);
-            messenger.Unsubscribe(listener);
+            manager.OnLibrarySettingsUpdated(new LibrarySettings { DisableLibrary = true });
+            Assert.Equal((false, false), (tags.Enabled, carrier.Enabled));
+
+            manager.OnLibrarySettingsUpdated(new LibrarySettings());
+            Assert.Equal((true, true), (tags.Enabled, carrier.Enabled));
         }
 
         [Fact]
@@ -117,7 +123,7 @@ namespace MyParcelLive.Tests.Binding
             config.TimedEventTriggers = new List<IEventTrigger> { trigger };
 
             Assert.Equal("checkout", trigger.EventName);
-            Assert.Equal(new[] { "checkout" }, config.TimedEventTriggers.Select(t => t.EventName));
+            Assert.Equal(new[] { "checkout" }, config.TimedEventTriggers.ToList().Select(t => t.EventName));
         }
 
         [Fact]
@@ -129,9 +135,10 @@ namespace MyParcelLive.Tests.Binding
             DispatchDefaultImpls.Encode(hit, json, "screen", "home");
             DispatchDefaultImpls.Encode(hit, json, "count", 3);
             DispatchDefaultImpls.EncodeString(hit, json, "id", 42);
+            DispatchDefaultImpls.Encode(hit, json, "a\nb", "t\tx\u0001");
 #pragma warning restore CS0618
 
-            Assert.Equal("{\"screen\":\"home\",\"count\":3,\"id\":\"42\"}", json.EndObject().ToString());
+            Assert.Equal("{\"screen\":\"home\",\"count\":3,\"id\":\"42\",\"a\\nb\":\"t\\tx\\u0001\"}", json.EndObject().ToString());
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Android.Runtime
         public void Add(T item) => Items.Add(JniVM.ToJava(item));
         public void Clear() => Items.Clear();
         public bool Contains(T item) => Items.Contains(JniVM.ToJava(item));
-        public void CopyTo(T[] array, int arrayIndex) => this.ToList().CopyTo(array, arrayIndex);
+        public void CopyTo(T[] array, int arrayIndex) => Items.Select(JniVM.FromJava<T>).ToList().CopyTo(array, arrayIndex);
         public IEnumerator<T> GetEnumerator() => Items.Select(JniVM.FromJava<T>).ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
         public int IndexOf(T item) => Items.IndexOf(JniVM.ToJava(item));
@@ -64,7 +64,7 @@ namespace Android.Runtime
         public void Add(T item) => Items.Add(JniVM.ToJava(item));
         public void Clear() => Items.Clear();
         public bool Contains(T item) => Items.Contains(JniVM.ToJava(item));
-        public void CopyTo(T[] array, int arrayIndex) => this.ToList().CopyTo(array, arrayIndex);
+        public void CopyTo(T[] array, int arrayIndex) => Items.Select(JniVM.FromJava<T>).ToList().CopyTo(array, arrayIndex);
         public bool Remove(T item) => Items.Remove(JniVM.ToJava(item));
         public IEnumerator<T> GetEnumerator() => Items.Select(JniVM.FromJava<T>).ToList().GetEnumerator();
     }
@@ -100,7 +100,7 @@ namespace Android.Runtime
         public void Clear() => Items.Clear();
         public bool Contains(KeyValuePair<K, V> item) => TryGetValue(item.Key, out var v) && Equals(v, item.Value);
         public bool ContainsKey(K key) => Items.ContainsKey(JniVM.ToJava(key));
-        public void CopyTo(KeyValuePair<K, V> [] array, int arrayIndex) => this.ToList().CopyTo(array, arrayIndex);
+        public void CopyTo(KeyValuePair<K, V> [] array, int arrayIndex) => Items.Select(Pair).ToList().CopyTo(array, arrayIndex);
         public IEnumerator<KeyValuePair<K, V>> GetEnumerator() => Items.Select(Pair).ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
         public bool Remove(K key) => Items.Remove(JniVM.ToJava(key));
