@@ -38,10 +38,11 @@ var modules = new List<IModule> { new Module("tags"), new Module("consent") };
 var manager = new ModuleManager(modules);
 Console.WriteLine($"modules: consent found {manager.GetModule("consent") != null}, audit found {manager.GetModule("audit") != null}, " +
     $"{manager.GetModulesForType(Java.Lang.Class.FromType(typeof(IModule))).Count} of type Module");
+string ModuleStates() => string.Join(", ", modules.Select(m => m.Name + (m.Enabled ? " on" : " off")));
 manager.OnLibrarySettingsUpdated(new LibrarySettings { DisableLibrary = true });
-Console.WriteLine($"  library disabled by its settings: {string.Join(", ", modules.Select(m => m.Name + (m.Enabled ? " on" : " off")))}");
+Console.WriteLine($"  library disabled by its settings: {ModuleStates()}");
 manager.OnLibrarySettingsUpdated(settings);
-Console.WriteLine($"  enabled again: {string.Join(", ", modules.Select(m => m.Name + (m.Enabled ? " on" : " off")))}");
+Console.WriteLine($"  enabled again: {ModuleStates()}");
 
 var messenger = (MessengerService)Java.Lang.Class.FromType(typeof(MessengerService)).NewInstance();
 messenger.Subscribe(new Listener());

@@ -13,6 +13,8 @@ namespace Android.Runtime
 
         IList<object> Items => (IList<object>) JniVM.Target(Handle);
 
+        List<T> Snapshot() => Items.Select(JniVM.FromJava<T>).ToList();
+
         public static IList<T> FromJniHandle(IntPtr handle, JniHandleOwnership transfer) =>
             handle == IntPtr.Zero ? null : new JavaList<T>(handle, transfer);
 
@@ -25,8 +27,8 @@ namespace Android.Runtime
         public void Add(T item) => Items.Add(JniVM.ToJava(item));
         public void Clear() => Items.Clear();
         public bool Contains(T item) => Items.Contains(JniVM.ToJava(item));
-        public void CopyTo(T[] array, int arrayIndex) => Items.Select(JniVM.FromJava<T>).ToList().CopyTo(array, arrayIndex);
-        public IEnumerator<T> GetEnumerator() => Items.Select(JniVM.FromJava<T>).ToList().GetEnumerator();
+        public void CopyTo(T[] array, int arrayIndex) => Snapshot().CopyTo(array, arrayIndex);
+        public IEnumerator<T> GetEnumerator() => Snapshot().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
         public int IndexOf(T item) => Items.IndexOf(JniVM.ToJava(item));
         public void Insert(int index, T item) => Items.Insert(index, JniVM.ToJava(item));
@@ -64,9 +66,11 @@ namespace Android.Runtime
         public void Add(T item) => Items.Add(JniVM.ToJava(item));
         public void Clear() => Items.Clear();
         public bool Contains(T item) => Items.Contains(JniVM.ToJava(item));
-        public void CopyTo(T[] array, int arrayIndex) => Items.Select(JniVM.FromJava<T>).ToList().CopyTo(array, arrayIndex);
+        public void CopyTo(T[] array, int arrayIndex) => Snapshot().CopyTo(array, arrayIndex);
         public bool Remove(T item) => Items.Remove(JniVM.ToJava(item));
-        public IEnumerator<T> GetEnumerator() => Items.Select(JniVM.FromJava<T>).ToList().GetEnumerator();
+        public IEnumerator<T> GetEnumerator() => Snapshot().GetEnumerator();
+
+        List<T> Snapshot() => Items.Select(JniVM.FromJava<T>).ToList();
     }
 
     public class JavaDictionary<K, V> : Java.Lang.Object, IDictionary<K, V>
@@ -90,6 +94,8 @@ namespace Android.Runtime
 
         KeyValuePair<K, V> Pair(KeyValuePair<object, object> e) => new KeyValuePair<K, V>(JniVM.FromJava<K>(e.Key), JniVM.FromJava<V>(e.Value));
 
+        List<KeyValuePair<K, V>> Snapshot() => Items.Select(Pair).ToList();
+
         public V this[K key] { get => JniVM.FromJava<V>(Items[JniVM.ToJava(key)]); set => Items[JniVM.ToJava(key)] = JniVM.ToJava(value); }
         public ICollection<K> Keys => Items.Keys.Select(JniVM.FromJava<K>).ToList();
         public ICollection<V> Values => Items.Values.Select(JniVM.FromJava<V>).ToList();
@@ -100,8 +106,8 @@ namespace Android.Runtime
         public void Clear() => Items.Clear();
         public bool Contains(KeyValuePair<K, V> item) => TryGetValue(item.Key, out var v) && Equals(v, item.Value);
         public bool ContainsKey(K key) => Items.ContainsKey(JniVM.ToJava(key));
-        public void CopyTo(KeyValuePair<K, V> [] array, int arrayIndex) => Items.Select(Pair).ToList().CopyTo(array, arrayIndex);
-        public IEnumerator<KeyValuePair<K, V>> GetEnumerator() => Items.Select(Pair).ToList().GetEnumerator();
+        public void CopyTo(KeyValuePair<K, V> [] array, int arrayIndex) => Snapshot().CopyTo(array, arrayIndex);
+        public IEnumerator<KeyValuePair<K, V>> GetEnumerator() => Snapshot().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
         public bool Remove(K key) => Items.Remove(JniVM.ToJava(key));
         public bool Remove(KeyValuePair<K, V> item) => Contains(item) && Remove(item.Key);
