@@ -551,11 +551,10 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels
                 var policyList = await _policyService.GetAllPoliciesAsync();
                 if (policyList != null)
                 {
-                    // Where never returns null, so the null checks below are always true and the
-                    // policy list only matters for being null.
-                    var policyCookies = policyList.Where(policy => policy.Name.Equals("CookiePolicy"));
-                    var policyPrivacy = policyList.Where(policy => policy.Name.Equals("PrivacyPolicy"));
-                    var policyTerms = policyList.Where(policy => policy.Name.Equals("TermsAndConditions"));
+                    // A policy missing from the stored list is null here.
+                    var policyCookies = policyList.FirstOrDefault(policy => policy.Name.Equals("CookiePolicy"));
+                    var policyPrivacy = policyList.FirstOrDefault(policy => policy.Name.Equals("PrivacyPolicy"));
+                    var policyTerms = policyList.FirstOrDefault(policy => policy.Name.Equals("TermsAndConditions"));
                     if (policyCookies != null && (_appService.CookiesUpdateAvailable || !_appService.IsCookiesPreferencesSet))
                     {
                         if (policyTerms != null && (_appService.TermsAndConditionsUpdateAvailable || !_appService.UserAcceptedTermsConditions()))

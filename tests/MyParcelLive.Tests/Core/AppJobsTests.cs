@@ -7,6 +7,7 @@ using QUAMELIN.MyParcelLive.Core.Analytics;
 using QUAMELIN.MyParcelLive.Core.Analytics.Interfaces;
 using QUAMELIN.MyParcelLive.Core.Application.Interfaces;
 using QUAMELIN.MyParcelLive.Core.Application.Models;
+using QUAMELIN.MyParcelLive.Core.Constants;
 using QUAMELIN.MyParcelLive.Core.Enum;
 using QUAMELIN.MyParcelLive.Core.Persistence.Interfaces;
 using QUAMELIN.MyParcelLive.Core.Persistence.Models;
@@ -160,9 +161,30 @@ namespace MyParcelLive.Tests.Core
             var page = await app.ScreenAsync<InAppWebViewModel>();
             await TestApp.WaitAsync(() => page.HtmlString != null);
             Assert.Contains("<h1>Cookie policy</h1>", page.HtmlString);
+            await page.NativeUrlCommand.ExecuteAsync(StringConstants.PrivacyPolicyUrl);
+            var privacy = await app.ScreenAsync<InAppWebViewModel>();
+            await TestApp.WaitAsync(() => privacy.HtmlString != null);
+            Assert.Contains("<h1>Privacy policy</h1>", privacy.HtmlString);
             await cookies.RejectAllCommand.ExecuteAsync();
             Assert.Equal(("", CookieStatus.Reject), (tealium.GetConsentString(), tealium.GetUserConsent()));
             Assert.True(TestApp.Get<IApplicationService>().IsCookiesPreferencesSet);
+        }
+
+        [Fact]
+        public async Task Policy_pages_opened_before_any_policy_is_stored_keep_their_title_and_stop_loading()
+        {
+            var app = await TestApp.StartAsync();
+            var more = await app.OpenAsync<MoreViewModel>();
+            await more.GoToReviewPolicyCommand.ExecuteAsync();
+            await (await app.ScreenAsync<CookieConsentViewModel>()).LaunchCookiePolicyCommand.ExecuteAsync();
+            var cookie = await app.ScreenAsync<InAppWebViewModel>();
+            await TestApp.WaitAsync(() => !cookie.ShowSpinner);
+            Assert.Equal((Strings.CookieTitle, ""), (cookie.Title, cookie.HtmlString));
+
+            await (await app.OpenAsync<TermsAndConditionsViewModel>()).LaunchPrivacyPolicyCommand.ExecuteAsync();
+            var privacy = await app.ScreenAsync<InAppWebViewModel>();
+            await TestApp.WaitAsync(() => !privacy.ShowSpinner);
+            Assert.Equal((Strings.PrivacyTitle, false), (privacy.Title, privacy.ShowSpinner));
         }
 
         [Fact]

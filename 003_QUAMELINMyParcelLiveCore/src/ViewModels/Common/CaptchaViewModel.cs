@@ -61,8 +61,9 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.Common
             SiteKey();
         }
         /// <summary>
-        /// Started from the constructor and not awaited. A missing config policy or an empty
-        /// decrypted key shows the bundled error page instead of the challenge.
+        /// Started from the constructor and not awaited. A missing config policy, an empty
+        /// decrypted key or a failure while loading it shows the bundled error page instead of the
+        /// challenge.
         /// </summary>
         private async Task SiteKey()
         {
@@ -86,6 +87,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.Common
             }
             catch
             {
+                await ShowCaptchaErrorAsync();
             }
         }
         private async Task ShowCaptchaErrorAsync()

@@ -143,11 +143,11 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.Common
 
         private async Task HandleNativeUrls(string url)
         {
-            // Throws if url is null. The privacy page is opened with whatever the service holds,
-            // even null.
+            // Throws if url is null. Without a privacy policy held by the service, an empty one
+            // carrying only its name makes the new page fetch it in Prepare.
             if (url.Equals(StringConstants.PrivacyPolicyUrl))
             {
-                await _navigationService.Navigate<InAppWebViewModel, LegalPolicy>(_policyService.PrivacyPolicy);
+                await _navigationService.Navigate<InAppWebViewModel, LegalPolicy>(_policyService.PrivacyPolicy ?? new LegalPolicy(null, "PrivacyPolicy", null));
             }
             else if (url.Equals(StringConstants.CookiePolicyUrl))
             {
@@ -176,8 +176,9 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.Common
                 var policy = await _policyService.GetPolicyAsync(policyType);
                 LegalPolicy = policy;
                 HtmlString = LegalPolicy?.Html ?? string.Empty;
-                // Title goes through the setter after the fetch so bound views are notified.
-                Title = policy?.Name;
+                // Title goes through the setter after the fetch so bound views are notified; with
+                // no policy found it keeps the name that was asked for.
+                Title = policy?.Name ?? _title;
                 ShowSpinner = false;
             }
             catch (Exception)

@@ -260,6 +260,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.Legal
             }
             catch
             {
+                ShowSpinner = false;
             }
         }
 

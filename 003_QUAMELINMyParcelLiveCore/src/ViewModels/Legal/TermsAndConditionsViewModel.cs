@@ -71,23 +71,32 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.Legal
 
         /// <summary>
         /// The privacy policy is fetched from the repository on every tap; nothing is cached here.
+        /// When none is stored, an empty one carrying only its name makes the new page fetch it.
         /// </summary>
         private async Task LaunchPrivacyPolicy()
         {
            var policy = await _legalRepository.GetPolicyAsync("PrivacyPolicy");
-            await _navigationService.Navigate<InAppWebViewModel, LegalPolicy>(policy);
+            await _navigationService.Navigate<InAppWebViewModel, LegalPolicy>(policy ?? new LegalPolicy(null, "PrivacyPolicy", null));
         }
 
         /// <summary>
         /// A null policy leaves the text empty rather than null, which keeps bindings from
-        /// receiving null.
+        /// receiving null, and an exception shows the error text instead.
         /// </summary>
         private async Task GetTermsAndConditions()
         {
             ShowSpinner = true;
-            _legalPolicy = await _legalRepository.GetPolicyAsync("TermsAndConditions");
-            TermsAndConditions = _legalPolicy?.Html ?? string.Empty;
-            ShowSpinner = false;
+            try
+            {
+                _legalPolicy = await _legalRepository.GetPolicyAsync("TermsAndConditions");
+                TermsAndConditions = _legalPolicy?.Html ?? string.Empty;
+                ShowSpinner = false;
+            }
+            catch (Exception)
+            {
+                ShowSpinner = false;
+                TermsAndConditions = Strings.ErrorView;
+            }
         }
     }
 }
