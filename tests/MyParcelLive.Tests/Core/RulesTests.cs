@@ -45,7 +45,7 @@ namespace MyParcelLive.Tests.Core
             return search;
         }
 
-        private static string ClosedPortUrl()
+        internal static string ClosedPortUrl()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

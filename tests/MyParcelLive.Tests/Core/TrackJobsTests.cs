@@ -1,6 +1,8 @@
 using System.Linq;
 using System.Threading.Tasks;
+using QUAMELIN.MyParcelLive.Core.Configuration;
 using QUAMELIN.MyParcelLive.Core.Plugins.InfiniteScroll;
+using QUAMELIN.MyParcelLive.Core.Resources;
 using QUAMELIN.MyParcelLive.Core.ViewModels;
 using QUAMELIN.MyParcelLive.Core.ViewModels.MoreTabViewModels;
 using QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab;
@@ -51,6 +53,9 @@ namespace MyParcelLive.Tests.Core
 
             var live = await app.ScreenAsync<ParcelLiveViewModel>();
             Assert.Equal(("Robin", "10:15 - 11:15", 52.3053), (live.DeliveryDriver, live.ExpectedDeliveryTime, live.CustomerLocation.Latitude));
+
+            TrackingDataBroker.RouteDetails.Routes[0].DriverName = null;
+            Assert.False((await app.OpenAsync<ParcelLiveViewModel>()).ShowDeliveryDriver);
         }
 
         [Fact]
@@ -118,6 +123,11 @@ namespace MyParcelLive.Tests.Core
 
             await home.NavigateToParcelCommand.ExecuteAsync(home.MatchedItems.First(item => item.Id == "MPL0000000103"));
             Assert.IsType<ParcelHistoryViewModel>(app.Shown.Last());
+
+            AppConfig.ApiBaseUrl = RulesTests.ClosedPortUrl();
+            await home.RefreshCommand.ExecuteAsync();
+            await ((ICoreSupportIncrementalLoading)home.MatchedItems).LoadMoreItemsAsync();
+            Assert.Equal((Strings.UnexpectedErrorTitle + ": " + Strings.UnexpectedErrorMessage, false), (app.Dialogs.Last(), home.IsRefreshing));
         }
 
         [Fact]
@@ -132,6 +142,10 @@ namespace MyParcelLive.Tests.Core
             await home.RegisterCommand.ExecuteAsync();
             Assert.Equal((int)QUAMELIN.MyParcelLive.Core.Helpers.Tab.Future, main.NewTabIndex);
             Assert.False(home.CanShowAutomatchingList);
+
+            await home.RefreshCommand.ExecuteAsync();
+            await ((ICoreSupportIncrementalLoading)home.MatchedItems).LoadMoreItemsAsync();
+            Assert.False(home.IsRefreshing);
         }
     }
 }

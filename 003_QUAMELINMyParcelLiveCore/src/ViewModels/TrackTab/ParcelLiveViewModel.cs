@@ -47,9 +47,8 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.TrackTab
             ShowDeliveryAddress = !string.IsNullOrWhiteSpace(DeliveryAddress);
             // Joined as given, so "10:00" and "11:00" give "10:00 - 11:00".
             ExpectedDeliveryTime = route.SlotStartTime + " - " + route.SlotEndTime;
-            // This throws if DriverName is null. Trimming means a name of only spaces hides the
-            // driver row.
-            DeliveryDriver = routeDetails.Routes[0].DriverName.Trim();
+            // No driver name yet, or a name of only spaces, hides the driver row.
+            DeliveryDriver = routeDetails.Routes[0].DriverName?.Trim();
             ShowDeliveryDriver = !string.IsNullOrWhiteSpace(DeliveryDriver);
             DeliveryEvents = trackingData.DeliveryItems[0].Events;
 

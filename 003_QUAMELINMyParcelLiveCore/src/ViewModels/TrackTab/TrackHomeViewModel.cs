@@ -139,8 +139,8 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.TrackTab
         {
             IsRefreshing = true;
             // The cached automatch data is cleared first so the new collection's loader fetches
-            // fresh items instead of stale ones. IsRefreshing is set back to false only inside the
-            // loader, and only on the paths that reach the tracking service.
+            // fresh items instead of stale ones. IsRefreshing is set back to false inside the
+            // loader.
             await TrackingService.DeleteAllAutomatchingData().ConfigureAwait(false);
             // The backing field is cleared first so the MatchedItems getter cannot rebuild the
             // lazy collection before the setter replaces it.
@@ -197,8 +197,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.TrackTab
 
                 if (!CanShowAutomatchingList)
                 {
-                    // This early return leaves IsRefreshing unchanged, so a refresh started by a
-                    // signed-out user keeps its indicator on.
+                    IsRefreshing = false;
                     return new ObservableCollection<AutoMatchItem>();
                 }
 
@@ -222,6 +221,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.TrackTab
             }
             catch (UnauthorisedException ex)
             {
+                IsRefreshing = false;
                 // After the dialog, execution falls through to the empty collection returned at
                 // the end of the method.
                 await _dialogService.ShowUnauthorisedErrorAsync(_dispatcher, ex.Message)
@@ -229,8 +229,10 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.TrackTab
             }
             catch (Exception)
             {
-                // Any other failure shows an empty list with no message, and IsRefreshing is not
-                // reset.
+                // Any other failure shows an empty list and the unexpected-error dialog.
+                IsRefreshing = false;
+                await _dialogService.ShowUnexpectedErrorAsync(_dispatcher)
+                    .ConfigureAwait(true);
                 return new ObservableCollection<AutoMatchItem>();
             }
 
