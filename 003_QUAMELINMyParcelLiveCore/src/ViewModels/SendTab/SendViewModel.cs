@@ -371,7 +371,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.SendTab
                     var isValidPostcodeTask = ValidatePostcodeAsync(_ukPostcode, nameof(UKPostCode));
 
                     await Task.WhenAll(isValidFromTask, isValidPostcodeTask)
-                        .ConfigureAwait(false);
+                        .ConfigureAwait(true);
 
                     isValidFrom = await isValidFromTask
                         .ConfigureAwait(false);
@@ -383,7 +383,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.SendTab
                     // Only the origin is checked here. isValidPostcode keeps its initial true, so
                     // the missing UK postcode does not block the quote.
                     isValidFrom = await ValidatePostcodeAsync(_sendingFrom, nameof(SendingFrom))
-                        .ConfigureAwait(false);
+                        .ConfigureAwait(true);
                 }
             }
             catch (UnauthorisedException uex)
@@ -455,7 +455,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.SendTab
 
         private async Task<bool> ValidatePostcodeAsync(string postcode, string propertyName)
         {
-            var checkValid = await _addressService.CheckValidPostcodeAsync(postcode).ConfigureAwait(false);
+            var checkValid = await _addressService.CheckValidPostcodeAsync(postcode).ConfigureAwait(true);
             UpdateErrorMessages(checkValid, propertyName, Strings.PostcodeError);
             // Returns false while any form field is empty, even if the service accepts the
             // postcode. The error entry reflects only the service's answer.
