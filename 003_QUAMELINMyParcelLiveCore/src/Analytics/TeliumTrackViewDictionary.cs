@@ -8,30 +8,26 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
     /// <summary>
     /// Holds one page-view payload per screen, and a logged-in and a guest variant where both
     /// exist. The collection initializers call Dictionary.Add. A repeated key in any one of them
-    /// throws TypeInitializationException the first time any member of this class is touched, which
-    /// disables every screen's payload at once.
+    /// throws ArgumentException each time that payload is read.
     /// </summary>
     public static class TeliumTrackViewDictionary
     {
         /// <summary>
-        /// Static field initializers run once, in textual order, when the class is first used.
-        /// UserId therefore holds whatever ProfileDataBroker.UserId was at that moment. Later
-        /// sign-in or sign-out does not change it.
+        /// Read from ProfileDataBroker on each access, so a sign-in or sign-out is seen by the
+        /// next payload.
         /// </summary>
-        public static string UserId = ProfileDataBroker.UserId;
+        public static string UserId => ProfileDataBroker.UserId;
 
         /// <summary>
-        /// Also captured once at type initialization, like UserId. No payload in this class reads
-        /// Email.
+        /// Also read on each access, like UserId. No payload in this class reads Email.
         /// </summary>
-        public static string Email = ProfileDataBroker.UserEmail;
+        public static string Email => ProfileDataBroker.UserEmail;
 
         /// <summary>
-        /// Every payload shares the same ten keys, with "visitorGUID" last. "visitorGUID" must stay
-        /// below UserId in this file, because the initializers run top to bottom and copy the value
-        /// UserId holds at that point. Moving a payload above UserId would make it read null.
+        /// Every payload shares the same ten keys, with "visitorGUID" last. Each payload is built
+        /// anew on each access, so "visitorGUID" carries the UserId of that moment.
         /// </summary>
-        public static Dictionary<string, object> TrackLoggedInUser = new Dictionary<string, object>()
+        public static Dictionary<string, object> TrackLoggedInUser => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>TrackYourParcel" },
                 { "pageMenuTree", "QUAMELIN_App|TrackYourParcel"},
@@ -49,7 +45,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
         /// Differs from TrackLoggedInUser only in pagePersona. The two variants must otherwise stay
         /// identical so both personas report as the same screen.
         /// </summary>
-        public static Dictionary<string, object> TrackGuest = new Dictionary<string, object>()
+        public static Dictionary<string, object> TrackGuest => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>TrackYourParcel" },
                 { "pageMenuTree", "QUAMELIN_App|TrackYourParcel"},
@@ -66,7 +62,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
         /// <summary>
         /// Same rules as the Track pair: the Send screen payloads differ only in pagePersona.
         /// </summary>
-        public static Dictionary<string, object> SendAParcelLoggedInUser = new Dictionary<string, object>()
+        public static Dictionary<string, object> SendAParcelLoggedInUser => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>SendAParcel" },
                 { "pageMenuTree", "QUAMELIN_App|SendAParcel"},
@@ -80,7 +76,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
                 { "visitorGUID", UserId},
         };
 
-        public static Dictionary<string, object> SendAParcelGuest = new Dictionary<string, object>()
+        public static Dictionary<string, object> SendAParcelGuest => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>SendAParcel" },
                 { "pageMenuTree", "QUAMELIN_App|SendAParcel"},
@@ -98,7 +94,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
         /// The path is one level deeper than Track. pageApplicationStep carries only the last
         /// segment, "SelectParcelToTrack", not the whole path.
         /// </summary>
-        public static Dictionary<string, object> SelectParcelToTrackLoggedInUser = new Dictionary<string, object>()
+        public static Dictionary<string, object> SelectParcelToTrackLoggedInUser => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>TrackYourParcel>SelectParcelToTrack" },
                 { "pageMenuTree", "QUAMELIN_App|TrackYourParcel|SelectParcelToTrack"},
@@ -112,7 +108,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
                 { "visitorGUID", UserId},
         };
 
-        public static Dictionary<string, object> SelectParcelToTrackGuest = new Dictionary<string, object>()
+        public static Dictionary<string, object> SelectParcelToTrackGuest => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>TrackYourParcel>SelectParcelToTrack" },
                 { "pageMenuTree", "QUAMELIN_App|TrackYourParcel|SelectParcelToTrack"},
@@ -131,7 +127,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
         /// "TrackYourParcel|SelectParcelToTrack|ParcelHistory", which is the menu tree minus its
         /// first segment.
         /// </summary>
-        public static Dictionary<string, object> ParcelHistoryLoggedInUser = new Dictionary<string, object>()
+        public static Dictionary<string, object> ParcelHistoryLoggedInUser => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>TrackYourParcel>SelectParcelToTrack>ParcelHistory" },
                 { "pageMenuTree", "QUAMELIN_App|TrackYourParcel|SelectParcelToTrack|ParcelHistory"},
@@ -145,7 +141,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
                 { "visitorGUID", UserId},
         };
 
-        public static Dictionary<string, object> ParcelHistoryGuest = new Dictionary<string, object>()
+        public static Dictionary<string, object> ParcelHistoryGuest => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>TrackYourParcel>SelectParcelToTrack>ParcelHistory" },
                 { "pageMenuTree", "QUAMELIN_App|TrackYourParcel|SelectParcelToTrack|ParcelHistory"},
@@ -163,7 +159,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
         /// The field name says LeavingTheApp, but the page strings identify the screen as
         /// "RMTrackingCode". Reports show the page strings, not the field name.
         /// </summary>
-        public static Dictionary<string, object> LeavingTheAppLoggedInUser = new Dictionary<string, object>()
+        public static Dictionary<string, object> LeavingTheAppLoggedInUser => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>TrackYourParcel>RMTrackingCode" },
                 { "pageMenuTree", "QUAMELIN_App|TrackYourParcel|RMTrackingCode"},
@@ -177,7 +173,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
                 { "visitorGUID", UserId},
         };
 
-        public static Dictionary<string, object> LeavingTheAppGuest = new Dictionary<string, object>()
+        public static Dictionary<string, object> LeavingTheAppGuest => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>TrackYourParcel>RMTrackingCode" },
                 { "pageMenuTree", "QUAMELIN_App|TrackYourParcel|RMTrackingCode"},
@@ -195,7 +191,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
         /// There is only one payload for this screen, with persona "personal". No guest variant
         /// exists for it.
         /// </summary>
-        public static Dictionary<string, object> Profile = new Dictionary<string, object>()
+        public static Dictionary<string, object> Profile => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>Profile" },
                 { "pageMenuTree", "QUAMELIN_App|Profile"},
@@ -213,7 +209,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
         /// The four DeliveryInformation payloads below share the "Profile|DeliveryInformation|"
         /// breadcrumb prefix and differ in the last segment and template.
         /// </summary>
-        public static Dictionary<string, object> EditAddress = new Dictionary<string, object>()
+        public static Dictionary<string, object> EditAddress => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>Profile>DeliveryInformation>Address" },
                 { "pageMenuTree", "QUAMELIN_App|Profile|DeliveryInformation|Address"},
@@ -227,7 +223,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
                 { "visitorGUID", UserId},
         };
 
-        public static Dictionary<string, object> EditNeighbour = new Dictionary<string, object>()
+        public static Dictionary<string, object> EditNeighbour => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>Profile>DeliveryInformation>Neighbour" },
                 { "pageMenuTree", "QUAMELIN_App|Profile|DeliveryInformation|Neighbour"},
@@ -241,7 +237,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
                 { "visitorGUID", UserId},
         };
 
-        public static Dictionary<string, object> EditSafePlace = new Dictionary<string, object>()
+        public static Dictionary<string, object> EditSafePlace => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>Profile>DeliveryInformation>SafePlace" },
                 { "pageMenuTree", "QUAMELIN_App|Profile|DeliveryInformation|SafePlace"},
@@ -255,7 +251,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
                 { "visitorGUID", UserId},
         };
 
-        public static Dictionary<string, object> EditPostOffice = new Dictionary<string, object>()
+        public static Dictionary<string, object> EditPostOffice => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>Profile>DeliveryInformation>PostOffice" },
                 { "pageMenuTree", "QUAMELIN_App|Profile|DeliveryInformation|PostOffice"},
@@ -273,7 +269,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
         /// Persona is "guest" here, while Register further down sends "Personal" with the same
         /// pageName. The two payloads report under the same page path.
         /// </summary>
-        public static Dictionary<string, object> RegisterProfile = new Dictionary<string, object>()
+        public static Dictionary<string, object> RegisterProfile => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>Profile>Register" },
                 { "pageMenuTree", "QUAMELIN_App|Profile|Register"},
@@ -291,7 +287,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
         /// The four Register/RegisterUser payloads that follow use persona "personal". Their paths
         /// start at "QUAMELIN_App&gt;Register", not under Profile.
         /// </summary>
-        public static Dictionary<string, object> EditFirstName = new Dictionary<string, object>()
+        public static Dictionary<string, object> EditFirstName => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>Register>RegisterUser>FirstName" },
                 { "pageMenuTree", "QUAMELIN_App|Register|RegisterUser|FirstName"},
@@ -305,7 +301,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
                 { "visitorGUID", UserId},
         };
 
-        public static Dictionary<string, object> EditLastName = new Dictionary<string, object>()
+        public static Dictionary<string, object> EditLastName => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>Register>RegisterUser>LastName" },
                 { "pageMenuTree", "QUAMELIN_App|Register|RegisterUser|LastName"},
@@ -319,7 +315,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
                 { "visitorGUID", UserId},
         };
 
-        public static Dictionary<string, object> EditPhoneNumber = new Dictionary<string, object>()
+        public static Dictionary<string, object> EditPhoneNumber => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>Register>RegisterUser>PhoneNumber" },
                 { "pageMenuTree", "QUAMELIN_App|Register|RegisterUser|PhoneNumber"},
@@ -334,7 +330,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
         };
 
 
-        public static Dictionary<string, object> EditEmailAddress = new Dictionary<string, object>()
+        public static Dictionary<string, object> EditEmailAddress => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>Register>RegisterUser>EmailAddress" },
                 { "pageMenuTree", "QUAMELIN_App|Register|RegisterUser|EmailAddress"},
@@ -352,7 +348,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
         /// pageApplicationName is "Register" even though the path sits under
         /// Profile&gt;AccountDetails.
         /// </summary>
-        public static Dictionary<string, object> DeleteAccount = new Dictionary<string, object>()
+        public static Dictionary<string, object> DeleteAccount => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>Profile>AccountDetails>DeleteAccount" },
                 { "pageMenuTree", "QUAMELIN_App|Profile|AccountDetails|DeleteAccount"},
@@ -369,7 +365,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
         /// <summary>
         /// The More-section payloads come in personal/guest pairs that differ only in pagePersona.
         /// </summary>
-        public static Dictionary<string, object> MoreLoggedInUser = new Dictionary<string, object>()
+        public static Dictionary<string, object> MoreLoggedInUser => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>More" },
                 { "pageMenuTree", "QUAMELIN_App|More"},
@@ -383,7 +379,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
                 { "visitorGUID", UserId},
         };
 
-        public static Dictionary<string, object> MoreGuest = new Dictionary<string, object>()
+        public static Dictionary<string, object> MoreGuest => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>More" },
                 { "pageMenuTree", "QUAMELIN_App|More"},
@@ -402,7 +398,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
         /// and the template. Reports match on the exact text, so change them together or not at
         /// all.
         /// </summary>
-        public static Dictionary<string, object> FAQsLoggedInUser = new Dictionary<string, object>()
+        public static Dictionary<string, object> FAQsLoggedInUser => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>More>FrequenctlyAskedQuestions" },
                 { "pageMenuTree", "QUAMELIN_App|More|FrequenctlyAskedQuestions"},
@@ -416,7 +412,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
                 { "visitorGUID", UserId},
         };
 
-        public static Dictionary<string, object> FAQsGuest = new Dictionary<string, object>()
+        public static Dictionary<string, object> FAQsGuest => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>More>FrequenctlyAskedQuestions" },
                 { "pageMenuTree", "QUAMELIN_App|More|FrequenctlyAskedQuestions"},
@@ -435,7 +431,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
         /// The page strings use the singular "OffersAndDiscount". The related event name in
         /// TealiumEventName uses "OffersAndDiscounts", so the two do not share a prefix.
         /// </summary>
-        public static Dictionary<string, object> OffersAndDiscountsLoggedInUser = new Dictionary<string, object>()
+        public static Dictionary<string, object> OffersAndDiscountsLoggedInUser => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>More>OffersAndDiscount" },
                 { "pageMenuTree", "QUAMELIN_App|More|OffersAndDiscount"},
@@ -449,7 +445,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
                 { "visitorGUID", UserId},
         };
 
-        public static Dictionary<string, object> OffersAndDiscountsGuest = new Dictionary<string, object>()
+        public static Dictionary<string, object> OffersAndDiscountsGuest => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>More>OffersAndDiscount" },
                 { "pageMenuTree", "QUAMELIN_App|More|OffersAndDiscount"},
@@ -463,7 +459,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
                 { "visitorGUID", UserId},
         };
 
-        public static Dictionary<string, object> TermsAndConditionsLoggedInUser = new Dictionary<string, object>()
+        public static Dictionary<string, object> TermsAndConditionsLoggedInUser => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>More>TermsAndConditions" },
                 { "pageMenuTree", "QUAMELIN_App|More|TermsAndConditions"},
@@ -476,7 +472,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
                 { "pageApplicationStep", "TermsAndConditions" },
                 { "visitorGUID", UserId},
         };
-        public static Dictionary<string, object> TermsAndConditionsGuest = new Dictionary<string, object>()
+        public static Dictionary<string, object> TermsAndConditionsGuest => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>More>TermsAndConditions" },
                 { "pageMenuTree", "QUAMELIN_App|More|TermsAndConditions"},
@@ -493,7 +489,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
         /// <summary>
         /// Personal/guest pair under TrackYourParcel, differing only in pagePersona.
         /// </summary>
-        public static Dictionary<string, object> SwitchToSelveTorLoggedInUser = new Dictionary<string, object>()
+        public static Dictionary<string, object> SwitchToSelveTorLoggedInUser => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>TrackYourParcel>SwitchToSelveTor" },
                 { "pageMenuTree", "QUAMELIN_App|TrackYourParcel|SwitchToSelveTor"},
@@ -507,7 +503,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
                 { "visitorGUID", UserId},
         };
 
-        public static Dictionary<string, object> SwitchToSelveTorGuest = new Dictionary<string, object>()
+        public static Dictionary<string, object> SwitchToSelveTorGuest => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>TrackYourParcel>SwitchToSelveTor" },
                 { "pageMenuTree", "QUAMELIN_App|TrackYourParcel|SwitchToSelveTor"},
@@ -525,7 +521,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
         /// pagePersona is "Personal" with a capital P. The other payloads use lowercase "personal",
         /// and reports that match case-sensitively treat the two as different values.
         /// </summary>
-        public static Dictionary<string, object> Register = new Dictionary<string, object>()
+        public static Dictionary<string, object> Register => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>Profile>Register" },
                 { "pageMenuTree", "QUAMELIN_App|Profile|Register"},
@@ -543,7 +539,7 @@ namespace QUAMELIN.MyParcelLive.Core.Analytics
         /// Here pageApplicationName carries the screen name and pageApplicationStep is "Profile",
         /// the reverse of the pattern used by the other payloads.
         /// </summary>
-        public static Dictionary<string, object> VerfiyYourPin = new Dictionary<string, object>()
+        public static Dictionary<string, object> VerfiyYourPin => new Dictionary<string, object>()
         {
                 { "pageName", "QUAMELIN_App>Profile>Register>VerifyYourPin" },
                 { "pageMenuTree", "QUAMELIN_App|Profile|Register|VerifyYourPin"},

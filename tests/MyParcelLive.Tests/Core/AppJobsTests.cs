@@ -108,6 +108,12 @@ namespace MyParcelLive.Tests.Core
 
             Assert.Equal(new[] { ("view", "RegisterProfile"), ("event", TealiumEventName.TealiumProfileButtonEvent) },
                 analytics.Instance.Sent.Select(sent => (sent.Kind, sent.Name)));
+
+            // The next start publishes the token made by the first as the visitor id.
+            await main.CreateTokenAsync();
+            main.TrackTABViewsAndEvents("0");
+            var token = await TestApp.Get<IApplicationSettingsRepository>().GetAsync<Guid>(ApplicationSettingsKey.Token);
+            Assert.Equal(token.ToString(), analytics.Instance.Sent.Single(sent => sent.Name == "Track").Data["visitorGUID"]);
         }
 
         [Fact]
