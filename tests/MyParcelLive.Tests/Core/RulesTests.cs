@@ -188,7 +188,7 @@ namespace MyParcelLive.Tests.Core
         }
 
         [Fact]
-        public async Task A_newer_policy_replaces_the_stored_one()
+        public async Task A_newer_policy_replaces_the_stored_one_and_a_reply_without_policies_keeps_it()
         {
             await StartWithTokenAsync();
             var policies = TestApp.Get<ILegalPolicyService>();
@@ -196,6 +196,8 @@ namespace MyParcelLive.Tests.Core
 
             var newer = new LegalPolicies { TermsAndConditions = new LegalPolicy("<h1>New terms</h1>", "TermsAndConditions", "2026-01-01T00:00:00Z") };
             await policies.SavePoliciesAsync(new System.Collections.Generic.Dictionary<string, LegalPolicies> { ["LegalPolicies"] = newer });
+            await policies.SavePoliciesAsync(null);
+            await Assert.ThrowsAsync<System.Collections.Generic.KeyNotFoundException>(() => policies.SavePoliciesAsync(new System.Collections.Generic.Dictionary<string, LegalPolicies>()));
 
             Assert.Equal("<h1>New terms</h1>", (await policies.GetPolicyAsync("TermsAndConditions")).Html);
             Assert.Contains("<h1>Privacy policy</h1>", (await policies.GetPolicyAsync("PrivacyPolicy")).Html);
@@ -215,6 +217,7 @@ namespace MyParcelLive.Tests.Core
             Assert.Equal(Strings.ServerErrorName + ": " + Strings.TermsAndConditionsServerError, Assert.Single(app.Dialogs));
             Assert.False(MainViewModel.ShouldSelectTabs);
             Assert.True(TestApp.Get<IApplicationService>().ShouldSyncPolicyAPI());
+            Assert.False(TestApp.Get<ILegalPolicyService>().DownloadInProgress);
         }
 
         [Fact]
@@ -230,9 +233,11 @@ namespace MyParcelLive.Tests.Core
         }
 
         [Fact]
-        public async Task Matched_parcels_come_from_the_cache_which_is_restamped_after_24_hours()
+        public async Task Matched_parcels_come_from_the_cache_and_from_the_service_once_it_is_24_hours_old()
         {
             await StartWithTokenAsync();
+            await TestApp.Get<IUserRepository>().UpsertAsync(new UserDetailsTable("Ann", "Lee", "ann@example.com", "07700 900123", true, false));
+            await TestApp.Get<IAddressRepository>().UpsertAsync(new AddressTable("7, Larkspur Lane", "Lindenford", "ZX1 4AB", ""));
             var cache = TestApp.Get<IAutoMatchRepository>();
             var tracking = TestApp.Get<ITrackingService>();
             var hourOld = DateTime.UtcNow.AddHours(-1).ToString("u");
@@ -242,9 +247,16 @@ namespace MyParcelLive.Tests.Core
             Assert.Equal(hourOld, (await cache.GetAllAsync()).Single().CachedOn);
 
             await cache.ReplaceAllAsync(new[] { new AutoMatchTable("MPL0000000101", "In transit", "2025-03-14T06:40:00") { CachedOn = DateTime.UtcNow.AddHours(-25).ToString("u") } });
-            Assert.Equal("MPL0000000101", Assert.Single(await tracking.GetAutoMatchItemsAsync()).Id);
-            var restamped = DateTime.ParseExact((await cache.GetAllAsync()).Single().CachedOn, "u", null);
-            Assert.True(DateTime.UtcNow - restamped < TimeSpan.FromMinutes(1));
+            Assert.Equal(3, (await tracking.GetAutoMatchItemsAsync()).Count);
+            Assert.Equal(3, (await cache.GetAllAsync()).Count);
+        }
+
+        [Fact]
+        public async Task Without_a_stored_address_the_map_has_no_address_point()
+        {
+            await StartWithTokenAsync();
+
+            Assert.Null(await TestApp.Get<IAddressService>().GetSelectedAddressLocationAsync());
         }
 
         [Fact]

@@ -294,6 +294,11 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
         public async Task<PostOfficeItem?> GetSelectedAddressLocationAsync()
         {
             var recipientAddress = await _addressRepository.GetAsync().ConfigureAwait(false);
+
+            // With no recipient address stored there is nothing to look up.
+            if (recipientAddress == null)
+                return null;
+
             var token = _appSettingsRepo.GetAsync<Guid>(ApplicationSettingsKey.Token).GetAwaiter().GetResult();
             // The full address text of the locally saved recipient is sent as the lookup key.
             var location = await _addressDataService.GetSelectedAddressLocationAsync(recipientAddress.FullAddress, token).ConfigureAwait(false);

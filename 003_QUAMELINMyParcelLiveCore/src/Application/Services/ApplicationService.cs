@@ -207,10 +207,9 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
         {
             var latestSyncUtc = LastPolicyAPISyncDate;
             // At most one sync per calendar day, unless the config entry has never been
-            // downloaded, then every call. The stored value is UTC but compared with the local
-            // date; e.g. a sync at 23:30 UTC may count as "yesterday" or "today" depending on the
-            // device offset.
-            return latestSyncUtc.Date < DateTime.Today.Date || SiteKeyDownloaded == false;
+            // downloaded, then every call. The stored value is UTC and is compared with today's
+            // UTC date.
+            return latestSyncUtc.Date < DateTime.UtcNow.Date || SiteKeyDownloaded == false;
         }
 
         public void SetPolicyAPISyncDate()

@@ -78,28 +78,34 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
 
         public async Task<Dictionary<string, LegalPolicies>> DownloadPoliciesAsync()
         {
-            // Not reset if the request throws, so the flag can stay true after a failed download.
+            // Reset in the finally, so a failed download does not leave the flag set.
             DownloadInProgress = true;
-            // Blocks on the token lookup before the async request runs.
-            var token = _appSettingsRepo.GetAsync<System.Guid>(ApplicationSettingsKey.Token).GetAwaiter().GetResult();
-            // Sends the stored LastModifiedDate of each policy so the service can return only what
-            // changed.
-            var parameters = await GetParametersAsync();
-            var response = await _dataService.GetLegalPoliciesAsync(parameters, token);
-            DownloadInProgress = false;
-            
-            return response;
+            try
+            {
+                // Blocks on the token lookup before the async request runs.
+                var token = _appSettingsRepo.GetAsync<System.Guid>(ApplicationSettingsKey.Token).GetAwaiter().GetResult();
+                // Sends the stored LastModifiedDate of each policy so the service can return only
+                // what changed.
+                var parameters = await GetParametersAsync();
+                var response = await _dataService.GetLegalPoliciesAsync(parameters, token);
+
+                return response;
+            }
+            finally
+            {
+                DownloadInProgress = false;
+            }
         }
 
         public Task SavePoliciesAsync(Dictionary<string, LegalPolicies> response)
         {
-            // Returns a null Task, not a completed one; awaiting the result in that case throws.
-            if (response == null) return null;
+            // With no response there is nothing to save.
+            if (response == null) return Task.CompletedTask;
 
             try
             {
                 // Throws KeyNotFoundException when "LegalPolicies" is missing; the catch below
-                // then returns null.
+                // then returns it as a failed task.
                 var policies = response["LegalPolicies"];
 
                 // Cached fields are overwritten even with null, so a policy missing from the
@@ -147,9 +153,9 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
                     // task reaches the caller.
                     return _repository.UpsertAllAsync(downloadedPolicies);
             }
-            catch
+            catch (System.Exception exception)
             {
-                return null;
+                return Task.FromException(exception);
             }
         }
 

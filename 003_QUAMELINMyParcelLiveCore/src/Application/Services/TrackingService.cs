@@ -115,8 +115,7 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
         }
 
         /// <summary>
-        /// Serves the cache when it has rows; an empty cache triggers a server fetch, and a
-        /// populated cache is returned as it stands even when expired.
+        /// Serves the cache when it has rows; an empty or expired cache triggers a server fetch.
         /// </summary>
         public async Task<List<AutoMatchItem>> GetAutoMatchItemsAsync()
         {
@@ -138,11 +137,10 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
                     item.EventDate,
                     item.CachedOn)).ToList();
 
-                // On expiry the rows just read from the cache are written back rather than fetched
-                // again from the server, so the returned list is always the cached one.
+                // On expiry the items are fetched again from the server and cached.
                 if (IsAutoMatchCacheExpired(autoMatchTables))
                 {
-                    await CacheAutoMatchItems(results)
+                    results = await GetAutoMatchItemsFromServerAndCacheThemAsync()
                         .ConfigureAwait(false);
                 }
             }
