@@ -19,9 +19,10 @@ namespace QUAMELIN.MyParcelLive.Core.Helpers
                 return string.Empty;
             }
 
-            // Parsing uses the current culture, and text that cannot be parsed throws
-            // FormatException.
-            return System.Convert.ToDateTime($"{date} {time}").ToString(UkCustomFormat);
+            // Parsing and formatting use the en-GB culture whatever the device region, and text
+            // that cannot be parsed throws FormatException.
+            var ukCulture = new System.Globalization.CultureInfo("en-GB", false);
+            return System.Convert.ToDateTime($"{date} {time}", ukCulture).ToString(UkCustomFormat, ukCulture);
         }
     }
 }

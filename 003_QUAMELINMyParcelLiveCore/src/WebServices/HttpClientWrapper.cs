@@ -14,8 +14,8 @@ using QUAMELIN.MyParcelLive.Core.WebServices.Models;
 namespace QUAMELIN.MyParcelLive.Core.WebServices
 {
     /// <summary>
-    /// Every call goes through one shared HttpClient and rewrites its default headers before
-    /// sending. The key and token of the latest call are the ones attached.
+    /// Every call goes through one shared HttpClient, and each request carries its own key and
+    /// token headers.
     /// </summary>
     public static class HttpClientWrapper
     {
@@ -32,11 +32,11 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices
 
         public static async Task<TOut> GetAsync<TOut>(string url, string apiKey, string authToken)
         {
-            ConfigureHttpClient (apiKey, authToken);
             // ApiBaseUrl ends with a slash, so url is passed without a leading one, e.g.
             // "v1.8/UserProfiles/SaveAddress".
             var fullUrl = ApiBaseUrl + url;
-            return await ReadResponseAsync<TOut>(await HttpClient.GetAsync(fullUrl).ConfigureAwait(false)).ConfigureAwait(false);
+            var request = ConfigureHttpClient (new HttpRequestMessage(HttpMethod.Get, fullUrl), apiKey, authToken);
+            return await ReadResponseAsync<TOut>(await HttpClient.SendAsync(request).ConfigureAwait(false)).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -45,15 +45,15 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices
         /// </summary>
         public static async Task<TOut> GetWithCustomErrorAsync<TOut>(string url, string apiKey, string authToken)
         {
-            ConfigureHttpClient (apiKey, authToken);
             var fullUrl = ApiBaseUrl + url;
-            HttpResponseMessage response = await HttpClient.GetAsync(fullUrl).ConfigureAwait(false);
+            var request = ConfigureHttpClient (new HttpRequestMessage(HttpMethod.Get, fullUrl), apiKey, authToken);
+            HttpResponseMessage response = await HttpClient.SendAsync(request).ConfigureAwait(false);
             var responseAsText = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
 
             if (!response.IsSuccessStatusCode)
             {
                 var message = JsonConvert.DeserializeObject<HttpCustomResponseMessage>(responseAsText);
-                throw new System.Exception(message.Message);
+                throw new System.Exception(message?.Message);
             }
 
             return JsonConvert.DeserializeObject<TOut>(responseAsText);
@@ -61,55 +61,55 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices
 
         public static async Task<TOut> PostAsync<TIn,TOut>(string url, TIn objectToSend, string apiKey, string authToken)
         {
-            ConfigureHttpClient (apiKey, authToken);
             var fullUrl = ApiBaseUrl + url;
             var content = new StringContent(GetContentBody(objectToSend), Encoding.UTF8, Strings.HttpContentType);
-            return await ReadResponseAsync<TOut>(await HttpClient.PostAsync(fullUrl, content).ConfigureAwait(false)).ConfigureAwait(false);
+            var request = ConfigureHttpClient (new HttpRequestMessage(HttpMethod.Post, fullUrl) { Content = content }, apiKey, authToken);
+            return await ReadResponseAsync<TOut>(await HttpClient.SendAsync(request).ConfigureAwait(false)).ConfigureAwait(false);
         }
 
         public static async Task<TOut> PutAsync<TIn, TOut>(string url, TIn objectToSend, string apiKey, string authToken)
         {
-            ConfigureHttpClient (apiKey, authToken);
             var fullUrl = ApiBaseUrl + url;
             var content = new StringContent(GetContentBody(objectToSend), Encoding.UTF8, Strings.HttpContentType);
-            return await ReadResponseAsync<TOut>(await HttpClient.PutAsync(fullUrl, content).ConfigureAwait(false)).ConfigureAwait(false);
+            var request = ConfigureHttpClient (new HttpRequestMessage(HttpMethod.Put, fullUrl) { Content = content }, apiKey, authToken);
+            return await ReadResponseAsync<TOut>(await HttpClient.SendAsync(request).ConfigureAwait(false)).ConfigureAwait(false);
         }
         
         public static async Task DeleteAsync<T>(string url, T objectToSend, string apiKey, string authToken)
         {
-            ConfigureHttpClient (apiKey, authToken);
             var fullUrl = ApiBaseUrl + url;
             // The body goes in an explicit request message because HttpClient.DeleteAsync cannot
             // carry content. A null object is sent as an empty body.
-            var message = new HttpRequestMessage(HttpMethod.Delete, fullUrl) { Content = new StringContent(GetContentBody(objectToSend), Encoding.UTF8, Strings.HttpContentType) };
+            var message = ConfigureHttpClient (new HttpRequestMessage(HttpMethod.Delete, fullUrl) { Content = new StringContent(GetContentBody(objectToSend), Encoding.UTF8, Strings.HttpContentType) }, apiKey, authToken);
             var response = await HttpClient.SendAsync(message).ConfigureAwait(false);
             // Nothing is read from a successful response.
             CheckForServerError(response);
         }
 
         /// <summary>
-        /// Clear removes every default header, including Accept. Accept is added back as the
-        /// content type on each call, followed by the key and token.
+        /// Sets the headers on the request itself, never on the shared client: Accept as the
+        /// content type, followed by the key and token.
         /// </summary>
-        private static void ConfigureHttpClient(string apiKey, string authToken)
+        private static HttpRequestMessage ConfigureHttpClient(HttpRequestMessage request, string apiKey, string authToken)
         {
-            HttpClient.DefaultRequestHeaders.Clear();
-            HttpClient.DefaultRequestHeaders.Accept.Clear();
-            HttpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue(Strings.HttpContentType));
+            request.Headers.Clear();
+            request.Headers.Accept.Clear();
+            request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue(Strings.HttpContentType));
 
-            if (HttpClient.DefaultRequestHeaders.Contains(Strings.APIKeyHeader))
+            if (request.Headers.Contains(Strings.APIKeyHeader))
             {
-                HttpClient.DefaultRequestHeaders.Remove(Strings.APIKeyHeader);
+                request.Headers.Remove(Strings.APIKeyHeader);
             }
 
-            HttpClient.DefaultRequestHeaders.Add(Strings.APIKeyHeader, apiKey);
+            request.Headers.Add(Strings.APIKeyHeader, apiKey);
 
-            if (HttpClient.DefaultRequestHeaders.Contains(Strings.UserTokenHeader))
+            if (request.Headers.Contains(Strings.UserTokenHeader))
             {
-                HttpClient.DefaultRequestHeaders.Remove(Strings.UserTokenHeader);
+                request.Headers.Remove(Strings.UserTokenHeader);
             }
 
-            HttpClient.DefaultRequestHeaders.Add(Strings.UserTokenHeader, authToken);
+            request.Headers.Add(Strings.UserTokenHeader, authToken);
+            return request;
         }
 
         /// <summary>

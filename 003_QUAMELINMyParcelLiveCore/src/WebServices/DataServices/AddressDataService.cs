@@ -60,8 +60,8 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices.DataServices
 
         public Task<GeoLocation> GetSelectedAddressLocationAsync(string fullAddress, Guid authToken)
         {
-            // fullAddress is placed in the query as given.
-            var resource = $"v1.8/PostOfficeLocation/AddressGeoCoordinates?address={fullAddress}";
+            // fullAddress is escaped, so an ampersand, hash or plus stays part of the address.
+            var resource = $"v1.8/PostOfficeLocation/AddressGeoCoordinates?address={Uri.EscapeDataString(fullAddress)}";
             var apiSecret = AppCredentials.GetAPISecret("1.8", "PostOfficeLocation", "AddressGeoCoordinates");
             return HttpClientWrapper.GetAsync<GeoLocation>(resource, apiSecret, authToken.ToString());
         }

@@ -40,11 +40,12 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices.DataServices
         }
 
         /// <summary>
-        /// Email is added only when it is not blank. All values go into the query as given.
+        /// Email is added only when it is not blank. Phone and email are escaped, so a plus in either
+        /// reaches the server as a plus and not as a space.
         /// </summary>
         public Task<List<AutoMatchItem>> GetAutoMatchingItemsAsync(string postcode, string phone, Guid authToken, string email = "")
         {
-            var resource = string.IsNullOrWhiteSpace(email) ? $"v1.8/ParcelTracking/Automatching?postcode={postcode}&phone={phone}" : $"v1.8/ParcelTracking/Automatching?postcode={postcode}&phone={phone}&email={email}";
+            var resource = string.IsNullOrWhiteSpace(email) ? $"v1.8/ParcelTracking/Automatching?postcode={postcode}&phone={Uri.EscapeDataString(phone)}" : $"v1.8/ParcelTracking/Automatching?postcode={postcode}&phone={Uri.EscapeDataString(phone)}&email={Uri.EscapeDataString(email)}";
             var apiSecret = AppCredentials.GetAPISecret("1.8", "ParcelTracking", "Automatching");
             return HttpClientWrapper.GetAsync<List<AutoMatchItem>>(resource, apiSecret, authToken.ToString());
         }

@@ -26,7 +26,7 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices.Models.Mappers
         /// <summary>
         /// Splits on commas: "12, High Street" gives house "12" and street " High Street", keeping
         /// the leading space. With no comma the whole text is the street and the house is empty. An
-        /// empty or comma-only StreetAddress gives an empty array, and indexing it throws.
+        /// empty or comma-only StreetAddress gives an empty street and house.
         /// </summary>
         public static ParsedAddress ToDto(this DeliveryAddressItem deliveryAddressItem)
         {
@@ -36,7 +36,7 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices.Models.Mappers
             {
                 Postcode = deliveryAddressItem.Postcode,
                 TownCity = deliveryAddressItem.City,
-                StreetName = streetAddress.Length > 1 ? streetAddress[1] : streetAddress[0],
+                StreetName = streetAddress.Length > 1 ? streetAddress[1] : streetAddress.Length == 1 ? streetAddress[0] : string.Empty,
                 HouseNumber = streetAddress.Length > 1 ? streetAddress[0] : string.Empty,
             };
         }
