@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 using QUAMELIN.MyParcelLive.Core.Application.Exceptions;
+using QUAMELIN.MyParcelLive.Core.Application.Models;
 using QUAMELIN.MyParcelLive.Core.Application.Services;
 using QUAMELIN.MyParcelLive.Core.Persistence.Models;
 using QUAMELIN.MyParcelLive.Core.Persistence.Repositories;
@@ -36,6 +37,16 @@ namespace MyParcelLive.Tests.Core
             var stored = await repository.GetAsync();
             Assert.Equal(("Anna", "Lee", "ann@example.com", true, false),
                 (stored.FirstName, stored.LastName, stored.Email, stored.PhoneValidated, stored.EmailValidated));
+        }
+
+        [Fact]
+        public async Task A_setting_never_stored_reads_as_its_default()
+        {
+            await new SetupRepository().InitializeAsync();
+            var settings = new ApplicationSettingsRepository();
+            await settings.DeleteAsync(ApplicationSettingsKey.IsUserLoggedIn);
+
+            Assert.False(await settings.GetAsync<bool>(ApplicationSettingsKey.IsUserLoggedIn));
         }
 
         [Fact]

@@ -41,12 +41,11 @@ namespace QUAMELIN.MyParcelLive.Core.Persistence.Repositories
         }
 
         /// <summary>
-        /// An existing row holding a null value reads as null too, so this path tries an insert on
-        /// a key that already exists.
+        /// Looks for the row itself, so an existing row holding a null value is updated too.
         /// </summary>
         public async Task UpsertAsync(ApplicationSettingsKey key, string value)
         {
-            if (await GetAsync(key).ConfigureAwait(false) == null)
+            if (await SafeExecuteAsync(() => Db.FindAsync<ApplicationSettingsTable>(key.Value)).ConfigureAwait(false) == null)
             {
                 await InsertAsync(key, value).ConfigureAwait(false);
             }
@@ -71,9 +70,9 @@ namespace QUAMELIN.MyParcelLive.Core.Persistence.Repositories
                 return (T)ConvertToGuid(value);
             }
 
-            // A null value gives null for reference types and throws for value types such as int
-            // or bool.
-            return (T)Convert.ChangeType(value, typeof(T));
+            // A null value gives the type's default: null for reference types, 0 or false for
+            // value types such as int or bool.
+            return value == null ? default(T) : (T)Convert.ChangeType(value, typeof(T));
         }
 
         private static object ConvertToGuid(string value)

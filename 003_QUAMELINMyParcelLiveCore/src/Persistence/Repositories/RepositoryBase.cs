@@ -94,6 +94,9 @@ namespace QUAMELIN.MyParcelLive.Core.Persistence.Repositories
 
         public void DeleteOldDataBase()
         {
+            // The connection to the old file is closed and dropped before the file goes.
+            _oldDb?.CloseAsync().GetAwaiter().GetResult();
+            _oldDb = null;
             File.Delete(DataBasePath);
         }
 
