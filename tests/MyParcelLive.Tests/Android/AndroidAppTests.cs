@@ -186,12 +186,15 @@ namespace MyParcelLive.Tests.Droid
 
         /// <summary>
         /// The United Kingdom is the destination from the start, and asks for a valid UK postcode.
+        /// Asked after the user has left the tab and come back, the quote opens once: Back returns
+        /// to the app.
         /// </summary>
         [Fact]
         public void A_quote_for_a_uk_parcel_opens_in_the_browser()
         {
             using var phone = Phone.StartOnTrackTab();
             phone.Do("tap Send").WaitFor("SendView");
+            phone.Do("tap Track").Do("tap Send").WaitFor("tabs TabWidget: Track | *Send");
             phone.Do("type sending_from_input ZX1 4AB").Do("type weight_input 2").Do("type length_input 30").Do("type width_input 20").Do("type height_input 10");
             phone.Do("type uk_postcode_input ZZ1 1ZZ").Do("tap get_quote_button").WaitFor("uk_postcode_error TextView \"Please enter a valid postcode\"");
             phone.Do("type uk_postcode_input ZX9 7CD");
@@ -199,7 +202,8 @@ namespace MyParcelLive.Tests.Droid
             var screen = phone.Do("tap get_quote_button").WaitFor("opened:");
 
             Assert.Contains("https://send.shipping-quotes.example/quotes?", screen);
-            Assert.Contains("cp=ZX1 4AB&dp=ZX9 7CD", screen);
+            Assert.Contains("cp=ZX1+4AB&dp=ZX9+7CD", screen);
+            Assert.Contains("== MainView > SendView ==", phone.Do("back").WaitFor("tabs TabWidget"));
         }
 
         /// <summary>

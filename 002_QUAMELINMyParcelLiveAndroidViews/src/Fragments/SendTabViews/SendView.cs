@@ -36,7 +36,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.SendTabViews
 
             SetDefaultCountryValue(view);
 
-            // Subscribed on every view creation and never removed in the code shown.
+            // Subscribed on every view creation and removed when the view is destroyed.
             ViewModel.PropertyChanged += OnPropertyChanged;
 
             var set = this.CreateBindingSet<SendView, SendViewModel>();
@@ -46,6 +46,12 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.SendTabViews
             MainView.SetTabHostToVisible();
 
             return view;
+        }
+
+        public override void OnDestroyView()
+        {
+            ViewModel.PropertyChanged -= OnPropertyChanged;
+            base.OnDestroyView();
         }
 
         private void OnPropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -87,17 +93,17 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.SendTabViews
 
         private void GetQuote_Click()
         {
-            // The values are inserted into the query without URL encoding, so spaces or reserved
-            // characters in them reach the browser as given.
+            // The values the user typed are URL-encoded, so spaces or reserved characters in them
+            // stay within their parameter.
             var browserUri = string.Format("https://send.shipping-quotes.example/quotes?col={0}&dest={1}&cp={2}&dp={3}&&p=1~{4}|{5}|{6}|{7}&consent={8}",
                 ViewModel.SendingFromCode, 
                 ViewModel.SendingToCode,
-                ViewModel.SendingFrom,
-                ViewModel.UKPostCode,
-                ViewModel.Weight,
-                ViewModel.Height,
-                ViewModel.Width,
-                ViewModel.Length,
+                System.Net.WebUtility.UrlEncode(ViewModel.SendingFrom),
+                System.Net.WebUtility.UrlEncode(ViewModel.UKPostCode),
+                System.Net.WebUtility.UrlEncode(ViewModel.Weight),
+                System.Net.WebUtility.UrlEncode(ViewModel.Height),
+                System.Net.WebUtility.UrlEncode(ViewModel.Width),
+                System.Net.WebUtility.UrlEncode(ViewModel.Length),
                 ViewModel.TealiumConsent
             );
 

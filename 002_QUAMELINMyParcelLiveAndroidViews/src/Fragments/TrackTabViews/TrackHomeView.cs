@@ -67,6 +67,12 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.TrackTabViews
 
             return view;
         }
+
+        public override void OnDestroyView()
+        {
+            TrackHomeViewModel.PropertyChanged -= OnProprietyChanged;
+            base.OnDestroyView();
+        }
        
         private void CenterSearchBarVertical()
         {

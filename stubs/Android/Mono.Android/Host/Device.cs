@@ -1,7 +1,7 @@
 // Stand-in for the Android system around the app: it creates the application, starts activities and
 // drives their lifecycle, keeps the task's activity stack, brings other apps to the front for their
-// intents, and takes the user's input (tap, type, pick a row, Back) on the screen of the top activity
-// and its dialogs.
+// intents, each over the last, and takes the user's input (tap, type, pick a row, Back) on the screen
+// of the top activity and its dialogs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,6 +36,7 @@ namespace Android.Host
     public static class Device
     {
         private static readonly List<Activity> Task = new List<Activity>();
+        private static readonly List<Intent> OtherApps = new List<Intent>();
 
         public static Application Application { get; private set; }
         public static PackageManager PackageManager { get; } = new PackageManager();
@@ -45,9 +46,9 @@ namespace Android.Host
 
         /// <summary>
         /// The other app (a browser, a store, another app) in front of this one, as the intent that
-        /// opened it; null while this app is shown.
+        /// opened it last; null while this app is shown.
         /// </summary>
-        public static Intent OtherApp { get; private set; }
+        public static Intent OtherApp => OtherApps.LastOrDefault();
 
         public static IReadOnlyList<Activity> Activities => Task;
         public static bool KeyboardShown { get; set; }
@@ -70,7 +71,7 @@ namespace Android.Host
             System.Threading.ThreadPool.SetMinThreads(32, 32);
             ResourceTable.Load(applicationType.Assembly);
             Task.Clear();
-            OtherApp = null;
+            OtherApps.Clear();
             var app = (Application)Activator.CreateInstance(applicationType, IntPtr.Zero, global::Android.Runtime.JniHandleOwnership.DoNotTransfer);
             Application = app;
             Application.Context = app;
@@ -98,7 +99,7 @@ namespace Android.Host
         private static void Leave(Intent intent)
         {
             var top = OtherApp == null ? TopActivity : null;
-            OtherApp = intent;
+            OtherApps.Add(intent);
             top?.PerformPause();
             top?.PerformStop();
         }
@@ -151,15 +152,17 @@ namespace Android.Host
         // ---- The user's input ----
 
         /// <summary>
-        /// Back: from another app it returns to this one, which starts and resumes again; else the
-        /// top dialog takes it first, then the activity.
+        /// Back: from another app it returns to the one opened before it, or to this one, which
+        /// starts and resumes again; else the top dialog takes it first, then the activity.
         /// </summary>
         public static void Back()
         {
             var activity = TopActivity ?? throw new DeviceInputException("The app is closed");
             if (OtherApp != null)
             {
-                OtherApp = null;
+                OtherApps.RemoveAt(OtherApps.Count - 1);
+                if (OtherApp != null)
+                    return;
                 activity.PerformStart();
                 activity.PerformResume();
                 return;
