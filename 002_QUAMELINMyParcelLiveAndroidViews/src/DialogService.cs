@@ -7,16 +7,18 @@ using AndroidX.Core.Content;
 using MvvmCross;
 using MvvmCross.Platforms.Android;
 using QUAMELIN.MyParcelLive.Core.Application.Interfaces;
+using QUAMELIN.MyParcelLive.Core.Resources;
 
 namespace QUAMELIN.MyParcelLive.Android.Views
 {
     /// <summary>
     /// Shows alert dialogs on the current top MvvmCross activity. Only the latest dialog and
-    /// completion source are kept, so Dismiss closes only the most recent dialog.
+    /// completion source are kept; the popup without buttons is kept apart, and Dismiss closes it.
     /// </summary>
     public class DialogService : IDialogService
     {
         private AlertDialog _dialog;
+        private AlertDialog _internetPopup;
         private TaskCompletionSource<bool?> _tcs;
         private static bool _isInternetPopupDisplayed;
 
@@ -46,9 +48,8 @@ namespace QUAMELIN.MyParcelLive.Android.Views
                 .SetCustomTitle(CreateTitle(title, mvxTopActivity))
                 .SetMessage(message)
                 .SetCancelable(false);
-            _dialog = builder.Show();
-            // Static flag, set only here and cleared only in Dismiss, so dismissing a ShowAsync
-            // dialog also clears it.
+            _internetPopup = builder.Show();
+            // Static flag, set only here and cleared only in Dismiss, which closes this popup.
             _isInternetPopupDisplayed = true;
         }
         public bool IsInternetConnDialogDisplayed()
@@ -57,7 +58,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views
         }
         public void Dismiss()
         {
-            _dialog?.Dismiss();
+            _internetPopup?.Dismiss();
             _isInternetPopupDisplayed = false;
         }
 
@@ -87,6 +88,10 @@ namespace QUAMELIN.MyParcelLive.Android.Views
             bool okResult;
             bool cancelResult;
             string aux;
+
+            // With neither label given, an OK button is added, as the dialog cannot be cancelled.
+            if (string.IsNullOrWhiteSpace(ok) && string.IsNullOrWhiteSpace(cancel))
+                ok = Strings.Ok;
 
             string toPositive = ok, toNegative = cancel;
             if (okBeforeCancel)

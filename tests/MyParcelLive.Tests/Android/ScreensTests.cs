@@ -98,6 +98,25 @@ namespace MyParcelLive.Tests.Droid
                 phone.Do("tap Open app").WaitFor("opened:"));
         }
 
+        /// <summary>
+        /// Offline while the store is in front, the no connection dialog is under the partner app's
+        /// question on return; back online it goes, and the question stays.
+        /// </summary>
+        [Fact]
+        public void The_no_connection_dialog_goes_back_online_from_under_a_later_dialog()
+        {
+            using var phone = Phone.StartOnTrackTab();
+            Track(phone, "AB123456789GB", "FrTrackRMDetails_ButtonDownload");
+            phone.Do("tap FrTrackRMDetails_ButtonDownload").WaitFor("opened:");
+            var offline = phone.Do("offline").Do("install com.example.trackerapp.droid").Do("back").WaitFor("[Open app]");
+
+            var screen = LastScreen(phone.Do("online"));
+
+            Assert.Contains("-- alert: No internet connection --", offline);
+            Assert.DoesNotContain("No internet connection", screen);
+            Assert.Contains("[Open app]", screen);
+        }
+
         [Fact]
         public void Terms_accepted_on_the_reviewed_page_close_it_and_are_not_asked_again()
         {
