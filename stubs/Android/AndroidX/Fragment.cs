@@ -1,6 +1,7 @@
 // Stand-in for AndroidX.Fragment (Xamarin.AndroidX.Fragment): fragments, dialog fragments, the fragment
 // manager with its transactions and back stack, and FragmentActivity. A fragment added to a container
-// gets its view made and put in that container, and follows the activity's resume and pause.
+// gets its view made and put in that container, and follows the activity's resume and pause. Its child
+// fragments go in containers of its view, and are destroyed with it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,11 +18,13 @@ namespace AndroidX.Fragment.App
     {
         private bool _created;
         private bool _resumed;
+        private FragmentManager _childFragmentManager;
 
         public FragmentActivity Activity { get; internal set; }
         public Context Context => Activity;
         public Resources Resources => Activity?.Resources ?? Device.Resources;
         public FragmentManager FragmentManager { get; internal set; }
+        public FragmentManager ChildFragmentManager => _childFragmentManager ??= new FragmentManager(this);
         public View View { get; private set; }
         public string Tag { get; internal set; }
         public bool IsAdded => FragmentManager != null && FragmentManager.Added.Contains(this);
@@ -114,6 +117,7 @@ namespace AndroidX.Fragment.App
 
         internal void PerformDestroy()
         {
+            _childFragmentManager?.DispatchDestroy();
             OnDestroy();
             _created = false;
         }
@@ -183,13 +187,20 @@ namespace AndroidX.Fragment.App
 
         internal readonly List<Fragment> Added = new List<Fragment>();
         private readonly List<FragmentTransaction> _backStack = new List<FragmentTransaction>();
+        private readonly FragmentActivity _activity;
+        private readonly Fragment _host;
 
         internal FragmentManager(FragmentActivity activity)
         {
-            Activity = activity;
+            _activity = activity;
         }
 
-        internal FragmentActivity Activity { get; }
+        internal FragmentManager(Fragment host)
+        {
+            _host = host;
+        }
+
+        internal FragmentActivity Activity => _host?.Activity ?? _activity;
 
         public IList<Fragment> Fragments => Added.ToList();
 
@@ -230,7 +241,7 @@ namespace AndroidX.Fragment.App
         internal void AddToBackStack(FragmentTransaction transaction) => _backStack.Add(transaction);
 
         internal ViewGroup FindContainer(int id) =>
-            Activity.Dialogs.Select(d => d.ContentView).Append(Activity.ContentView)
+            (_host != null ? new[] { _host.View } : Activity.Dialogs.Select(d => d.ContentView).Append(Activity.ContentView))
                 .Select(root => root?.FindViewById<ViewGroup>(id)).FirstOrDefault(v => v != null)
             ?? throw new InvalidOperationException($"The container {ResourceTable.Current.NameOf("id", id)} of a fragment is not on the screen");
 

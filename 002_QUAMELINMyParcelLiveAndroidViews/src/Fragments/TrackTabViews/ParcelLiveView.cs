@@ -69,7 +69,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.TrackTabViews
         {
             _mapFragment = SupportMapFragment.NewInstance(MapBuilder.BuildMap());
 
-            FragmentManager.BeginTransaction().Add(Resource.Id.ParcelLiveMapCanvas, _mapFragment, "map").Commit();
+            ChildFragmentManager.BeginTransaction().Replace(Resource.Id.ParcelLiveMapCanvas, _mapFragment, "map").Commit();
             _mapFragment.GetMapAsync(this);
         }
     }

@@ -5,7 +5,6 @@ using QUAMELIN.MyParcelLive.Android.CustomControls.Builders;
 using QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.PreferredPostOfficeViewModels;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using Android.Gms.Maps.Model;
 using Android.OS;
 using Android.Runtime;
@@ -13,7 +12,6 @@ using Android.Views;
 using Android.Widget;
 using MvvmCross.Platforms.Android.Views.Fragments;
 using QUAMELIN.MyParcelLive.Core.Application.Models;
-using Timer = System.Threading.Timer;
 
 namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews.PreferredPostOffice
 {
@@ -43,7 +41,8 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews.Preferre
             View view = this.BindingInflate(LayoutId, null);
             
             SetupMap();
-            // Watches HasSelectionChanged so the highlight can be redrawn after a marker tap.
+            // Watches HasSelectionChanged so the highlight can be redrawn after a marker tap, and
+            // MapItemsReady so the markers are added once the post offices have loaded.
             PreferredPostOfficeViewModel.PropertyChanged += OnProprietyChanged;
 
             RelativeLayout regularHeaderBackButton = SetActionBar(view).FindViewById<RelativeLayout>(Resource.Id.regularHeaderBackButton);
@@ -55,6 +54,12 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews.Preferre
             MainView.SetTabHostToInvisible();
 
             return view;
+        }
+
+        public override void OnDestroyView()
+        {
+            PreferredPostOfficeViewModel.PropertyChanged -= OnProprietyChanged;
+            base.OnDestroyView();
         }
 
         public void OnMapReady(GoogleMap googleMap)
@@ -71,24 +76,19 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews.Preferre
 
             MapBuilder.WithCameraUpdate(_mapView);
 
-            AddMapItems();
+            // If the post offices are still loading, the markers are added when MapItemsReady is set.
+            if (PreferredPostOfficeViewModel.MapItemsReady)
+            {
+                AddMapItems();
+            }
         }
 
         /// <summary>
-        /// Polls MapItemsReady every 50 ms and blocks for at most 5000 ms. On timeout it carries on
-        /// with whatever Items holds, and the null checks skip the markers that are still missing.
+        /// Runs once the map and the post offices are both ready. If the list failed to load, the
+        /// null checks skip the markers that are missing.
         /// </summary>
         private void AddMapItems()
         {
-            AutoResetEvent waitHandle = new AutoResetEvent(false);
-            Timer timer = new Timer(CheckForApiResponse, waitHandle, 50, 50);
-
-            // Wait/block this thread until the timer signals it has received the API response to stop wait/grace period 
-            //  is short 5000 milliseconds
-            waitHandle.WaitOne(5000);
-            timer.Dispose();
-
-
             if (PreferredPostOfficeViewModel?.Items != null)
             {
                 AddPostOfficeMarkers();
@@ -97,18 +97,6 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews.Preferre
             if (PreferredPostOfficeViewModel?.DeliveryAddressPostOffice != null)
             {
                 AddSelectedAddressMarker();
-            }
-        }
-
-        /// <summary>
-        /// Runs on a timer thread. Setting the event releases the WaitOne in AddMapItems early.
-        /// </summary>
-        private void CheckForApiResponse(object state)
-        {
-            if (PreferredPostOfficeViewModel.MapItemsReady)
-            {
-                // Tell the blocking thread to move on from its WaitOne
-                ((AutoResetEvent)state).Set();
             }
         }
 
@@ -147,6 +135,8 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews.Preferre
         private void AddPostOfficeMarkers()
         {
             List<LatLng> boundsList = new List<LatLng>();
+            // A map made again for a new view starts a new list, so the indices stay those of Items.
+            _markerList.Clear();
 
             foreach (PostOfficeItem location in PreferredPostOfficeViewModel.Items)
             {
@@ -191,6 +181,12 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews.Preferre
             {
                 ChangeSelectedMarker();
             }
+
+            // The post offices have loaded after the map was ready.
+            if (e.PropertyName.Equals("MapItemsReady") && _mapView != null)
+            {
+                AddMapItems();
+            }
         }
 
         private void SetupMap()
@@ -200,9 +196,10 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews.Preferre
             // map instantiation
             _mapFragment = SupportMapFragment.NewInstance(googleMapOptions);
 
+            // The map is nested in this fragment and replaces any map already in its canvas.
             // GetMapAsync is called after the fragment is added, and OnMapReady then receives the
             // map.
-            FragmentManager.BeginTransaction().Add(Resource.Id.PostOfficeMapCanvas, _mapFragment, "map").Commit();
+            ChildFragmentManager.BeginTransaction().Replace(Resource.Id.PostOfficeMapCanvas, _mapFragment, "map").Commit();
             _mapFragment.GetMapAsync(this);
         }
     }

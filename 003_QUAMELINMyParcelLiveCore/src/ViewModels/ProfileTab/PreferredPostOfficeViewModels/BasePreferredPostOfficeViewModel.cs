@@ -39,6 +39,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.PreferredPostOfficeVi
         private string _errorMessage;
         private bool _showErrorMessage;
         private bool _isLoading;
+        private bool _mapItemsReady;
 
         protected BasePreferredPostOfficeViewModel(IMvxNavigationService navigationService, IAddressService addressService, IDialogService dialogService, IMvxMainThreadAsyncDispatcher dispatcher, ITealiumManager tealiumManager)
         {
@@ -64,7 +65,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.PreferredPostOfficeVi
 
                 await SetPostOfficeListAsync().ConfigureAwait(false);
 
-                // This is set even when the list failed to load. It raises no change notification.
+                // This is set even when the list failed to load.
                 MapItemsReady = true;
 
                 var postOfficeUi = await AddressService.GetPostOfficeDetailsAsync().ConfigureAwait(false);
@@ -102,7 +103,15 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.PreferredPostOfficeVi
 
         public IMvxCommand<PostOfficeItem> SelectionChangedCommand => new MvxCommand<PostOfficeItem>(SelectionChanged);
 
-        public bool MapItemsReady { get; set; }
+        public bool MapItemsReady
+        {
+            get => _mapItemsReady;
+            set
+            {
+                SetProperty(ref _mapItemsReady, value);
+                OnPropertyChanged();
+            }
+        }
 
         public PostOfficeItem DeliveryAddressPostOffice
         {
