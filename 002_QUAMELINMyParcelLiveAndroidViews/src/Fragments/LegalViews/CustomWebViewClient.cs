@@ -32,9 +32,8 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.LegalViews
             {
                 if (url.Contains("carrier.example"))
                     if (MainView.TealiumHandler != null) {
-                        // Appends with "?". If the URL already has a query, the result will
-                        // contain a second "?".
-                        url += "?consent=" + MainView.TealiumHandler.GetConsentString();
+                        // Appends with "?", or with "&" if the URL already has a query.
+                        url += (url.Contains("?") ? "&" : "?") + "consent=" + MainView.TealiumHandler.GetConsentString();
                         if (!string.IsNullOrEmpty(AdobeManager.AdobeID))
                             url += "&" + AdobeManager.AdobeID;
                     }
