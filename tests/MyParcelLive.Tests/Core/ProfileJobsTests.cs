@@ -148,6 +148,8 @@ namespace MyParcelLive.Tests.Core
 
             await profile.GoToEditEmailCommand.ExecuteAsync();
             var email = await app.ScreenAsync<EditEmailViewModel>();
+            email.Email = "anna@example";
+            Assert.False(email.IsFormValid);
             email.Email = "anna@example.org";
             await email.SaveCommand.ExecuteAsync();
             await (await app.ScreenAsync<QUAMELIN.MyParcelLive.Core.ViewModels.Common.CaptchaViewModel>()).VerifyCaptchaCommand.ExecuteAsync("solved");

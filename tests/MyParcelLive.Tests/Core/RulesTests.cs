@@ -73,6 +73,11 @@ namespace MyParcelLive.Tests.Core
             registration.PhoneNumber = "+44 7700 900123";
             Assert.True(registration.IsFormValid);
             Assert.False(registration.Errors.ContainsKey("FirstName") || registration.Errors.ContainsKey("Email") || registration.Errors.ContainsKey("PhoneNumber"));
+
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            registration.Email = "ann@" + new string('a', 28) + "!";
+            Assert.True(watch.Elapsed < TimeSpan.FromSeconds(1));
+            Assert.Equal(Strings.InvalidEmailError, registration.Errors["Email"]);
         }
 
         [Fact]

@@ -9,6 +9,7 @@ using QUAMELIN.MyParcelLive.Core.Analytics;
 using QUAMELIN.MyParcelLive.Core.Analytics.Interfaces;
 using QUAMELIN.MyParcelLive.Core.Application.Exceptions;
 using QUAMELIN.MyParcelLive.Core.Application.Interfaces;
+using QUAMELIN.MyParcelLive.Core.Constants;
 using QUAMELIN.MyParcelLive.Core.Helpers;
 using QUAMELIN.MyParcelLive.Core.Resources;
 using QUAMELIN.MyParcelLive.Core.ViewModels.Common;
@@ -186,7 +187,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
                 return;
             }
 
-            IsFormValid = _email.CompliesWith("^([a-zA-Z0-9`'+.\\-_]+|\\\"[a-zA-Z0-9`+.\\-_\\s]+\\\")@[a-zA-Z0-9-.]+([a-zA-Z0-9-]+)*$");
+            IsFormValid = _email.CompliesWith(RegexPatterns.EmailPattern);
             ShouldDisplayErrorMessage = !IsFormValid;
         }
 

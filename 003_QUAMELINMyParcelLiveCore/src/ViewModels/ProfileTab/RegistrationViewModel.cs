@@ -10,6 +10,7 @@ using QUAMELIN.MyParcelLive.Core.Analytics.Interfaces;
 using QUAMELIN.MyParcelLive.Core.Application.Exceptions;
 using QUAMELIN.MyParcelLive.Core.Application.Interfaces;
 using QUAMELIN.MyParcelLive.Core.Application.Models;
+using QUAMELIN.MyParcelLive.Core.Constants;
 using QUAMELIN.MyParcelLive.Core.Enum;
 using QUAMELIN.MyParcelLive.Core.Helpers;
 using QUAMELIN.MyParcelLive.Core.Resources;
@@ -194,7 +195,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
 
             if (_email != null)
             {
-                var isValid = _email.CompliesWith("^([a-zA-Z0-9`'+.\\-_]+|\\\"[a-zA-Z0-9`+.\\-_\\s]+\\\")@[a-zA-Z0-9-.]+([a-zA-Z0-9-]+)*$");
+                var isValid = _email.CompliesWith(RegexPatterns.EmailPattern);
                 UpdateErrorMessages(isValid, nameof(Email), Strings.InvalidEmailError);
             }
         }
