@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Threading.Tasks;
 using MvvmCross;
 using MvvmCross.Base;
@@ -105,9 +107,20 @@ namespace MyParcelLive.Tests
             await WaitAsync(() => Shown.OfType<T>().Any());
             var screen = Shown.OfType<T>().LastOrDefault()
                 ?? throw new InvalidOperationException($"{typeof(T).Name} not shown; dialogs: {string.Join(" | ", Dialogs)}");
-            screen.ViewAppearing();
+            await AppearAsync(screen);
             await screen.InitializeTask;
             return screen;
+        }
+
+        /// <summary>
+        /// Calls ViewAppearing on a UI thread of the test's own, as the phone does, and runs the
+        /// work its awaits post back there until it is done.
+        /// </summary>
+        public static async Task AppearAsync(IMvxViewModel screen)
+        {
+            var ui = new UiContext();
+            ui.Run(screen.ViewAppearing);
+            await WaitAsync(() => ui.Run(() => { }));
         }
 
         /// <summary>
@@ -175,6 +188,41 @@ namespace MyParcelLive.Tests
             var token = await Get<QUAMELIN.MyParcelLive.Core.Persistence.Interfaces.IApplicationSettingsRepository>()
                 .GetAsync<Guid>(QUAMELIN.MyParcelLive.Core.Application.Models.ApplicationSettingsKey.Token);
             return (await Get<QUAMELIN.MyParcelLive.Core.WebServices.Interfaces.IUserDataService>().GetUserDetailsAsync(token)).UserProfileData;
+        }
+
+        /// <summary>
+        /// Keeps what is posted to it until Run, and counts the async void methods started on it.
+        /// </summary>
+        private sealed class UiContext : SynchronizationContext
+        {
+            private readonly ConcurrentQueue<(SendOrPostCallback Callback, object State)> _posted = new ConcurrentQueue<(SendOrPostCallback, object)>();
+            private int _running;
+
+            public override void Post(SendOrPostCallback d, object state) => _posted.Enqueue((d, state));
+
+            public override void OperationStarted() => Interlocked.Increment(ref _running);
+
+            public override void OperationCompleted() => Interlocked.Decrement(ref _running);
+
+            /// <summary>
+            /// Runs the action, then the work posted so far; true once nothing started here runs.
+            /// </summary>
+            public bool Run(Action action)
+            {
+                var previous = Current;
+                SetSynchronizationContext(this);
+                try
+                {
+                    action();
+                    while (_posted.TryDequeue(out var work))
+                        work.Callback(work.State);
+                }
+                finally
+                {
+                    SetSynchronizationContext(previous);
+                }
+                return Volatile.Read(ref _running) == 0;
+            }
         }
 
         public Task<bool> Show(MvxViewModelRequest request)

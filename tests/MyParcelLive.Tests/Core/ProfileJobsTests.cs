@@ -66,7 +66,7 @@ namespace MyParcelLive.Tests.Core
             await postOffice.SaveCommand.ExecuteAsync();
             Assert.Null((await TestApp.ServerProfileAsync()).SafePlaceData);
 
-            additional.ViewAppearing();
+            await TestApp.AppearAsync(additional);
             Assert.Equal((SafePlaceOption.Porch, "5", "Lindenford Post Office"),
                 (additional.SafePlace, additional.Neighbour.Split(',')[0], additional.PreferredPostOffice));
             await additional.SaveAdditionalAddressCommand.ExecuteAsync();
@@ -101,7 +101,7 @@ namespace MyParcelLive.Tests.Core
             var server = await TestApp.ServerProfileAsync();
             Assert.Equal((SafePlaceOption.Shed, "9", postOffice.Items[1].Postcode),
                 (server.SafePlaceData.SafePlaceLocation, server.NeighbourData.HouseNumber, server.PostOfficeData.Postcode));
-            profile.ViewAppearing();
+            await TestApp.AppearAsync(profile);
             Assert.Equal((SafePlaceOption.Shed, "9", postOffice.Items[1].LocationName),
                 (profile.DeliveryInformation.SafePlace.SafePlaceLocation, profile.DeliveryInformation.Neighbour.HouseNumber, profile.DeliveryInformation.PostOffice.LocationName));
             Assert.DoesNotContain(app.Shown, screen => screen is EditSafePlaceViewModel || screen is EditNeighbourViewModel || screen is EditPreferredPostOfficeViewModel);
@@ -221,7 +221,11 @@ namespace MyParcelLive.Tests.Core
             var app = await TestApp.StartAsync();
             await app.RegisterWithAddressAsync("07700 900207");
             var oldToken = (await TestApp.ServerProfileAsync()).ProfileData.Token;
-            var profile = await app.OpenAsync<ProfileViewModel>();
+            await TestApp.Get<MvvmCross.Navigation.IMvxNavigationService>().Navigate<ProfileViewModel>();
+            var profile = app.Shown.OfType<ProfileViewModel>().Last();
+            profile.ViewAppearing();
+            Assert.Null(profile.AccountDetails);
+            await TestApp.WaitAsync(() => profile.AccountDetails != null);
             Assert.Equal("Ann", profile.AccountDetails.FirstName);
 
             await profile.DeleteAccountCommand.ExecuteAsync();

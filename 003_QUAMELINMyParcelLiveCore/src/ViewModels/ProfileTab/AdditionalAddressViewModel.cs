@@ -48,28 +48,28 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
         }
 
         /// <summary>
-        /// Each lookup blocks until it completes. A null result leaves the matching property
+        /// Each lookup is awaited in turn. A null result leaves the matching property
         /// unchanged, and any exception shows the generic error dialog.
         /// </summary>
-        public override void ViewAppearing()
+        public override async void ViewAppearing()
         {
             try
             {
                 // The three lookups run one after another, so a failure in an earlier one skips
                 // the later ones.
-                var safePlace = _addressService.GetSafePlaceDetailsAsync().ConfigureAwait(false).GetAwaiter().GetResult();
+                var safePlace = await _addressService.GetSafePlaceDetailsAsync().ConfigureAwait(true);
                 if (safePlace != null)
                 {
                     SafePlace = safePlace.SafePlaceLocation;
                 }
 
-                var neighbour = _addressService.GetNeighbourDetailsAsync().ConfigureAwait(false).GetAwaiter().GetResult();
+                var neighbour = await _addressService.GetNeighbourDetailsAsync().ConfigureAwait(true);
                 if (neighbour != null)
                 {
                     Neighbour = neighbour.Address;
                 }
 
-                var postOffice = _addressService.GetPostOfficeDetailsAsync().ConfigureAwait(false).GetAwaiter().GetResult();
+                var postOffice = await _addressService.GetPostOfficeDetailsAsync().ConfigureAwait(true);
                 if (postOffice != null)
                 {
                     PreferredPostOffice = postOffice.LocationName;

@@ -38,6 +38,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
         private DeliveryInformation _deliveryInformation;
         private bool _isLoading;
         private bool _isAccountDetailsSelected = true;
+        private bool _isProfileLoading;
 
         public ProfileViewModel(IMvxNavigationService navigationService,
             IProfileService profileService,
@@ -58,7 +59,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
             _tealiumManager = tealiumManager;
         }
 
-        public override void ViewAppearing()
+        public override async void ViewAppearing()
         {
             base.ViewAppearing();
 
@@ -69,12 +70,19 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
                 _tealiumManager.TrackView("Profile", TeliumTrackViewDictionary.Profile);
             }
 
+            // The view and its base both call this on resume. A call that comes while the profile
+            // is still loading is left out, so two loads never store the profile at the same time.
+            if (_isProfileLoading)
+            {
+                return;
+            }
+
+            _isProfileLoading = true;
             UserProfileResponseDto accountDetails;
             try
             {
-                // Blocks on the async call because ViewAppearing is synchronous; the screen waits
-                // until both profile requests finish.
-                accountDetails = _profileService.GetUserInfoAsync().ConfigureAwait(false).GetAwaiter().GetResult();
+                // The screen fills in once both profile requests finish.
+                accountDetails = await _profileService.GetUserInfoAsync().ConfigureAwait(true);
                 var userDetails = accountDetails.UserDetails;
 
                 // A verified email means the profile response is used as is; otherwise details are
@@ -83,7 +91,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
                 {
                     AccountDetails = userDetails.IsEmailValidated
                     ? userDetails
-                    : _userService.GetUserDetailsFromServerAsync().ConfigureAwait(false).GetAwaiter().GetResult();
+                    : await _userService.GetUserDetailsFromServerAsync().ConfigureAwait(true);
                 }
             }
             catch (UnauthorisedException unauthorisedException)
@@ -97,6 +105,10 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
             {
                 _dialogService.ShowUnexpectedErrorAsync(_dispatcher).ConfigureAwait(true);
                 return;
+            }
+            finally
+            {
+                _isProfileLoading = false;
             }
 
             // Only reached when the lookup succeeded, so accountDetails is assigned here.

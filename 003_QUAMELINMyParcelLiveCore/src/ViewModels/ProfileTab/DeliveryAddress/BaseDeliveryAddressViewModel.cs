@@ -72,12 +72,12 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.DeliveryAddress
             return Task.CompletedTask;
         }
 
-        public override void ViewAppearing()
+        public override async void ViewAppearing()
         {
             AddressDto? savedUserAddress;
             try
             {
-                savedUserAddress = AddressService.GetAddressDetailsAsync().ConfigureAwait(false).GetAwaiter().GetResult();
+                savedUserAddress = await AddressService.GetAddressDetailsAsync().ConfigureAwait(true);
             }
             catch (UnauthorisedException ex)
             {

@@ -46,13 +46,13 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.NeighbourViewModels
             _tealiumManager = tealiumManager;
         }
         
-        public override void ViewAppearing()
+        public override async void ViewAppearing()
         {
             try
             {
-                // The list and the saved neighbour are fetched by blocking on the async calls, so
-                // the view waits until both have returned before it appears.
-                var neighbourItems = AddressService.GetNeighbourListAsync().ConfigureAwait(false).GetAwaiter().GetResult();
+                // The list is fetched before the saved neighbour, which is then marked in it; the
+                // view shows both once they have arrived.
+                var neighbourItems = await AddressService.GetNeighbourListAsync().ConfigureAwait(true);
                 // A null list leaves Items as it was; SetSelectedNeighbour below then reads Items,
                 // so a null list with a saved neighbour ends in the general error dialog.
                 if (neighbourItems != null)
@@ -60,7 +60,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.NeighbourViewModels
                     Items = new MvxObservableCollection<NeighbourItem>(neighbourItems);
                 }
                 
-                var savedUserNeighbour = AddressService.GetNeighbourDetailsAsync().ConfigureAwait(false).GetAwaiter().GetResult();
+                var savedUserNeighbour = await AddressService.GetNeighbourDetailsAsync().ConfigureAwait(true);
                 if (savedUserNeighbour != null)
                 {
                     SetSelectedNeighbour(savedUserNeighbour);

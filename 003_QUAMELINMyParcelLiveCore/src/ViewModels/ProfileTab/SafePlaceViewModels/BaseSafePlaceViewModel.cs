@@ -52,13 +52,12 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.SafePlaceViewModels
             Items = new MvxObservableCollection<SafePlaceItem>(safePlaceItems);
         }
 
-        public override void ViewAppearing()
+        public override async void ViewAppearing()
         {
             try
             {
-                // Blocks the calling thread until the saved safe place has loaded, so the
-                // selection and notes are set before the view shows.
-                var savedSafePlace = AddressService.GetSafePlaceDetailsAsync().ConfigureAwait(false).GetAwaiter().GetResult();
+                // The selection and notes are set once the saved safe place has loaded.
+                var savedSafePlace = await AddressService.GetSafePlaceDetailsAsync().ConfigureAwait(true);
                 if (savedSafePlace != null)
                 {
                     SetSelectedSafePlace(savedSafePlace);
