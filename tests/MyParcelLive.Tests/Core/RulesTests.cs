@@ -88,6 +88,8 @@ namespace MyParcelLive.Tests.Core
             search.Postcode = "ZZ1 1ZZ";
             await search.NavigateToPostcodeListCommand.ExecuteAsync();
             Assert.Equal(Strings.PostcodeError, search.Errors[Strings.PostcodeErrorName]);
+            search.Postcode = "ZX1 4AB";
+            Assert.False(search.Errors.ContainsKey(Strings.PostcodeErrorName));
 
             await TestApp.Get<IUserService>().CreateBasicUserAsync(new UserDetailsDto("Ann", "Lee", "ann.pin@example.com", "07700 900301"),
                 ProfileRequestType.Registration, "solved");

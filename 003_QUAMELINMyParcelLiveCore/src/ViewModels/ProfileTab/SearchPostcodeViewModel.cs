@@ -93,7 +93,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
             bool isAnyPostcode;
             try
             {
-                isAnyPostcode = await _addressService.CheckValidPostcodeAsync(_postcode).ConfigureAwait(false);
+                isAnyPostcode = await _addressService.CheckValidPostcodeAsync(_postcode).ConfigureAwait(true);
             }
             catch (UnauthorisedException ue)
             {
@@ -116,8 +116,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
                 return;
             }
 
-            // No matches shows a postcode error. Nothing here clears that error, so it stays after
-            // the user edits the postcode.
+            // No matches shows a postcode error, which stays until the user edits the postcode.
             UpdateError(true, Strings.PostcodeErrorName, Strings.PostcodeError);
         }
 
@@ -136,8 +135,9 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
         private void Validate()
         {
             // Only checks that something has been typed; whether the postcode exists is checked by
-            // the service when the search runs.
+            // the service when the search runs, so an edit clears the error of the last search.
             IsFormValid = !string.IsNullOrWhiteSpace(_postcode);
+            UpdateError(false, Strings.PostcodeErrorName, string.Empty);
         }
     }
 }

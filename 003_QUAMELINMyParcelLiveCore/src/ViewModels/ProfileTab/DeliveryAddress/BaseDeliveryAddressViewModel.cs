@@ -228,7 +228,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.DeliveryAddress
             try
             {
                 // The server is always called, even when nothing changed since the snapshot.
-                isSuccessfullyUpdated = await AddressService.CreateUserAddressAsync(updatedAddress).ConfigureAwait(false);
+                isSuccessfullyUpdated = await AddressService.CreateUserAddressAsync(updatedAddress).ConfigureAwait(true);
             }
             catch (UnauthorisedException ex)
             {

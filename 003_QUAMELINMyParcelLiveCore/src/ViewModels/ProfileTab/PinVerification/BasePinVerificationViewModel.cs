@@ -111,7 +111,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.PinVerification
             try
             {
                 IsLoading = true;
-                (pinError, profileData) = await ProfileService.CheckPinAndRetrieveAccountAsync(_pinCode).ConfigureAwait(false);
+                (pinError, profileData) = await ProfileService.CheckPinAndRetrieveAccountAsync(_pinCode).ConfigureAwait(true);
                 IsLoading = false;
             }
             catch (UnauthorisedException ue)
@@ -156,7 +156,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.PinVerification
             try
             {
                 IsLoading = true;
-                response = await UserService.ResendPinAsync().ConfigureAwait(false);
+                response = await UserService.ResendPinAsync().ConfigureAwait(true);
                 IsLoading = false;
             }
             catch (UnauthorisedException ue)
