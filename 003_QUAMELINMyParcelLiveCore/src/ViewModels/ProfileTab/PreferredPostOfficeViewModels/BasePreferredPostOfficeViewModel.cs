@@ -287,11 +287,18 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.PreferredPostOfficeVi
         /// </summary>
         protected abstract Task SavePostOfficeAsync(PostOfficeUi postOffice);
 
-        public new event PropertyChangedEventHandler PropertyChanged;
+        /// <summary>
+        /// The base class's event, so a change made off the UI thread reaches the views on it.
+        /// </summary>
+        public new event PropertyChangedEventHandler PropertyChanged
+        {
+            add => base.PropertyChanged += value;
+            remove => base.PropertyChanged -= value;
+        }
 
         protected virtual void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName]string propertyName = null)
         {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            RaisePropertyChanged(propertyName);
         }
     }
 }
