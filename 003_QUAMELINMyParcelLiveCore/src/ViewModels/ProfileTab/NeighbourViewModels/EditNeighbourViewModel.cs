@@ -48,10 +48,14 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.NeighbourViewModels
         {
             var result = await AddressService.SaveNeighbourAsync(NeighbourMapper.ToTable(neighbour)).ConfigureAwait(false);
             // The local cache is updated only when the server reports success; a false result
-            // still closes the page.
+            // throws, so SaveAsync shows the error dialog and the page stays open.
             if (result)
             {
                 await AddressService.CacheNeighbourAsync(neighbour).ConfigureAwait(false);
+            }
+            else
+            {
+                throw new System.InvalidOperationException("The server did not save the neighbour.");
             }
         }
 

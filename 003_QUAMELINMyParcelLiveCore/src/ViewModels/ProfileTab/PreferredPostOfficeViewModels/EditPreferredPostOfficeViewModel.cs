@@ -54,11 +54,16 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.PreferredPostOfficeVi
         protected override async Task SavePostOfficeAsync(PostOfficeUi postOffice)
         {
             // The cache is updated and the event tracked only when the server save reports
-            // success; a false result leaves the cached office as it was.
+            // success; a false result leaves the cached office as it was and throws, so SaveAsync
+            // shows the error dialog and the page stays open.
             if (await AddressService.SavePostOfficeAsync(postOffice.ToTable()).ConfigureAwait(false))
             {
                 _tealiumManager.TrackEvent("Edit_Post_Office", new Dictionary<string, object> { { "actionTrigger", postOffice.LocationName }, { "actionEventName", "Edit_Post_Office" } });
                 await AddressService.CachePostOfficeAsync(postOffice).ConfigureAwait(false);
+            }
+            else
+            {
+                throw new System.InvalidOperationException("The server did not save the post office.");
             }
         }
 

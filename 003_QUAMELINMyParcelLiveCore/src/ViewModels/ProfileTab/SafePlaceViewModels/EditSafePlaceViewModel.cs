@@ -54,7 +54,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.SafePlaceViewModels
         protected override async Task SaveSafePlaceAsync(SafePlace safePlace)
         {
             // The cache is updated and the edit tracked only when the server save reports success;
-            // a false result still closes the page without an error.
+            // a false result throws, so SaveAsync shows the error dialog and the page stays open.
             var saveStatus = await AddressService.SaveSafePlaceAsync(SafePlaceMapper.ToTable(safePlace))
                                                 .ConfigureAwait(false);
             if (saveStatus)
@@ -72,6 +72,10 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.SafePlaceViewModels
                         }
                     });
                 await AddressService.CacheSafePlaceAsync(safePlace).ConfigureAwait(false);
+            }
+            else
+            {
+                throw new System.InvalidOperationException("The server did not save the safe place.");
             }
         }
 
