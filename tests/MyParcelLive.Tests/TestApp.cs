@@ -165,16 +165,17 @@ namespace MyParcelLive.Tests
         }
 
         /// <summary>
-        /// Registers, then gives house 7 of the first street of ZX1 4AB and no other place.
+        /// Registers, then gives a house of the postcode (7 of the first street of ZX1 4AB unless
+        /// told) and no other place.
         /// </summary>
-        public async Task RegisterWithAddressAsync(string phone)
+        public async Task RegisterWithAddressAsync(string phone, string postcode = "ZX1 4AB", string house = "7")
         {
             await RegisterAsync(phone);
             var search = await ScreenAsync<SearchPostcodeViewModel>();
-            search.Postcode = "ZX1 4AB";
+            search.Postcode = postcode;
             await search.NavigateToPostcodeListCommand.ExecuteAsync();
             var list = await ScreenAsync<PostcodeListViewModel>();
-            await list.ShowPostcodeDetailsCommand.ExecuteAsync(list.Items.First(item => item.StreetAddress.StartsWith("7,")));
+            await list.ShowPostcodeDetailsCommand.ExecuteAsync(list.Items.First(item => item.StreetAddress.StartsWith(house + ",")));
             var address = await ScreenAsync<QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.DeliveryAddress.DeliveryAddressViewModel>();
             address.DriverNotes = "Ring twice";
             await address.NavigateNextCommand.ExecuteAsync();

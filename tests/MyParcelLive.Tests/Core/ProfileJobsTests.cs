@@ -80,7 +80,7 @@ namespace MyParcelLive.Tests.Core
         public async Task The_profile_screens_edit_each_place_on_the_service_at_once()
         {
             var app = await TestApp.StartAsync();
-            await app.RegisterWithAddressAsync("07700 900202");
+            await app.RegisterWithAddressAsync("07700 900202", "ZX9 7CD", "12");
             var profile = await app.OpenAsync<ProfileViewModel>();
 
             await profile.GoToEditSafePlaceCommand.ExecuteAsync();
@@ -90,8 +90,12 @@ namespace MyParcelLive.Tests.Core
 
             await profile.GoToEditNeighbourCommand.ExecuteAsync();
             var neighbour = await app.ScreenAsync<EditNeighbourViewModel>();
-            neighbour.SelectionChangedCommand.Execute(neighbour.Items.First(item => item.ItemName.StartsWith("9,")));
+            neighbour.SelectionChangedCommand.Execute(neighbour.Items.First(item => item.ItemName.StartsWith("1,")));
             await neighbour.SaveCommand.ExecuteAsync();
+            await profile.GoToEditNeighbourCommand.ExecuteAsync();
+            var reopened = await app.ScreenAsync<EditNeighbourViewModel>();
+            Assert.Equal("1, Fenwick Row", reopened.SelectedItem.ItemName);
+            await reopened.NavigateBackCommand.ExecuteAsync();
 
             await profile.GoToEditPreferredPostOfficeCommand.ExecuteAsync();
             var postOffice = await app.ScreenAsync<EditPreferredPostOfficeViewModel>();
@@ -99,10 +103,10 @@ namespace MyParcelLive.Tests.Core
             await postOffice.SaveCommand.ExecuteAsync();
 
             var server = await TestApp.ServerProfileAsync();
-            Assert.Equal((SafePlaceOption.Shed, "9", postOffice.Items[1].Postcode),
+            Assert.Equal((SafePlaceOption.Shed, "1", postOffice.Items[1].Postcode),
                 (server.SafePlaceData.SafePlaceLocation, server.NeighbourData.HouseNumber, server.PostOfficeData.Postcode));
             await TestApp.AppearAsync(profile);
-            Assert.Equal((SafePlaceOption.Shed, "9", postOffice.Items[1].LocationName),
+            Assert.Equal((SafePlaceOption.Shed, "1", postOffice.Items[1].LocationName),
                 (profile.DeliveryInformation.SafePlace.SafePlaceLocation, profile.DeliveryInformation.Neighbour.HouseNumber, profile.DeliveryInformation.PostOffice.LocationName));
             Assert.DoesNotContain(app.Shown, screen => screen is EditSafePlaceViewModel || screen is EditNeighbourViewModel || screen is EditPreferredPostOfficeViewModel);
             Assert.Empty(app.Dialogs);

@@ -180,9 +180,10 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.NeighbourViewModels
 
         private void SetSelectedNeighbour(Neighbour savedNeighbour)
         {
-            // The saved neighbour is matched by substring, so the first item containing both the
-            // house number and the street name wins.
-            var neighbourItem = Items.FirstOrDefault(x => x.ItemName.Contains(savedNeighbour.HouseNumber) 
+            // The house number must equal the part of the name before the first comma, where
+            // SaveAsync split it off, and the street name must appear in the name, so a saved
+            // house "1" does not pick "11, High Street".
+            var neighbourItem = Items.FirstOrDefault(x => x.ItemName.Split(",")[0] == savedNeighbour.HouseNumber
                                                 && x.ItemName.Contains(savedNeighbour.StreetName));
             // With no match the new item has a null name and nothing in the list is marked
             // selected.
