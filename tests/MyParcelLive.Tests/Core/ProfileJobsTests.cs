@@ -49,8 +49,9 @@ namespace MyParcelLive.Tests.Core
 
             await additional.NavigateToSafePlaceCommand.ExecuteAsync();
             var safePlace = await app.ScreenAsync<SafePlaceViewModel>();
-            safePlace.SelectionChangedCommand.Execute(safePlace.Items.First(item => item.ItemName == SafePlaceOption.Porch));
             safePlace.Notes = "Behind the pot";
+            Assert.False(safePlace.IsSaveEnabled);
+            safePlace.SelectionChangedCommand.Execute(safePlace.Items.First(item => item.ItemName == SafePlaceOption.Porch));
             await safePlace.SaveCommand.ExecuteAsync();
 
             await additional.NavigateToNeighbourCommand.ExecuteAsync();

@@ -140,10 +140,11 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.SafePlaceViewModels
 
         private void ValidateForm()
         {
-            // Save is enabled only when the chosen place or the notes differ from what was last
-            // saved, e.g. the saved place chosen again with the same notes keeps Save disabled.
-            IsSaveEnabled = SelectedItem?.ItemName != PreviousSelectedSafePlace?.ItemName ||
-                            !string.Equals(PreviousDriverNotes, Notes);
+            // Save is enabled only when a place is chosen and it or the notes differ from what was
+            // last saved, e.g. the saved place chosen again with the same notes keeps Save disabled.
+            IsSaveEnabled = _selectedItemName != null &&
+                            (SelectedItem?.ItemName != PreviousSelectedSafePlace?.ItemName ||
+                            !string.Equals(PreviousDriverNotes, Notes));
         }
 
         private async Task SaveAsync()
