@@ -150,10 +150,11 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
 
         private void ValidateName(string field, string fieldName)
         {
-            // An empty or null name disables submit without adding an error message, so a blank
+            // An empty or null name disables submit and clears any error message, so a blank
             // field is never flagged as a length error.
             if (!(field?.Length > 0))
             {
+                Errors.Remove(fieldName);
                 IsFormValid = false;
                 return;
             }
@@ -301,9 +302,10 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
         private void ReceiveTokenAsync(CaptchaVerificationMessage message)
         {
             // The flag is cleared before registering, so a repeated captcha message for the same
-            // display is ignored. VerifyCaptcha is not awaited, so errors it throws are not seen
-            // here.
-            if (_displayCaptcha)
+            // display is ignored. Only the registration screen recorded in the broker registers,
+            // so a closed one that had opened the captcha sends no second registration.
+            // VerifyCaptcha is not awaited, so errors it throws are not seen here.
+            if (_displayCaptcha && ProfileDataBroker.RegistrationFlow == this)
             {
                 _displayCaptcha = false;
                 var accessToken = message.Content;

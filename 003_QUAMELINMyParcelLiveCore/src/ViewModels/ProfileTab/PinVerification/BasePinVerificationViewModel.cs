@@ -149,8 +149,10 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.PinVerification
         private async Task ResendPinAsync()
         {
             string response = default;
-            // Clears the server error from a previous confirm, so only the resend result is shown.
+            // Clears the server error from a previous confirm and the error of a previous resend, so
+            // only the resend result is shown.
             UpdateError(false, Strings.ServerErrorName, string.Empty);
+            UpdateError(false, Strings.ResendPinErrorName, string.Empty);
             TealManager.TrackEvent(TealiumEventName.ReSendPinEvent, TealiumTrackEventDictionary.ReSendPinButton);
 
             try
