@@ -49,8 +49,9 @@ namespace MyParcelLive.Tests.Core
 
             await additional.NavigateToSafePlaceCommand.ExecuteAsync();
             var safePlace = await app.ScreenAsync<SafePlaceViewModel>();
-            safePlace.SelectionChangedCommand.Execute(safePlace.Items.First(item => item.ItemName == SafePlaceOption.Porch));
             safePlace.Notes = "Behind the pot";
+            Assert.False(safePlace.IsSaveEnabled);
+            safePlace.SelectionChangedCommand.Execute(safePlace.Items.First(item => item.ItemName == SafePlaceOption.Porch));
             await safePlace.SaveCommand.ExecuteAsync();
 
             await additional.NavigateToNeighbourCommand.ExecuteAsync();
@@ -66,7 +67,7 @@ namespace MyParcelLive.Tests.Core
             await postOffice.SaveCommand.ExecuteAsync();
             Assert.Null((await TestApp.ServerProfileAsync()).SafePlaceData);
 
-            additional.ViewAppearing();
+            await TestApp.AppearAsync(additional);
             Assert.Equal((SafePlaceOption.Porch, "5", "Lindenford Post Office"),
                 (additional.SafePlace, additional.Neighbour.Split(',')[0], additional.PreferredPostOffice));
             await additional.SaveAdditionalAddressCommand.ExecuteAsync();
@@ -80,7 +81,7 @@ namespace MyParcelLive.Tests.Core
         public async Task The_profile_screens_edit_each_place_on_the_service_at_once()
         {
             var app = await TestApp.StartAsync();
-            await app.RegisterWithAddressAsync("07700 900202");
+            await app.RegisterWithAddressAsync("07700 900202", "ZX9 7CD", "12");
             var profile = await app.OpenAsync<ProfileViewModel>();
 
             await profile.GoToEditSafePlaceCommand.ExecuteAsync();
@@ -90,8 +91,12 @@ namespace MyParcelLive.Tests.Core
 
             await profile.GoToEditNeighbourCommand.ExecuteAsync();
             var neighbour = await app.ScreenAsync<EditNeighbourViewModel>();
-            neighbour.SelectionChangedCommand.Execute(neighbour.Items.First(item => item.ItemName.StartsWith("9,")));
+            neighbour.SelectionChangedCommand.Execute(neighbour.Items.First(item => item.ItemName.StartsWith("1,")));
             await neighbour.SaveCommand.ExecuteAsync();
+            await profile.GoToEditNeighbourCommand.ExecuteAsync();
+            var reopened = await app.ScreenAsync<EditNeighbourViewModel>();
+            Assert.Equal("1, Fenwick Row", reopened.SelectedItem.ItemName);
+            await reopened.NavigateBackCommand.ExecuteAsync();
 
             await profile.GoToEditPreferredPostOfficeCommand.ExecuteAsync();
             var postOffice = await app.ScreenAsync<EditPreferredPostOfficeViewModel>();
@@ -99,10 +104,10 @@ namespace MyParcelLive.Tests.Core
             await postOffice.SaveCommand.ExecuteAsync();
 
             var server = await TestApp.ServerProfileAsync();
-            Assert.Equal((SafePlaceOption.Shed, "9", postOffice.Items[1].Postcode),
+            Assert.Equal((SafePlaceOption.Shed, "1", postOffice.Items[1].Postcode),
                 (server.SafePlaceData.SafePlaceLocation, server.NeighbourData.HouseNumber, server.PostOfficeData.Postcode));
-            profile.ViewAppearing();
-            Assert.Equal((SafePlaceOption.Shed, "9", postOffice.Items[1].LocationName),
+            await TestApp.AppearAsync(profile);
+            Assert.Equal((SafePlaceOption.Shed, "1", postOffice.Items[1].LocationName),
                 (profile.DeliveryInformation.SafePlace.SafePlaceLocation, profile.DeliveryInformation.Neighbour.HouseNumber, profile.DeliveryInformation.PostOffice.LocationName));
             Assert.DoesNotContain(app.Shown, screen => screen is EditSafePlaceViewModel || screen is EditNeighbourViewModel || screen is EditPreferredPostOfficeViewModel);
             Assert.Empty(app.Dialogs);
@@ -148,6 +153,8 @@ namespace MyParcelLive.Tests.Core
 
             await profile.GoToEditEmailCommand.ExecuteAsync();
             var email = await app.ScreenAsync<EditEmailViewModel>();
+            email.Email = "anna@example";
+            Assert.False(email.IsFormValid);
             email.Email = "anna@example.org";
             await email.SaveCommand.ExecuteAsync();
             await (await app.ScreenAsync<QUAMELIN.MyParcelLive.Core.ViewModels.Common.CaptchaViewModel>()).VerifyCaptchaCommand.ExecuteAsync("solved");
@@ -219,7 +226,11 @@ namespace MyParcelLive.Tests.Core
             var app = await TestApp.StartAsync();
             await app.RegisterWithAddressAsync("07700 900207");
             var oldToken = (await TestApp.ServerProfileAsync()).ProfileData.Token;
-            var profile = await app.OpenAsync<ProfileViewModel>();
+            await TestApp.Get<MvvmCross.Navigation.IMvxNavigationService>().Navigate<ProfileViewModel>();
+            var profile = app.Shown.OfType<ProfileViewModel>().Last();
+            profile.ViewAppearing();
+            Assert.Null(profile.AccountDetails);
+            await TestApp.WaitAsync(() => profile.AccountDetails != null);
             Assert.Equal("Ann", profile.AccountDetails.FirstName);
 
             await profile.DeleteAccountCommand.ExecuteAsync();

@@ -73,6 +73,11 @@ namespace MyParcelLive.Tests.Core
             registration.PhoneNumber = "+44 7700 900123";
             Assert.True(registration.IsFormValid);
             Assert.False(registration.Errors.ContainsKey("FirstName") || registration.Errors.ContainsKey("Email") || registration.Errors.ContainsKey("PhoneNumber"));
+
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            registration.Email = "ann@" + new string('a', 28) + "!";
+            Assert.True(watch.Elapsed < TimeSpan.FromSeconds(1));
+            Assert.Equal(Strings.InvalidEmailError, registration.Errors["Email"]);
         }
 
         [Fact]
@@ -83,6 +88,8 @@ namespace MyParcelLive.Tests.Core
             search.Postcode = "ZZ1 1ZZ";
             await search.NavigateToPostcodeListCommand.ExecuteAsync();
             Assert.Equal(Strings.PostcodeError, search.Errors[Strings.PostcodeErrorName]);
+            search.Postcode = "ZX1 4AB";
+            Assert.False(search.Errors.ContainsKey(Strings.PostcodeErrorName));
 
             await TestApp.Get<IUserService>().CreateBasicUserAsync(new UserDetailsDto("Ann", "Lee", "ann.pin@example.com", "07700 900301"),
                 ProfileRequestType.Registration, "solved");

@@ -72,12 +72,12 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.DeliveryAddress
             return Task.CompletedTask;
         }
 
-        public override void ViewAppearing()
+        public override async void ViewAppearing()
         {
             AddressDto? savedUserAddress;
             try
             {
-                savedUserAddress = AddressService.GetAddressDetailsAsync().ConfigureAwait(false).GetAwaiter().GetResult();
+                savedUserAddress = await AddressService.GetAddressDetailsAsync().ConfigureAwait(true);
             }
             catch (UnauthorisedException ex)
             {
@@ -228,7 +228,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.DeliveryAddress
             try
             {
                 // The server is always called, even when nothing changed since the snapshot.
-                isSuccessfullyUpdated = await AddressService.CreateUserAddressAsync(updatedAddress).ConfigureAwait(false);
+                isSuccessfullyUpdated = await AddressService.CreateUserAddressAsync(updatedAddress).ConfigureAwait(true);
             }
             catch (UnauthorisedException ex)
             {

@@ -46,13 +46,13 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.NeighbourViewModels
             _tealiumManager = tealiumManager;
         }
         
-        public override void ViewAppearing()
+        public override async void ViewAppearing()
         {
             try
             {
-                // The list and the saved neighbour are fetched by blocking on the async calls, so
-                // the view waits until both have returned before it appears.
-                var neighbourItems = AddressService.GetNeighbourListAsync().ConfigureAwait(false).GetAwaiter().GetResult();
+                // The list is fetched before the saved neighbour, which is then marked in it; the
+                // view shows both once they have arrived.
+                var neighbourItems = await AddressService.GetNeighbourListAsync().ConfigureAwait(true);
                 // A null list leaves Items as it was; SetSelectedNeighbour below then reads Items,
                 // so a null list with a saved neighbour ends in the general error dialog.
                 if (neighbourItems != null)
@@ -60,7 +60,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.NeighbourViewModels
                     Items = new MvxObservableCollection<NeighbourItem>(neighbourItems);
                 }
                 
-                var savedUserNeighbour = AddressService.GetNeighbourDetailsAsync().ConfigureAwait(false).GetAwaiter().GetResult();
+                var savedUserNeighbour = await AddressService.GetNeighbourDetailsAsync().ConfigureAwait(true);
                 if (savedUserNeighbour != null)
                 {
                     SetSelectedNeighbour(savedUserNeighbour);
@@ -180,9 +180,10 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.NeighbourViewModels
 
         private void SetSelectedNeighbour(Neighbour savedNeighbour)
         {
-            // The saved neighbour is matched by substring, so the first item containing both the
-            // house number and the street name wins.
-            var neighbourItem = Items.FirstOrDefault(x => x.ItemName.Contains(savedNeighbour.HouseNumber) 
+            // The house number must equal the part of the name before the first comma, where
+            // SaveAsync split it off, and the street name must appear in the name, so a saved
+            // house "1" does not pick "11, High Street".
+            var neighbourItem = Items.FirstOrDefault(x => x.ItemName.Split(",")[0] == savedNeighbour.HouseNumber
                                                 && x.ItemName.Contains(savedNeighbour.StreetName));
             // With no match the new item has a null name and nothing in the list is marked
             // selected.

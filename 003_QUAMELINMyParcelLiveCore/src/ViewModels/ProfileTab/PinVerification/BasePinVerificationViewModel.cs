@@ -111,7 +111,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.PinVerification
             try
             {
                 IsLoading = true;
-                (pinError, profileData) = await ProfileService.CheckPinAndRetrieveAccountAsync(_pinCode).ConfigureAwait(false);
+                (pinError, profileData) = await ProfileService.CheckPinAndRetrieveAccountAsync(_pinCode).ConfigureAwait(true);
                 IsLoading = false;
             }
             catch (UnauthorisedException ue)
@@ -149,14 +149,16 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.PinVerification
         private async Task ResendPinAsync()
         {
             string response = default;
-            // Clears the server error from a previous confirm, so only the resend result is shown.
+            // Clears the server error from a previous confirm and the error of a previous resend, so
+            // only the resend result is shown.
             UpdateError(false, Strings.ServerErrorName, string.Empty);
+            UpdateError(false, Strings.ResendPinErrorName, string.Empty);
             TealManager.TrackEvent(TealiumEventName.ReSendPinEvent, TealiumTrackEventDictionary.ReSendPinButton);
 
             try
             {
                 IsLoading = true;
-                response = await UserService.ResendPinAsync().ConfigureAwait(false);
+                response = await UserService.ResendPinAsync().ConfigureAwait(true);
                 IsLoading = false;
             }
             catch (UnauthorisedException ue)

@@ -52,13 +52,12 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.SafePlaceViewModels
             Items = new MvxObservableCollection<SafePlaceItem>(safePlaceItems);
         }
 
-        public override void ViewAppearing()
+        public override async void ViewAppearing()
         {
             try
             {
-                // Blocks the calling thread until the saved safe place has loaded, so the
-                // selection and notes are set before the view shows.
-                var savedSafePlace = AddressService.GetSafePlaceDetailsAsync().ConfigureAwait(false).GetAwaiter().GetResult();
+                // The selection and notes are set once the saved safe place has loaded.
+                var savedSafePlace = await AddressService.GetSafePlaceDetailsAsync().ConfigureAwait(true);
                 if (savedSafePlace != null)
                 {
                     SetSelectedSafePlace(savedSafePlace);
@@ -141,10 +140,11 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.SafePlaceViewModels
 
         private void ValidateForm()
         {
-            // Save is enabled only when the chosen place or the notes differ from what was last
-            // saved, e.g. the saved place chosen again with the same notes keeps Save disabled.
-            IsSaveEnabled = SelectedItem?.ItemName != PreviousSelectedSafePlace?.ItemName ||
-                            !string.Equals(PreviousDriverNotes, Notes);
+            // Save is enabled only when a place is chosen and it or the notes differ from what was
+            // last saved, e.g. the saved place chosen again with the same notes keeps Save disabled.
+            IsSaveEnabled = _selectedItemName != null &&
+                            (SelectedItem?.ItemName != PreviousSelectedSafePlace?.ItemName ||
+                            !string.Equals(PreviousDriverNotes, Notes));
         }
 
         private async Task SaveAsync()
