@@ -61,14 +61,15 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.PreferredPostOfficeVi
 
                 // Order matters: the list must be loaded before the stored choice is applied,
                 // because SelectionChanged does nothing while Items is null.
-                await SetSelectedAddressLocationAsync().ConfigureAwait(false);
+                await SetSelectedAddressLocationAsync().ConfigureAwait(true);
 
-                await SetPostOfficeListAsync().ConfigureAwait(false);
+                await SetPostOfficeListAsync().ConfigureAwait(true);
 
-                // This is set even when the list failed to load.
+                // This is set even when the list failed to load, on the UI thread, where the view
+                // checks it when its map is ready.
                 MapItemsReady = true;
 
-                var postOfficeUi = await AddressService.GetPostOfficeDetailsAsync().ConfigureAwait(false);
+                var postOfficeUi = await AddressService.GetPostOfficeDetailsAsync().ConfigureAwait(true);
 
                 if (postOfficeUi != null && !string.IsNullOrWhiteSpace(postOfficeUi.LocationName))
                 {
@@ -106,11 +107,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.PreferredPostOfficeVi
         public bool MapItemsReady
         {
             get => _mapItemsReady;
-            set
-            {
-                SetProperty(ref _mapItemsReady, value);
-                OnPropertyChanged();
-            }
+            set => SetProperty(ref _mapItemsReady, value);
         }
 
         public PostOfficeItem DeliveryAddressPostOffice
