@@ -3,7 +3,8 @@
 //   tap <id or visible text> | type <id> <text> | item <id> <n> | back | offline | online
 //   js <interface>.<method> <argument>  (the page's script calling the app, e.g. a solved captcha)
 //   install <package>  (installs another app, as from the store) | quit
-// A link or another app the app opens comes to the front; back returns to the app.
+// A link or another app the app opens comes to the front, over any opened before it; back returns
+// through them to the app.
 // The app talks to the API stand-in on 127.0.0.1:5080 (dotnet run --project stubs/ApiServer).
 using System;
 using System.IO;
