@@ -87,27 +87,13 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices
         }
 
         /// <summary>
-        /// Sets the headers on the request itself, never on the shared client: Accept as the
+        /// Sets the headers on the new request itself, never on the shared client: Accept as the
         /// content type, followed by the key and token.
         /// </summary>
         private static HttpRequestMessage ConfigureHttpClient(HttpRequestMessage request, string apiKey, string authToken)
         {
-            request.Headers.Clear();
-            request.Headers.Accept.Clear();
             request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue(Strings.HttpContentType));
-
-            if (request.Headers.Contains(Strings.APIKeyHeader))
-            {
-                request.Headers.Remove(Strings.APIKeyHeader);
-            }
-
             request.Headers.Add(Strings.APIKeyHeader, apiKey);
-
-            if (request.Headers.Contains(Strings.UserTokenHeader))
-            {
-                request.Headers.Remove(Strings.UserTokenHeader);
-            }
-
             request.Headers.Add(Strings.UserTokenHeader, authToken);
             return request;
         }
