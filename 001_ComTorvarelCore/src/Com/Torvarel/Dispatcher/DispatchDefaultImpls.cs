@@ -52,19 +52,15 @@ namespace Com.Torvarel.Dispatcher {
 			// are filled and lives until the finally block.
 			IntPtr native_key = global::Android.Runtime.JNIEnv.NewString (key);
 			try {
-				const int __this = 0;
-				const int jsonStringer_jni_param_idx = 1;
-				const int key_jni_param_idx = 2;
-				const int value_jni_param_idx = 3;
-			// The slot order must match the JNI signature: the dispatch instance first, then the
-			// stringer, the key and the value, giving four slots.
-			JniArgumentValue* __args = stackalloc JniArgumentValue [4];
-			// A null argument is passed as IntPtr.Zero, which reaches Java as null; any null check
-			// happens on the Java side.
-			__args [__this] = new JniArgumentValue ((_this == null) ? IntPtr.Zero : ((global::Java.Lang.Object) _this).Handle);
-			__args [jsonStringer_jni_param_idx] = new JniArgumentValue ((jsonStringer == null) ? IntPtr.Zero : ((global::Java.Lang.Object) jsonStringer).Handle);
-			__args [key_jni_param_idx] = new JniArgumentValue (native_key);
-			__args [value_jni_param_idx] = new JniArgumentValue ((value == null) ? IntPtr.Zero : ((global::Java.Lang.Object) value).Handle);
+				// The slot order must match the JNI signature: the dispatch instance first, then the
+				// stringer, the key and the value, giving four slots.
+				JniArgumentValue* __args = stackalloc JniArgumentValue [4];
+				// A null argument is passed as IntPtr.Zero, which reaches Java as null; any null check
+				// happens on the Java side.
+				__args [0] = new JniArgumentValue ((_this == null) ? IntPtr.Zero : ((global::Java.Lang.Object) _this).Handle);
+				__args [1] = new JniArgumentValue ((jsonStringer == null) ? IntPtr.Zero : ((global::Java.Lang.Object) jsonStringer).Handle);
+				__args [2] = new JniArgumentValue (native_key);
+				__args [3] = new JniArgumentValue ((value == null) ? IntPtr.Zero : ((global::Java.Lang.Object) value).Handle);
 				// The lookup string is the method name joined by a dot to its JNI signature; it
 				// has to match the registered Java method exactly or the lookup fails at run time.
 				_members.StaticMethods.InvokeVoidMethod ("encode.(Lcom/torvarel/dispatcher/Dispatch;Lorg/json/JSONStringer;Ljava/lang/String;Ljava/lang/Object;)V", __args);
@@ -89,15 +85,11 @@ namespace Com.Torvarel.Dispatcher {
 		{
 			IntPtr native_key = global::Android.Runtime.JNIEnv.NewString (key);
 			try {
-				const int __this = 0;
-				const int jsonStringer_jni_param_idx = 1;
-				const int key_jni_param_idx = 2;
-				const int value_jni_param_idx = 3;
-			JniArgumentValue* __args = stackalloc JniArgumentValue [4];
-			__args [__this] = new JniArgumentValue ((_this == null) ? IntPtr.Zero : ((global::Java.Lang.Object) _this).Handle);
-			__args [jsonStringer_jni_param_idx] = new JniArgumentValue ((jsonStringer == null) ? IntPtr.Zero : ((global::Java.Lang.Object) jsonStringer).Handle);
-			__args [key_jni_param_idx] = new JniArgumentValue (native_key);
-			__args [value_jni_param_idx] = new JniArgumentValue ((value == null) ? IntPtr.Zero : ((global::Java.Lang.Object) value).Handle);
+				JniArgumentValue* __args = stackalloc JniArgumentValue [4];
+				__args [0] = new JniArgumentValue ((_this == null) ? IntPtr.Zero : ((global::Java.Lang.Object) _this).Handle);
+				__args [1] = new JniArgumentValue ((jsonStringer == null) ? IntPtr.Zero : ((global::Java.Lang.Object) jsonStringer).Handle);
+				__args [2] = new JniArgumentValue (native_key);
+				__args [3] = new JniArgumentValue ((value == null) ? IntPtr.Zero : ((global::Java.Lang.Object) value).Handle);
 				_members.StaticMethods.InvokeVoidMethod ("encodeCollection.(Lcom/torvarel/dispatcher/Dispatch;Lorg/json/JSONStringer;Ljava/lang/String;Ljava/lang/Object;)V", __args);
 			} finally {
 				global::Android.Runtime.JNIEnv.DeleteLocalRef (native_key);
@@ -114,15 +106,11 @@ namespace Com.Torvarel.Dispatcher {
 		{
 			IntPtr native_key = global::Android.Runtime.JNIEnv.NewString (key);
 			try {
-				const int __this = 0;
-				const int jsonStringer_jni_param_idx = 1;
-				const int key_jni_param_idx = 2;
-				const int value_jni_param_idx = 3;
-			JniArgumentValue* __args = stackalloc JniArgumentValue [4];
-			__args [__this] = new JniArgumentValue ((_this == null) ? IntPtr.Zero : ((global::Java.Lang.Object) _this).Handle);
-			__args [jsonStringer_jni_param_idx] = new JniArgumentValue ((jsonStringer == null) ? IntPtr.Zero : ((global::Java.Lang.Object) jsonStringer).Handle);
-			__args [key_jni_param_idx] = new JniArgumentValue (native_key);
-			__args [value_jni_param_idx] = new JniArgumentValue ((value == null) ? IntPtr.Zero : ((global::Java.Lang.Object) value).Handle);
+				JniArgumentValue* __args = stackalloc JniArgumentValue [4];
+				__args [0] = new JniArgumentValue ((_this == null) ? IntPtr.Zero : ((global::Java.Lang.Object) _this).Handle);
+				__args [1] = new JniArgumentValue ((jsonStringer == null) ? IntPtr.Zero : ((global::Java.Lang.Object) jsonStringer).Handle);
+				__args [2] = new JniArgumentValue (native_key);
+				__args [3] = new JniArgumentValue ((value == null) ? IntPtr.Zero : ((global::Java.Lang.Object) value).Handle);
 				_members.StaticMethods.InvokeVoidMethod ("encodeString.(Lcom/torvarel/dispatcher/Dispatch;Lorg/json/JSONStringer;Ljava/lang/String;Ljava/lang/Object;)V", __args);
 			} finally {
 				global::Android.Runtime.JNIEnv.DeleteLocalRef (native_key);
@@ -138,12 +126,10 @@ namespace Com.Torvarel.Dispatcher {
 		{
 			IntPtr native_key = global::Android.Runtime.JNIEnv.NewString (key);
 			try {
-				const int __this = 0;
-				const int key_jni_param_idx = 1;
-			// Two slots: the instance, then the key.
-			JniArgumentValue* __args = stackalloc JniArgumentValue [2];
-			__args [__this] = new JniArgumentValue ((_this == null) ? IntPtr.Zero : ((global::Java.Lang.Object) _this).Handle);
-			__args [key_jni_param_idx] = new JniArgumentValue (native_key);
+				// Two slots: the instance, then the key.
+				JniArgumentValue* __args = stackalloc JniArgumentValue [2];
+				__args [0] = new JniArgumentValue ((_this == null) ? IntPtr.Zero : ((global::Java.Lang.Object) _this).Handle);
+				__args [1] = new JniArgumentValue (native_key);
 				var __rm = _members.StaticMethods.InvokeObjectMethod ("get.(Lcom/torvarel/dispatcher/Dispatch;Ljava/lang/String;)Ljava/lang/Object;", __args);
 				// TransferLocalRef hands the returned local reference to the wrapper, which takes
 				// ownership, so it must not be deleted here as well; a null Java result comes back
@@ -161,9 +147,8 @@ namespace Com.Torvarel.Dispatcher {
 		public static unsafe string? ToJsonString (global::Com.Torvarel.Dispatcher.IDispatch _this)
 		{
 			try {
-				const int __this = 0;
-			JniArgumentValue* __args = stackalloc JniArgumentValue [1];
-			__args [__this] = new JniArgumentValue ((_this == null) ? IntPtr.Zero : ((global::Java.Lang.Object) _this).Handle);
+				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
+				__args [0] = new JniArgumentValue ((_this == null) ? IntPtr.Zero : ((global::Java.Lang.Object) _this).Handle);
 				var __rm = _members.StaticMethods.InvokeObjectMethod ("toJsonString.(Lcom/torvarel/dispatcher/Dispatch;)Ljava/lang/String;", __args);
 				// GetString copies the Java string and, with TransferLocalRef, releases the
 				// returned local reference; a null result yields null.
