@@ -82,7 +82,7 @@ internal class IAppDataInvoker : global::Java.Lang.Object, IAppData {
 		// GetObjectClass gives a local reference that dies with the current JNI frame. It is
 		// promoted to a global one so class_ref stays valid for the object's lifetime. The local
 		// copy is freed at once so the local reference table does not grow.
-		IntPtr local_ref = global::Android.Runtime.JNIEnv.GetObjectClass (((global::Java.Lang.Object) this).Handle);
+		IntPtr local_ref = global::Android.Runtime.JNIEnv.GetObjectClass (Handle);
 		this.class_ref = global::Android.Runtime.JNIEnv.NewGlobalRef (local_ref);
 		global::Android.Runtime.JNIEnv.DeleteLocalRef (local_ref);
 	}
@@ -115,7 +115,7 @@ internal class IAppDataInvoker : global::Java.Lang.Object, IAppData {
 				id_getAppBuild = JNIEnv.GetMethodID (class_ref, "getAppBuild", "()Ljava/lang/String;");
 			// TransferLocalRef frees the local string reference after conversion, and a null Java
 			// string comes back as null.
-			return JNIEnv.GetString (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_getAppBuild), JniHandleOwnership.TransferLocalRef);
+			return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_getAppBuild), JniHandleOwnership.TransferLocalRef);
 		}
 	}
 
@@ -141,7 +141,7 @@ internal class IAppDataInvoker : global::Java.Lang.Object, IAppData {
 			if (id_getAppMemoryUsage == IntPtr.Zero)
 				id_getAppMemoryUsage = JNIEnv.GetMethodID (class_ref, "getAppMemoryUsage", "()J");
 			// The JNI long is returned as a 64-bit value with no conversion.
-			return JNIEnv.CallLongMethod (((global::Java.Lang.Object) this).Handle, id_getAppMemoryUsage);
+			return JNIEnv.CallLongMethod (Handle, id_getAppMemoryUsage);
 		}
 	}
 
@@ -166,7 +166,7 @@ internal class IAppDataInvoker : global::Java.Lang.Object, IAppData {
 		get {
 			if (id_getAppName == IntPtr.Zero)
 				id_getAppName = JNIEnv.GetMethodID (class_ref, "getAppName", "()Ljava/lang/String;");
-			return JNIEnv.GetString (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_getAppName), JniHandleOwnership.TransferLocalRef);
+			return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_getAppName), JniHandleOwnership.TransferLocalRef);
 		}
 	}
 
@@ -191,7 +191,7 @@ internal class IAppDataInvoker : global::Java.Lang.Object, IAppData {
 		get {
 			if (id_getAppRdns == IntPtr.Zero)
 				id_getAppRdns = JNIEnv.GetMethodID (class_ref, "getAppRdns", "()Ljava/lang/String;");
-			return JNIEnv.GetString (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_getAppRdns), JniHandleOwnership.TransferLocalRef);
+			return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_getAppRdns), JniHandleOwnership.TransferLocalRef);
 		}
 	}
 
@@ -216,7 +216,7 @@ internal class IAppDataInvoker : global::Java.Lang.Object, IAppData {
 		get {
 			if (id_getAppUuid == IntPtr.Zero)
 				id_getAppUuid = JNIEnv.GetMethodID (class_ref, "getAppUuid", "()Ljava/lang/String;");
-			return JNIEnv.GetString (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_getAppUuid), JniHandleOwnership.TransferLocalRef);
+			return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_getAppUuid), JniHandleOwnership.TransferLocalRef);
 		}
 	}
 
@@ -241,7 +241,7 @@ internal class IAppDataInvoker : global::Java.Lang.Object, IAppData {
 		get {
 			if (id_getAppVersion == IntPtr.Zero)
 				id_getAppVersion = JNIEnv.GetMethodID (class_ref, "getAppVersion", "()Ljava/lang/String;");
-			return JNIEnv.GetString (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_getAppVersion), JniHandleOwnership.TransferLocalRef);
+			return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_getAppVersion), JniHandleOwnership.TransferLocalRef);
 		}
 	}
 
@@ -281,7 +281,7 @@ internal class IAppDataInvoker : global::Java.Lang.Object, IAppData {
 		JValue* __args = stackalloc JValue [1];
 		// A null continuation reaches Java as a null reference.
 		__args [0] = new JValue (p0 == null ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
-		global::Java.Lang.Object __retval = global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_collect_Lkotlin_coroutines_Continuation_, __args), JniHandleOwnership.TransferLocalRef)!;
+		global::Java.Lang.Object __retval = global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (JNIEnv.CallObjectMethod (Handle, id_collect_Lkotlin_coroutines_Continuation_, __args), JniHandleOwnership.TransferLocalRef)!;
 		return __retval;
 	}
 
@@ -323,7 +323,7 @@ internal class IAppDataInvoker : global::Java.Lang.Object, IAppData {
 		get {
 			if (id_getEnabled == IntPtr.Zero)
 				id_getEnabled = JNIEnv.GetMethodID (class_ref, "getEnabled", "()Z");
-			return JNIEnv.CallBooleanMethod (((global::Java.Lang.Object) this).Handle, id_getEnabled);
+			return JNIEnv.CallBooleanMethod (Handle, id_getEnabled);
 		}
 		// value is marshalled as a JNI boolean in a one-slot argument array.
 		set {
@@ -331,7 +331,7 @@ internal class IAppDataInvoker : global::Java.Lang.Object, IAppData {
 				id_setEnabled_Z = JNIEnv.GetMethodID (class_ref, "setEnabled", "(Z)V");
 			JValue* __args = stackalloc JValue [1];
 			__args [0] = new JValue (value);
-			JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_setEnabled_Z, __args);
+			JNIEnv.CallVoidMethod (Handle, id_setEnabled_Z, __args);
 		}
 	}
 
@@ -359,7 +359,7 @@ internal class IAppDataInvoker : global::Java.Lang.Object, IAppData {
 		get {
 			if (id_getName == IntPtr.Zero)
 				id_getName = JNIEnv.GetMethodID (class_ref, "getName", "()Ljava/lang/String;");
-			return JNIEnv.GetString (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_getName), JniHandleOwnership.TransferLocalRef);
+			return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_getName), JniHandleOwnership.TransferLocalRef);
 		}
 	}
 }

@@ -77,7 +77,7 @@ internal class IConnectivityDataInvoker : global::Java.Lang.Object, IConnectivit
 	{
 		// The class reference is made global so it outlives the constructor's JNI frame. The
 		// temporary local reference is deleted right after.
-		IntPtr local_ref = global::Android.Runtime.JNIEnv.GetObjectClass (((global::Java.Lang.Object) this).Handle);
+		IntPtr local_ref = global::Android.Runtime.JNIEnv.GetObjectClass (Handle);
 		this.class_ref = global::Android.Runtime.JNIEnv.NewGlobalRef (local_ref);
 		global::Android.Runtime.JNIEnv.DeleteLocalRef (local_ref);
 	}
@@ -111,7 +111,7 @@ internal class IConnectivityDataInvoker : global::Java.Lang.Object, IConnectivit
 				id_getCarrier = JNIEnv.GetMethodID (class_ref, "getCarrier", "()Ljava/lang/String;");
 			// GetString releases the local reference returned by Java, and a null Java string
 			// yields null.
-			return JNIEnv.GetString (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_getCarrier), JniHandleOwnership.TransferLocalRef);
+			return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_getCarrier), JniHandleOwnership.TransferLocalRef);
 		}
 	}
 
@@ -136,7 +136,7 @@ internal class IConnectivityDataInvoker : global::Java.Lang.Object, IConnectivit
 		get {
 			if (id_getCarrierIso == IntPtr.Zero)
 				id_getCarrierIso = JNIEnv.GetMethodID (class_ref, "getCarrierIso", "()Ljava/lang/String;");
-			return JNIEnv.GetString (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_getCarrierIso), JniHandleOwnership.TransferLocalRef);
+			return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_getCarrierIso), JniHandleOwnership.TransferLocalRef);
 		}
 	}
 
@@ -161,7 +161,7 @@ internal class IConnectivityDataInvoker : global::Java.Lang.Object, IConnectivit
 		get {
 			if (id_getCarrierMcc == IntPtr.Zero)
 				id_getCarrierMcc = JNIEnv.GetMethodID (class_ref, "getCarrierMcc", "()Ljava/lang/String;");
-			return JNIEnv.GetString (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_getCarrierMcc), JniHandleOwnership.TransferLocalRef);
+			return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_getCarrierMcc), JniHandleOwnership.TransferLocalRef);
 		}
 	}
 
@@ -190,7 +190,7 @@ internal class IConnectivityDataInvoker : global::Java.Lang.Object, IConnectivit
 		get {
 			if (id_getCarrierMnc == IntPtr.Zero)
 				id_getCarrierMnc = JNIEnv.GetMethodID (class_ref, "getCarrierMnc", "()Ljava/lang/String;");
-			return JNIEnv.GetString (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_getCarrierMnc), JniHandleOwnership.TransferLocalRef);
+			return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_getCarrierMnc), JniHandleOwnership.TransferLocalRef);
 		}
 	}
 
@@ -228,7 +228,7 @@ internal class IConnectivityDataInvoker : global::Java.Lang.Object, IConnectivit
 		JValue* __args = stackalloc JValue [1];
 		// Passing null sends a null Java reference.
 		__args [0] = new JValue (p0 == null ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
-		global::Java.Lang.Object __retval = global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_collect_Lkotlin_coroutines_Continuation_, __args), JniHandleOwnership.TransferLocalRef)!;
+		global::Java.Lang.Object __retval = global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (JNIEnv.CallObjectMethod (Handle, id_collect_Lkotlin_coroutines_Continuation_, __args), JniHandleOwnership.TransferLocalRef)!;
 		return __retval;
 	}
 
@@ -270,7 +270,7 @@ internal class IConnectivityDataInvoker : global::Java.Lang.Object, IConnectivit
 		get {
 			if (id_getEnabled == IntPtr.Zero)
 				id_getEnabled = JNIEnv.GetMethodID (class_ref, "getEnabled", "()Z");
-			return JNIEnv.CallBooleanMethod (((global::Java.Lang.Object) this).Handle, id_getEnabled);
+			return JNIEnv.CallBooleanMethod (Handle, id_getEnabled);
 		}
 		// The flag travels as a JNI boolean in a single-slot argument array allocated on the
 		// stack.
@@ -279,7 +279,7 @@ internal class IConnectivityDataInvoker : global::Java.Lang.Object, IConnectivit
 				id_setEnabled_Z = JNIEnv.GetMethodID (class_ref, "setEnabled", "(Z)V");
 			JValue* __args = stackalloc JValue [1];
 			__args [0] = new JValue (value);
-			JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_setEnabled_Z, __args);
+			JNIEnv.CallVoidMethod (Handle, id_setEnabled_Z, __args);
 		}
 	}
 
@@ -307,7 +307,7 @@ internal class IConnectivityDataInvoker : global::Java.Lang.Object, IConnectivit
 		get {
 			if (id_getName == IntPtr.Zero)
 				id_getName = JNIEnv.GetMethodID (class_ref, "getName", "()Ljava/lang/String;");
-			return JNIEnv.GetString (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_getName), JniHandleOwnership.TransferLocalRef);
+			return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_getName), JniHandleOwnership.TransferLocalRef);
 		}
 	}
 }
