@@ -121,7 +121,7 @@ namespace Com.Torvarel.Core.Collection {
 			[Register ("getAppMemoryUsage", "()J", "GetGetAppMemoryUsageHandler:Com.Torvarel.Core.Collection.IAppDataInvoker, Torvarel.Platform.Droid")] get;
 		}
 		[Register ("collect", "(Lkotlin/coroutines/Continuation;)Ljava/lang/Object;", "GetCollect_Lkotlin_coroutines_Continuation_Handler:Com.Torvarel.Core.Collection.IAppDataInvoker, Torvarel.Platform.Droid")]
-		global::Java.Lang.Object? Collect (global::Kotlin.Coroutines.IContinuation? p0);
+		global::Java.Lang.Object? Collect (global::Kotlin.Coroutines.IContinuation? continuation);
 	}
 
 	[Register ("com/torvarel/core/collection/ConnectivityData", "", "Com.Torvarel.Core.Collection.IConnectivityDataInvoker")]
@@ -139,7 +139,7 @@ namespace Com.Torvarel.Core.Collection {
 			[Register ("getCarrierMnc", "()Ljava/lang/String;", "GetGetCarrierMncHandler:Com.Torvarel.Core.Collection.IConnectivityDataInvoker, Torvarel.Platform.Droid")] get;
 		}
 		[Register ("collect", "(Lkotlin/coroutines/Continuation;)Ljava/lang/Object;", "GetCollect_Lkotlin_coroutines_Continuation_Handler:Com.Torvarel.Core.Collection.IConnectivityDataInvoker, Torvarel.Platform.Droid")]
-		global::Java.Lang.Object? Collect (global::Kotlin.Coroutines.IContinuation? p0);
+		global::Java.Lang.Object? Collect (global::Kotlin.Coroutines.IContinuation? continuation);
 	}
 
 	[Register ("com/torvarel/core/collection/DeviceData", "", "Com.Torvarel.Core.Collection.IDeviceDataInvoker")]

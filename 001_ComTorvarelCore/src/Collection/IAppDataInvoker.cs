@@ -258,12 +258,12 @@ internal class IAppDataInvoker : global::Java.Lang.Object, IAppData {
 	/// This is the entry point for Java calling collect on a managed implementation. The
 	/// continuation is borrowed, not owned.
 	/// </summary>
-	static IntPtr n_Collect_Lkotlin_coroutines_Continuation_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
+	static IntPtr n_Collect_Lkotlin_coroutines_Continuation_ (IntPtr jnienv, IntPtr native__this, IntPtr native_continuation)
 	{
 		global::Com.Torvarel.Core.Collection.IAppData __this = global::Java.Lang.Object.GetObject<global::Com.Torvarel.Core.Collection.IAppData> (jnienv, native__this, global::Android.Runtime.JniHandleOwnership.DoNotTransfer)!;
-		global::Kotlin.Coroutines.IContinuation p0 = global::Java.Lang.Object.GetObject<global::Kotlin.Coroutines.IContinuation> (native_p0, global::Android.Runtime.JniHandleOwnership.DoNotTransfer)!;
+		global::Kotlin.Coroutines.IContinuation continuation = global::Java.Lang.Object.GetObject<global::Kotlin.Coroutines.IContinuation> (native_continuation, global::Android.Runtime.JniHandleOwnership.DoNotTransfer)!;
 		// The result goes back to Java as a new local reference.
-		IntPtr __ret = JNIEnv.ToLocalJniHandle (__this.Collect (p0));
+		IntPtr __ret = JNIEnv.ToLocalJniHandle (__this.Collect (continuation));
 		return __ret;
 	}
 #pragma warning restore 0169
@@ -274,13 +274,13 @@ internal class IAppDataInvoker : global::Java.Lang.Object, IAppData {
 	/// argument and returns either the result or the COROUTINE_SUSPENDED marker, so callers must
 	/// handle both.
 	/// </summary>
-	public unsafe global::Java.Lang.Object? Collect (global::Kotlin.Coroutines.IContinuation? p0)
+	public unsafe global::Java.Lang.Object? Collect (global::Kotlin.Coroutines.IContinuation? continuation)
 	{
 		if (id_collect_Lkotlin_coroutines_Continuation_ == IntPtr.Zero)
 			id_collect_Lkotlin_coroutines_Continuation_ = JNIEnv.GetMethodID (class_ref, "collect", "(Lkotlin/coroutines/Continuation;)Ljava/lang/Object;");
 		JValue* __args = stackalloc JValue [1];
 		// A null continuation reaches Java as a null reference.
-		__args [0] = new JValue (p0 == null ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
+		__args [0] = new JValue (continuation == null ? IntPtr.Zero : ((global::Java.Lang.Object) continuation).Handle);
 		global::Java.Lang.Object __retval = global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (JNIEnv.CallObjectMethod (Handle, id_collect_Lkotlin_coroutines_Continuation_, __args), JniHandleOwnership.TransferLocalRef)!;
 		return __retval;
 	}

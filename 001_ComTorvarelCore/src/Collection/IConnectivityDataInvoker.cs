@@ -207,11 +207,11 @@ internal class IConnectivityDataInvoker : global::Java.Lang.Object, IConnectivit
 	/// This is the Java-side entry for collect. The continuation is borrowed, and the result
 	/// returns as a new local reference.
 	/// </summary>
-	static IntPtr n_Collect_Lkotlin_coroutines_Continuation_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
+	static IntPtr n_Collect_Lkotlin_coroutines_Continuation_ (IntPtr jnienv, IntPtr native__this, IntPtr native_continuation)
 	{
 		global::Com.Torvarel.Core.Collection.IConnectivityData __this = global::Java.Lang.Object.GetObject<global::Com.Torvarel.Core.Collection.IConnectivityData> (jnienv, native__this, global::Android.Runtime.JniHandleOwnership.DoNotTransfer)!;
-		global::Kotlin.Coroutines.IContinuation p0 = global::Java.Lang.Object.GetObject<global::Kotlin.Coroutines.IContinuation> (native_p0, global::Android.Runtime.JniHandleOwnership.DoNotTransfer)!;
-		IntPtr __ret = JNIEnv.ToLocalJniHandle (__this.Collect (p0));
+		global::Kotlin.Coroutines.IContinuation continuation = global::Java.Lang.Object.GetObject<global::Kotlin.Coroutines.IContinuation> (native_continuation, global::Android.Runtime.JniHandleOwnership.DoNotTransfer)!;
+		IntPtr __ret = JNIEnv.ToLocalJniHandle (__this.Collect (continuation));
 		return __ret;
 	}
 #pragma warning restore 0169
@@ -221,13 +221,13 @@ internal class IConnectivityDataInvoker : global::Java.Lang.Object, IConnectivit
 	/// This is the JVM shape of a Kotlin suspend function. The Continuation is the last argument,
 	/// and the returned object is either the value or the COROUTINE_SUSPENDED marker.
 	/// </summary>
-	public unsafe global::Java.Lang.Object? Collect (global::Kotlin.Coroutines.IContinuation? p0)
+	public unsafe global::Java.Lang.Object? Collect (global::Kotlin.Coroutines.IContinuation? continuation)
 	{
 		if (id_collect_Lkotlin_coroutines_Continuation_ == IntPtr.Zero)
 			id_collect_Lkotlin_coroutines_Continuation_ = JNIEnv.GetMethodID (class_ref, "collect", "(Lkotlin/coroutines/Continuation;)Ljava/lang/Object;");
 		JValue* __args = stackalloc JValue [1];
 		// Passing null sends a null Java reference.
-		__args [0] = new JValue (p0 == null ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
+		__args [0] = new JValue (continuation == null ? IntPtr.Zero : ((global::Java.Lang.Object) continuation).Handle);
 		global::Java.Lang.Object __retval = global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (JNIEnv.CallObjectMethod (Handle, id_collect_Lkotlin_coroutines_Continuation_, __args), JniHandleOwnership.TransferLocalRef)!;
 		return __retval;
 	}
