@@ -314,22 +314,15 @@ namespace Com.Torvarel.Core {
 			get {
 				const string __id = "getEventCount.()I";
 			
-				try {
-					var __rm = _members.InstanceMethods.InvokeNonvirtualInt32Method (__id, this, null);
-					return __rm;
-				} finally {
-				}
+				return _members.InstanceMethods.InvokeNonvirtualInt32Method (__id, this, null);
 			}
 			[Register ("setEventCount", "(I)V", "")]
 			set {
 				const string __id = "setEventCount.(I)V";
 			
-				try {
-					JniArgumentValue* __args = stackalloc JniArgumentValue [1];
-					__args [0] = new JniArgumentValue (value);
-					_members.InstanceMethods.InvokeNonvirtualVoidMethod (__id, this, __args);
-				} finally {
-				}
+				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
+				__args [0] = new JniArgumentValue (value);
+				_members.InstanceMethods.InvokeNonvirtualVoidMethod (__id, this, __args);
 			}
 		}
 
@@ -343,11 +336,7 @@ namespace Com.Torvarel.Core {
 			get {
 				const string __id = "getId.()J";
 			
-				try {
-					var __rm = _members.InstanceMethods.InvokeNonvirtualInt64Method (__id, this, null);
-					return __rm;
-				} finally {
-				}
+				return _members.InstanceMethods.InvokeNonvirtualInt64Method (__id, this, null);
 			}
 		}
 
@@ -357,22 +346,15 @@ namespace Com.Torvarel.Core {
 			get {
 				const string __id = "getLastEventTime.()J";
 			
-				try {
-					var __rm = _members.InstanceMethods.InvokeNonvirtualInt64Method (__id, this, null);
-					return __rm;
-				} finally {
-				}
+				return _members.InstanceMethods.InvokeNonvirtualInt64Method (__id, this, null);
 			}
 			[Register ("setLastEventTime", "(J)V", "")]
 			set {
 				const string __id = "setLastEventTime.(J)V";
 			
-				try {
-					JniArgumentValue* __args = stackalloc JniArgumentValue [1];
-					__args [0] = new JniArgumentValue (value);
-					_members.InstanceMethods.InvokeNonvirtualVoidMethod (__id, this, __args);
-				} finally {
-				}
+				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
+				__args [0] = new JniArgumentValue (value);
+				_members.InstanceMethods.InvokeNonvirtualVoidMethod (__id, this, __args);
 			}
 		}
 
@@ -382,22 +364,15 @@ namespace Com.Torvarel.Core {
 			get {
 				const string __id = "getSessionStarted.()Z";
 			
-				try {
-					var __rm = _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
-					return __rm;
-				} finally {
-				}
+				return _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
 			}
 			[Register ("setSessionStarted", "(Z)V", "")]
 			set {
 				const string __id = "setSessionStarted.(Z)V";
 			
-				try {
-					JniArgumentValue* __args = stackalloc JniArgumentValue [1];
-					__args [0] = new JniArgumentValue (value);
-					_members.InstanceMethods.InvokeNonvirtualVoidMethod (__id, this, __args);
-				} finally {
-				}
+				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
+				__args [0] = new JniArgumentValue (value);
+				_members.InstanceMethods.InvokeNonvirtualVoidMethod (__id, this, __args);
 			}
 		}
 
@@ -407,11 +382,7 @@ namespace Com.Torvarel.Core {
 		{
 			const string __id = "component1.()J";
 		
-			try {
-				var __rm = _members.InstanceMethods.InvokeNonvirtualInt64Method (__id, this, null);
-				return __rm;
-			} finally {
-			}
+			return _members.InstanceMethods.InvokeNonvirtualInt64Method (__id, this, null);
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core']/class[@name='Session']/method[@name='component2' and count(parameter)=0]"
@@ -420,11 +391,7 @@ namespace Com.Torvarel.Core {
 		{
 			const string __id = "component2.()J";
 		
-			try {
-				var __rm = _members.InstanceMethods.InvokeNonvirtualInt64Method (__id, this, null);
-				return __rm;
-			} finally {
-			}
+			return _members.InstanceMethods.InvokeNonvirtualInt64Method (__id, this, null);
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core']/class[@name='Session']/method[@name='component3' and count(parameter)=0]"
@@ -433,11 +400,7 @@ namespace Com.Torvarel.Core {
 		{
 			const string __id = "component3.()I";
 		
-			try {
-				var __rm = _members.InstanceMethods.InvokeNonvirtualInt32Method (__id, this, null);
-				return __rm;
-			} finally {
-			}
+			return _members.InstanceMethods.InvokeNonvirtualInt32Method (__id, this, null);
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core']/class[@name='Session']/method[@name='component4' and count(parameter)=0]"
@@ -446,11 +409,7 @@ namespace Com.Torvarel.Core {
 		{
 			const string __id = "component4.()Z";
 		
-			try {
-				var __rm = _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
-				return __rm;
-			} finally {
-			}
+			return _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core']/class[@name='Session']/method[@name='copy' and count(parameter)=4 and parameter[1][@type='long'] and parameter[2][@type='long'] and parameter[3][@type='int'] and parameter[4][@type='boolean']]"
@@ -459,16 +418,13 @@ namespace Com.Torvarel.Core {
 		{
 			const string __id = "copy.(JJIZ)Lcom/torvarel/core/Session;";
 		
-			try {
-				JniArgumentValue* __args = stackalloc JniArgumentValue [4];
-				__args [0] = new JniArgumentValue (id);
-				__args [1] = new JniArgumentValue (lastEventTime);
-				__args [2] = new JniArgumentValue (eventCount);
-				__args [3] = new JniArgumentValue (sessionStarted);
-				var __rm = _members.InstanceMethods.InvokeNonvirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::Com.Torvarel.Core.Session> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
-			} finally {
-			}
+			JniArgumentValue* __args = stackalloc JniArgumentValue [4];
+			__args [0] = new JniArgumentValue (id);
+			__args [1] = new JniArgumentValue (lastEventTime);
+			__args [2] = new JniArgumentValue (eventCount);
+			__args [3] = new JniArgumentValue (sessionStarted);
+			var __rm = _members.InstanceMethods.InvokeNonvirtualObjectMethod (__id, this, __args);
+			return global::Java.Lang.Object.GetObject<global::Com.Torvarel.Core.Session> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
 		}
 
 		static readonly JniPeerMembers _members = new XAPeerMembers ("com/torvarel/core/Session", typeof (Session));

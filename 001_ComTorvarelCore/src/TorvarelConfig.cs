@@ -307,8 +307,7 @@ namespace Com.Torvarel.Core
 			get {
 				// Boolean getter calls the Java method each time; no value is cached on the
 				// managed side.
-				var __rm = _members.InstanceMethods.InvokeNonvirtualBooleanMethod ("getDeepLinkTrackingEnabled.()Z", this, null);
-				return __rm;
+				return _members.InstanceMethods.InvokeNonvirtualBooleanMethod ("getDeepLinkTrackingEnabled.()Z", this, null);
 			}
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core']/class[@name='TorvarelConfig']/method[@name='setDeepLinkTrackingEnabled' and count(parameter)=1 and parameter[1][@type='boolean']]"
 			[Register ("setDeepLinkTrackingEnabled", "(Z)V", "")]
@@ -459,8 +458,7 @@ namespace Com.Torvarel.Core
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core']/class[@name='TorvarelConfig']/method[@name='getQrTraceEnabled' and count(parameter)=0]"
 			[Register ("getQrTraceEnabled", "()Z", "")]
 			get {
-				var __rm = _members.InstanceMethods.InvokeNonvirtualBooleanMethod ("getQrTraceEnabled.()Z", this, null);
-				return __rm;
+				return _members.InstanceMethods.InvokeNonvirtualBooleanMethod ("getQrTraceEnabled.()Z", this, null);
 			}
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core']/class[@name='TorvarelConfig']/method[@name='setQrTraceEnabled' and count(parameter)=1 and parameter[1][@type='boolean']]"
 			[Register ("setQrTraceEnabled", "(Z)V", "")]
@@ -512,8 +510,7 @@ namespace Com.Torvarel.Core
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core']/class[@name='TorvarelConfig']/method[@name='getUseRemoteLibrarySettings' and count(parameter)=0]"
 			[Register ("getUseRemoteLibrarySettings", "()Z", "")]
 			get {
-				var __rm = _members.InstanceMethods.InvokeNonvirtualBooleanMethod ("getUseRemoteLibrarySettings.()Z", this, null);
-				return __rm;
+				return _members.InstanceMethods.InvokeNonvirtualBooleanMethod ("getUseRemoteLibrarySettings.()Z", this, null);
 			}
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core']/class[@name='TorvarelConfig']/method[@name='setUseRemoteLibrarySettings' and count(parameter)=1 and parameter[1][@type='boolean']]"
 			[Register ("setUseRemoteLibrarySettings", "(Z)V", "")]

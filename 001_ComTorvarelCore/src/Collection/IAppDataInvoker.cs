@@ -263,8 +263,7 @@ internal class IAppDataInvoker : global::Java.Lang.Object, IAppData {
 		global::Com.Torvarel.Core.Collection.IAppData __this = global::Java.Lang.Object.GetObject<global::Com.Torvarel.Core.Collection.IAppData> (jnienv, native__this, global::Android.Runtime.JniHandleOwnership.DoNotTransfer)!;
 		global::Kotlin.Coroutines.IContinuation continuation = global::Java.Lang.Object.GetObject<global::Kotlin.Coroutines.IContinuation> (native_continuation, global::Android.Runtime.JniHandleOwnership.DoNotTransfer)!;
 		// The result goes back to Java as a new local reference.
-		IntPtr __ret = JNIEnv.ToLocalJniHandle (__this.Collect (continuation));
-		return __ret;
+		return JNIEnv.ToLocalJniHandle (__this.Collect (continuation));
 	}
 #pragma warning restore 0169
 
@@ -281,8 +280,7 @@ internal class IAppDataInvoker : global::Java.Lang.Object, IAppData {
 		JValue* __args = stackalloc JValue [1];
 		// A null continuation reaches Java as a null reference.
 		__args [0] = new JValue (continuation == null ? IntPtr.Zero : ((global::Java.Lang.Object) continuation).Handle);
-		global::Java.Lang.Object __retval = global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (JNIEnv.CallObjectMethod (Handle, id_collect_Lkotlin_coroutines_Continuation_, __args), JniHandleOwnership.TransferLocalRef)!;
-		return __retval;
+		return global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (JNIEnv.CallObjectMethod (Handle, id_collect_Lkotlin_coroutines_Continuation_, __args), JniHandleOwnership.TransferLocalRef)!;
 	}
 
 	static Delegate? cb_getEnabled;

@@ -211,8 +211,7 @@ internal class IConnectivityDataInvoker : global::Java.Lang.Object, IConnectivit
 	{
 		global::Com.Torvarel.Core.Collection.IConnectivityData __this = global::Java.Lang.Object.GetObject<global::Com.Torvarel.Core.Collection.IConnectivityData> (jnienv, native__this, global::Android.Runtime.JniHandleOwnership.DoNotTransfer)!;
 		global::Kotlin.Coroutines.IContinuation continuation = global::Java.Lang.Object.GetObject<global::Kotlin.Coroutines.IContinuation> (native_continuation, global::Android.Runtime.JniHandleOwnership.DoNotTransfer)!;
-		IntPtr __ret = JNIEnv.ToLocalJniHandle (__this.Collect (continuation));
-		return __ret;
+		return JNIEnv.ToLocalJniHandle (__this.Collect (continuation));
 	}
 #pragma warning restore 0169
 
@@ -228,8 +227,7 @@ internal class IConnectivityDataInvoker : global::Java.Lang.Object, IConnectivit
 		JValue* __args = stackalloc JValue [1];
 		// Passing null sends a null Java reference.
 		__args [0] = new JValue (continuation == null ? IntPtr.Zero : ((global::Java.Lang.Object) continuation).Handle);
-		global::Java.Lang.Object __retval = global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (JNIEnv.CallObjectMethod (Handle, id_collect_Lkotlin_coroutines_Continuation_, __args), JniHandleOwnership.TransferLocalRef)!;
-		return __retval;
+		return global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (JNIEnv.CallObjectMethod (Handle, id_collect_Lkotlin_coroutines_Continuation_, __args), JniHandleOwnership.TransferLocalRef)!;
 	}
 
 	static Delegate? cb_getEnabled;

@@ -246,8 +246,7 @@ namespace Com.Torvarel.Core.Events {
 			// A null Java argument maps to a null IDispatch. That is why the parameter is nullable
 			// and is forwarded without a check.
 			global::Com.Torvarel.Dispatcher.IDispatch? dispatch = global::Java.Lang.Object.GetObject<global::Com.Torvarel.Dispatcher.IDispatch> (native_dispatch, JniHandleOwnership.DoNotTransfer);
-			bool __ret = __this.ShouldStart (dispatch);
-			return __ret;
+			return __this.ShouldStart (dispatch);
 		}
 #pragma warning restore 0169
 
@@ -261,8 +260,7 @@ namespace Com.Torvarel.Core.Events {
 			// JValue takes the handle of dispatch, and a null dispatch is passed to Java as a null
 			// reference.
 			__args [0] = new JValue (dispatch);
-			bool __ret = JNIEnv.CallBooleanMethod (Handle, id_shouldStart_Lcom_torvarel_dispatcher_Dispatch_, __args);
-			return __ret;
+			return JNIEnv.CallBooleanMethod (Handle, id_shouldStart_Lcom_torvarel_dispatcher_Dispatch_, __args);
 		}
 
 		static Delegate cb_shouldStop_Lcom_torvarel_dispatcher_Dispatch_;
@@ -278,8 +276,7 @@ namespace Com.Torvarel.Core.Events {
 		{
 			global::Com.Torvarel.Core.Events.IEventTrigger __this = global::Java.Lang.Object.GetObject<global::Com.Torvarel.Core.Events.IEventTrigger> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			global::Com.Torvarel.Dispatcher.IDispatch? dispatch = global::Java.Lang.Object.GetObject<global::Com.Torvarel.Dispatcher.IDispatch> (native_dispatch, JniHandleOwnership.DoNotTransfer);
-			bool __ret = __this.ShouldStop (dispatch);
-			return __ret;
+			return __this.ShouldStop (dispatch);
 		}
 #pragma warning restore 0169
 
@@ -291,8 +288,7 @@ namespace Com.Torvarel.Core.Events {
 				id_shouldStop_Lcom_torvarel_dispatcher_Dispatch_ = JNIEnv.GetMethodID (class_ref, "shouldStop", "(Lcom/torvarel/dispatcher/Dispatch;)Z");
 			JValue* __args = stackalloc JValue [1];
 			__args [0] = new JValue (dispatch);
-			bool __ret = JNIEnv.CallBooleanMethod (Handle, id_shouldStop_Lcom_torvarel_dispatcher_Dispatch_, __args);
-			return __ret;
+			return JNIEnv.CallBooleanMethod (Handle, id_shouldStop_Lcom_torvarel_dispatcher_Dispatch_, __args);
 		}
 
 		/// <summary>
@@ -554,8 +550,7 @@ namespace Com.Torvarel.Core.Events {
 			global::System.Collections.Generic.IDictionary<string, global::Java.Lang.Object?>? data = global::Android.Runtime.JavaDictionary<string, global::Java.Lang.Object?>.FromJniHandle (native_data, JniHandleOwnership.DoNotTransfer)!;
 			// The Long result is converted into a new local reference for Java to receive. A null
 			// result stays a null reference.
-			IntPtr __ret = JNIEnv.ToLocalJniHandle (__this.StartTimedEvent (name!, data!));
-			return __ret;
+			return JNIEnv.ToLocalJniHandle (__this.StartTimedEvent (name!, data!));
 		}
 #pragma warning restore 0169
 
@@ -594,8 +589,7 @@ namespace Com.Torvarel.Core.Events {
 			string? name = JNIEnv.GetString (native_name, JniHandleOwnership.DoNotTransfer)!;
 			// Returns the Long produced by the managed implementation as a fresh local reference.
 			// A null result becomes a null Java reference.
-			IntPtr __ret = JNIEnv.ToLocalJniHandle (__this.StopTimedEvent (name!));
-			return __ret;
+			return JNIEnv.ToLocalJniHandle (__this.StopTimedEvent (name!));
 		}
 #pragma warning restore 0169
 

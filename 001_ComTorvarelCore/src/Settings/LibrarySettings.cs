@@ -119,8 +119,7 @@ namespace Com.Torvarel.Core.Settings
 				const string __id = "getBatching.()Lcom/torvarel/core/settings/Batching;";
 				// GetObject takes over the returned local reference and yields null when the Java
 				// getter returns null, which is why the property type is nullable.
-				global::Com.Torvarel.Core.Settings.Batching __ret = global::Java.Lang.Object.GetObject<global::Com.Torvarel.Core.Settings.Batching> (_members.InstanceMethods.InvokeNonvirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef);
-				return __ret;
+				return global::Java.Lang.Object.GetObject<global::Com.Torvarel.Core.Settings.Batching> (_members.InstanceMethods.InvokeNonvirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core.settings']/class[@name='LibrarySettings']/method[@name='setBatching' and count(parameter)=1 and parameter[1][@type='com.torvarel.core.settings.Batching']]"
@@ -147,8 +146,7 @@ namespace Com.Torvarel.Core.Settings
 			[global::Android.Runtime.Register ("getBatterySaver", "()Z", "")]
 			get {
 				const string __id = "getBatterySaver.()Z";
-				bool __rm = _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
-				return __rm;
+				return _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core.settings']/class[@name='LibrarySettings']/method[@name='setBatterySaver' and count(parameter)=1 and parameter[1][@type='boolean']]"
@@ -167,8 +165,7 @@ namespace Com.Torvarel.Core.Settings
 			[global::Android.Runtime.Register ("getCollectDispatcherEnabled", "()Z", "")]
 			get {
 				const string __id = "getCollectDispatcherEnabled.()Z";
-				bool __rm = _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
-				return __rm;
+				return _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core.settings']/class[@name='LibrarySettings']/method[@name='setCollectDispatcherEnabled' and count(parameter)=1 and parameter[1][@type='boolean']]"
@@ -186,8 +183,7 @@ namespace Com.Torvarel.Core.Settings
 			[global::Android.Runtime.Register ("getDisableLibrary", "()Z", "")]
 			get {
 				const string __id = "getDisableLibrary.()Z";
-				bool __rm = _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
-				return __rm;
+				return _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core.settings']/class[@name='LibrarySettings']/method[@name='setDisableLibrary' and count(parameter)=1 and parameter[1][@type='boolean']]"
@@ -205,8 +201,7 @@ namespace Com.Torvarel.Core.Settings
 			[global::Android.Runtime.Register ("getLogLevel", "()Lcom/torvarel/core/LogLevel;", "")]
 			get {
 				const string __id = "getLogLevel.()Lcom/torvarel/core/LogLevel;";
-				global::Com.Torvarel.Core.LogLevel __ret = global::Java.Lang.Object.GetObject<global::Com.Torvarel.Core.LogLevel> (_members.InstanceMethods.InvokeNonvirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef);
-				return __ret;
+				return global::Java.Lang.Object.GetObject<global::Com.Torvarel.Core.LogLevel> (_members.InstanceMethods.InvokeNonvirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core.settings']/class[@name='LibrarySettings']/method[@name='setLogLevel' and count(parameter)=1 and parameter[1][@type='com.torvarel.core.LogLevel']]"
@@ -230,8 +225,7 @@ namespace Com.Torvarel.Core.Settings
 				const string __id = "getRefreshInterval.()I";
 				// Java int and C# int are both 32-bit signed, so the value passes through
 				// unchanged, including negatives and zero.
-				int __rm = _members.InstanceMethods.InvokeNonvirtualInt32Method (__id, this, null);
-				return __rm;
+				return _members.InstanceMethods.InvokeNonvirtualInt32Method (__id, this, null);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core.settings']/class[@name='LibrarySettings']/method[@name='setRefreshInterval' and count(parameter)=1 and parameter[1][@type='int']]"
@@ -249,8 +243,7 @@ namespace Com.Torvarel.Core.Settings
 			[global::Android.Runtime.Register ("getTagManagementDispatcherEnabled", "()Z", "")]
 			get {
 				const string __id = "getTagManagementDispatcherEnabled.()Z";
-				bool __rm = _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
-				return __rm;
+				return _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core.settings']/class[@name='LibrarySettings']/method[@name='setTagManagementDispatcherEnabled' and count(parameter)=1 and parameter[1][@type='boolean']]"
@@ -268,8 +261,7 @@ namespace Com.Torvarel.Core.Settings
 			[global::Android.Runtime.Register ("getWifiOnly", "()Z", "")]
 			get {
 				const string __id = "getWifiOnly.()Z";
-				bool __rm = _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
-				return __rm;
+				return _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core.settings']/class[@name='LibrarySettings']/method[@name='setWifiOnly' and count(parameter)=1 and parameter[1][@type='boolean']]"
@@ -287,8 +279,7 @@ namespace Com.Torvarel.Core.Settings
 		public unsafe bool Component1 ()
 		{
 			const string __id = "component1.()Z";
-			bool __rm = _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
-			return __rm;
+			return _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core.settings']/class[@name='LibrarySettings']/method[@name='component2' and count(parameter)=0]"
@@ -296,8 +287,7 @@ namespace Com.Torvarel.Core.Settings
 		public unsafe bool Component2 ()
 		{
 			const string __id = "component2.()Z";
-			bool __rm = _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
-			return __rm;
+			return _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core.settings']/class[@name='LibrarySettings']/method[@name='component3' and count(parameter)=0]"
@@ -305,8 +295,7 @@ namespace Com.Torvarel.Core.Settings
 		public unsafe global::Com.Torvarel.Core.Settings.Batching? Component3 ()
 		{
 			const string __id = "component3.()Lcom/torvarel/core/settings/Batching;";
-			global::Com.Torvarel.Core.Settings.Batching __ret = global::Java.Lang.Object.GetObject<global::Com.Torvarel.Core.Settings.Batching> (_members.InstanceMethods.InvokeNonvirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef);
-			return __ret;
+			return global::Java.Lang.Object.GetObject<global::Com.Torvarel.Core.Settings.Batching> (_members.InstanceMethods.InvokeNonvirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef);
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core.settings']/class[@name='LibrarySettings']/method[@name='component4' and count(parameter)=0]"
@@ -314,8 +303,7 @@ namespace Com.Torvarel.Core.Settings
 		public unsafe bool Component4 ()
 		{
 			const string __id = "component4.()Z";
-			bool __rm = _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
-			return __rm;
+			return _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core.settings']/class[@name='LibrarySettings']/method[@name='component5' and count(parameter)=0]"
@@ -323,8 +311,7 @@ namespace Com.Torvarel.Core.Settings
 		public unsafe bool Component5 ()
 		{
 			const string __id = "component5.()Z";
-			bool __rm = _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
-			return __rm;
+			return _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core.settings']/class[@name='LibrarySettings']/method[@name='component6' and count(parameter)=0]"
@@ -332,8 +319,7 @@ namespace Com.Torvarel.Core.Settings
 		public unsafe int Component6 ()
 		{
 			const string __id = "component6.()I";
-			int __rm = _members.InstanceMethods.InvokeNonvirtualInt32Method (__id, this, null);
-			return __rm;
+			return _members.InstanceMethods.InvokeNonvirtualInt32Method (__id, this, null);
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core.settings']/class[@name='LibrarySettings']/method[@name='component7' and count(parameter)=0]"
@@ -341,8 +327,7 @@ namespace Com.Torvarel.Core.Settings
 		public unsafe bool Component7 ()
 		{
 			const string __id = "component7.()Z";
-			bool __rm = _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
-			return __rm;
+			return _members.InstanceMethods.InvokeNonvirtualBooleanMethod (__id, this, null);
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core.settings']/class[@name='LibrarySettings']/method[@name='component8' and count(parameter)=0]"
@@ -350,8 +335,7 @@ namespace Com.Torvarel.Core.Settings
 		public unsafe global::Com.Torvarel.Core.LogLevel? Component8 ()
 		{
 			const string __id = "component8.()Lcom/torvarel/core/LogLevel;";
-			global::Com.Torvarel.Core.LogLevel __ret = global::Java.Lang.Object.GetObject<global::Com.Torvarel.Core.LogLevel> (_members.InstanceMethods.InvokeNonvirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef);
-			return __ret;
+			return global::Java.Lang.Object.GetObject<global::Com.Torvarel.Core.LogLevel> (_members.InstanceMethods.InvokeNonvirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef);
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.torvarel.core.settings']/class[@name='LibrarySettings']/method[@name='copy' and count(parameter)=8 and parameter[1][@type='boolean'] and parameter[2][@type='boolean'] and parameter[3][@type='com.torvarel.core.settings.Batching'] and parameter[4][@type='boolean'] and parameter[5][@type='boolean'] and parameter[6][@type='int'] and parameter[7][@type='boolean'] and parameter[8][@type='com.torvarel.core.LogLevel']]"
@@ -372,8 +356,7 @@ namespace Com.Torvarel.Core.Settings
 				__args [6] = new JniArgumentValue (disableLibrary);
 				__args [7] = new JniArgumentValue ((logLevel == null) ? IntPtr.Zero : ((global::Java.Lang.Object) logLevel).Handle);
 				// The result is wrapped with ownership of the returned local reference.
-				global::Com.Torvarel.Core.Settings.LibrarySettings __ret = global::Java.Lang.Object.GetObject<global::Com.Torvarel.Core.Settings.LibrarySettings> (_members.InstanceMethods.InvokeNonvirtualObjectMethod (__id, this, __args).Handle, JniHandleOwnership.TransferLocalRef);
-				return __ret;
+				return global::Java.Lang.Object.GetObject<global::Com.Torvarel.Core.Settings.LibrarySettings> (_members.InstanceMethods.InvokeNonvirtualObjectMethod (__id, this, __args).Handle, JniHandleOwnership.TransferLocalRef);
 			} finally {
 				// Both reference arguments stay reachable until copy has returned.
 				global::System.GC.KeepAlive (batching);
