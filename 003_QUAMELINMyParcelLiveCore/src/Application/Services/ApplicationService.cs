@@ -227,11 +227,11 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
         private static void SetupOnboardingSlides()
         {
             var existingSlides = GetOnboardingSlides();
-            var updatedSlidesStr = Enumerable.Empty<OnboardingSlide>();
+            var updatedSlides = Enumerable.Empty<OnboardingSlide>();
 
             if (existingSlides == null || !existingSlides.Any())
             {
-                updatedSlidesStr = OnboardingDetails.AllSlides;
+                updatedSlides = OnboardingDetails.AllSlides;
             }
             else
             {
@@ -244,16 +244,16 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
                 {
                     // Union compares instances, not SlideId; newSlides holds only unmatched ids,
                     // so no slide is duplicated.
-                    updatedSlidesStr = existingSlides.Union(newSlides);
+                    updatedSlides = existingSlides.Union(newSlides);
                 }
             }
 
             // Nothing new means the stored value is left untouched.
-            if (!updatedSlidesStr.Any())
+            if (!updatedSlides.Any())
                 return;
 
-            var slides = JsonConvert.SerializeObject(updatedSlidesStr);
-            CrossSettings.Current.AddOrUpdateValue("OnboardingSlides", slides);
+            var updatedSlidesStr = JsonConvert.SerializeObject(updatedSlides);
+            CrossSettings.Current.AddOrUpdateValue("OnboardingSlides", updatedSlidesStr);
         }
 
         #endregion
