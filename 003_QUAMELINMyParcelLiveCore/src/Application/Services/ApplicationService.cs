@@ -28,7 +28,7 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
             // With the default empty string the deserializer yields null, so callers must treat
             // null as "no slides stored yet".
             return JsonConvert.DeserializeObject<List<OnboardingSlide>>(
-                CrossSettings.Current.GetValueOrDefault("OnboardingSlides", string.Empty));
+                CrossSettings.Current.GetValueOrDefault(OnboardingDetails.OnboardingSlidesKey, string.Empty));
         }
 
         // Logged In Status
@@ -137,7 +137,7 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
                 slide.IsDisplayed = true;
 
             var updatedSlidesStr = JsonConvert.SerializeObject(slides);
-            CrossSettings.Current.AddOrUpdateValue("OnboardingSlides", updatedSlidesStr);
+            CrossSettings.Current.AddOrUpdateValue(OnboardingDetails.OnboardingSlidesKey, updatedSlidesStr);
         }
 
         public Task InitializeDbAsync()
@@ -253,7 +253,7 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
                 return;
 
             var updatedSlidesStr = JsonConvert.SerializeObject(updatedSlides);
-            CrossSettings.Current.AddOrUpdateValue("OnboardingSlides", updatedSlidesStr);
+            CrossSettings.Current.AddOrUpdateValue(OnboardingDetails.OnboardingSlidesKey, updatedSlidesStr);
         }
 
         #endregion
