@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using QUAMELIN.MyParcelLive.Core.Application.Interfaces;
 using QUAMELIN.MyParcelLive.Core.Application.Models;
+using QUAMELIN.MyParcelLive.Core.Helpers;
 using QUAMELIN.MyParcelLive.Core.Persistence.Interfaces;
 using QUAMELIN.MyParcelLive.Core.Persistence.Models;
 using QUAMELIN.MyParcelLive.Core.WebServices.Interfaces;
@@ -235,7 +236,7 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
             // If we cant parse the cached items data, then update cache with server items.
             if (!DateTime.TryParseExact(
                 items.First().CachedOn,
-                "u",
+                DateTimeHelper.UniversalSortable,
                 null,
                 System.Globalization.DateTimeStyles.None, out DateTime date))
             {

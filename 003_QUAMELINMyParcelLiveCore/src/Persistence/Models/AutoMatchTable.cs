@@ -1,4 +1,5 @@
 using System;
+using QUAMELIN.MyParcelLive.Core.Helpers;
 using SQLite;
 
 namespace QUAMELIN.MyParcelLive.Core.Persistence.Models
@@ -18,7 +19,7 @@ namespace QUAMELIN.MyParcelLive.Core.Persistence.Models
             Status = status;
             EventDate = eventDate;
             // Stamped in UTC in the "u" format, e.g. "2024-01-05 09:30:00Z".
-            CachedOn = DateTime.UtcNow.ToString("u");
+            CachedOn = DateTime.UtcNow.ToString(DateTimeHelper.UniversalSortable);
         }
 
         public string ParcelId { get; set; }
