@@ -91,11 +91,11 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
         {
             // An empty search string is passed so that every stored entry is returned, not just
             // those matching a filter.
-            List<LastSearchesTable> previousAutoMatchingData = await _lastSearchesRepository.GetAllAsync(string.Empty)
+            List<LastSearchesTable> previousSearches = await _lastSearchesRepository.GetAllAsync(string.Empty)
                 .ConfigureAwait(false);
 
             // Deleting previous instance of search string to override date
-            LastSearchesTable existingSearchItem = previousAutoMatchingData.Find(x => x.Id == item.Id);
+            LastSearchesTable existingSearchItem = previousSearches.Find(x => x.Id == item.Id);
             // Removing and re-adding the row gives it a fresh added-on stamp, so a repeated search
             // moves to the newest position instead of leaving a duplicate Id.
             if (existingSearchItem != null)
