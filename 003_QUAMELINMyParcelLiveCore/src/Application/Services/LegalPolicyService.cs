@@ -87,9 +87,7 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
                 // Sends the stored LastModifiedDate of each policy so the service can return only
                 // what changed.
                 var parameters = await GetParametersAsync();
-                var response = await _dataService.GetLegalPoliciesAsync(parameters, token);
-
-                return response;
+                return await _dataService.GetLegalPoliciesAsync(parameters, token);
             }
             finally
             {

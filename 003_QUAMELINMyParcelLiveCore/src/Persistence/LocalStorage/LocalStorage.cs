@@ -14,9 +14,7 @@ namespace QUAMELIN.MyParcelLive.Core.Persistence.LocalStorage
         {
             try
             {
-                var reference = await SecureStorage.GetAsync(key);
-
-                return reference;
+                return await SecureStorage.GetAsync(key);
             }
             catch (Exception)
             {
