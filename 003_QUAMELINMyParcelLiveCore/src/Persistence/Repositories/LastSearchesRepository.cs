@@ -13,12 +13,12 @@ namespace QUAMELIN.MyParcelLive.Core.Persistence.Repositories
         {
             // An empty search string matches every row; a null one reaches StartsWith, not the
             // empty-string branch.
-            Expression<Func<LastSearchesTable, bool>> containsSearchToken = item => searchString == string.Empty || item.Id.StartsWith(searchString, StringComparison.CurrentCultureIgnoreCase);
+            Expression<Func<LastSearchesTable, bool>> startsWithSearchString = item => searchString == string.Empty || item.Id.StartsWith(searchString, StringComparison.CurrentCultureIgnoreCase);
 
             // Newest searches come first; the prefix filter is applied after the ordering.
             return SafeExecuteAsync(() => Db.Table<LastSearchesTable>()
             .OrderByDescending(x => x.AddedOn)
-            .Where(containsSearchToken)
+            .Where(startsWithSearchString)
             .ToListAsync());
         }
 
