@@ -30,14 +30,14 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices.Models.Mappers
         /// </summary>
         public static ParsedAddress ToDto(this DeliveryAddressItem deliveryAddressItem)
         {
-            var streetAddress = deliveryAddressItem.StreetAddress.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            var streetAddressParts = deliveryAddressItem.StreetAddress.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 
             return new ParsedAddress
             {
                 Postcode = deliveryAddressItem.Postcode,
                 TownCity = deliveryAddressItem.City,
-                StreetName = streetAddress.Length > 1 ? streetAddress[1] : streetAddress.Length == 1 ? streetAddress[0] : string.Empty,
-                HouseNumber = streetAddress.Length > 1 ? streetAddress[0] : string.Empty,
+                StreetName = streetAddressParts.Length > 1 ? streetAddressParts[1] : streetAddressParts.Length == 1 ? streetAddressParts[0] : string.Empty,
+                HouseNumber = streetAddressParts.Length > 1 ? streetAddressParts[0] : string.Empty,
             };
         }
     }
