@@ -35,7 +35,7 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices
             // ApiBaseUrl ends with a slash, so url is passed without a leading one, e.g.
             // "v1.8/UserProfiles/SaveAddress".
             var fullUrl = ApiBaseUrl + url;
-            var request = ConfigureHttpClient (new HttpRequestMessage(HttpMethod.Get, fullUrl), apiKey, authToken);
+            var request = ConfigureRequest (new HttpRequestMessage(HttpMethod.Get, fullUrl), apiKey, authToken);
             return await ReadResponseAsync<TOut>(await HttpClient.SendAsync(request).ConfigureAwait(false)).ConfigureAwait(false);
         }
 
@@ -46,7 +46,7 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices
         public static async Task<TOut> GetWithCustomErrorAsync<TOut>(string url, string apiKey, string authToken)
         {
             var fullUrl = ApiBaseUrl + url;
-            var request = ConfigureHttpClient (new HttpRequestMessage(HttpMethod.Get, fullUrl), apiKey, authToken);
+            var request = ConfigureRequest (new HttpRequestMessage(HttpMethod.Get, fullUrl), apiKey, authToken);
             HttpResponseMessage response = await HttpClient.SendAsync(request).ConfigureAwait(false);
             var responseAsText = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
 
@@ -63,7 +63,7 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices
         {
             var fullUrl = ApiBaseUrl + url;
             var content = new StringContent(GetContentBody(objectToSend), Encoding.UTF8, Strings.HttpContentType);
-            var request = ConfigureHttpClient (new HttpRequestMessage(HttpMethod.Post, fullUrl) { Content = content }, apiKey, authToken);
+            var request = ConfigureRequest (new HttpRequestMessage(HttpMethod.Post, fullUrl) { Content = content }, apiKey, authToken);
             return await ReadResponseAsync<TOut>(await HttpClient.SendAsync(request).ConfigureAwait(false)).ConfigureAwait(false);
         }
 
@@ -71,7 +71,7 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices
         {
             var fullUrl = ApiBaseUrl + url;
             var content = new StringContent(GetContentBody(objectToSend), Encoding.UTF8, Strings.HttpContentType);
-            var request = ConfigureHttpClient (new HttpRequestMessage(HttpMethod.Put, fullUrl) { Content = content }, apiKey, authToken);
+            var request = ConfigureRequest (new HttpRequestMessage(HttpMethod.Put, fullUrl) { Content = content }, apiKey, authToken);
             return await ReadResponseAsync<TOut>(await HttpClient.SendAsync(request).ConfigureAwait(false)).ConfigureAwait(false);
         }
         
@@ -80,7 +80,7 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices
             var fullUrl = ApiBaseUrl + url;
             // The body goes in an explicit request message because HttpClient.DeleteAsync cannot
             // carry content. A null object is sent as an empty body.
-            var message = ConfigureHttpClient (new HttpRequestMessage(HttpMethod.Delete, fullUrl) { Content = new StringContent(GetContentBody(objectToSend), Encoding.UTF8, Strings.HttpContentType) }, apiKey, authToken);
+            var message = ConfigureRequest (new HttpRequestMessage(HttpMethod.Delete, fullUrl) { Content = new StringContent(GetContentBody(objectToSend), Encoding.UTF8, Strings.HttpContentType) }, apiKey, authToken);
             var response = await HttpClient.SendAsync(message).ConfigureAwait(false);
             // Nothing is read from a successful response.
             CheckForServerError(response);
@@ -90,7 +90,7 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices
         /// Sets the headers on the new request itself, never on the shared client: Accept as the
         /// content type, followed by the key and token.
         /// </summary>
-        private static HttpRequestMessage ConfigureHttpClient(HttpRequestMessage request, string apiKey, string authToken)
+        private static HttpRequestMessage ConfigureRequest(HttpRequestMessage request, string apiKey, string authToken)
         {
             request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue(Strings.HttpContentType));
             request.Headers.Add(Strings.APIKeyHeader, apiKey);
