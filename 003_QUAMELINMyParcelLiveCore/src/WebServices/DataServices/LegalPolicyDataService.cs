@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using QUAMELIN.MyParcelLive.Core.Application.Models;
+using QUAMELIN.MyParcelLive.Core.Constants;
 using QUAMELIN.MyParcelLive.Core.Resources.Mock;
 using QUAMELIN.MyParcelLive.Core.WebServices.Interfaces;
 
@@ -28,7 +29,7 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices.DataServices
                 }
 
                 // The parameters are posted as a JSON object.
-                var resource = $"v1.8/LegalPolicies/GetLegalPolicies";
+                var resource = ApiUrlConstants.LegalPoliciesUrl;
                 // The action name must match the repository key for this endpoint exactly as
                 // written.
                 var apiSecret = AppCredentials.GetAPISecret("1.8", "LegalPolicies", "GetLegalPoilicies");

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using QUAMELIN.MyParcelLive.Core.Application.Models;
+using QUAMELIN.MyParcelLive.Core.Constants;
 using QUAMELIN.MyParcelLive.Core.WebServices.Interfaces;
 
 namespace QUAMELIN.MyParcelLive.Core.WebServices.DataServices
@@ -13,7 +14,7 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices.DataServices
         /// </summary>
         public Task<TrackingData> GetTrackingDataForAsync(string trackingNumber, Guid authToken)
         {
-            var resource = $"v1.8/ParcelTracking/GetTrackingData/{trackingNumber}";
+            var resource = string.Format(ApiUrlConstants.GeTrackingDataFor, trackingNumber);
             var apiSecret = AppCredentials.GetAPISecret("1.8", "ParcelTracking", "GetTrackingData");
             return HttpClientWrapper.GetAsync<TrackingData>(resource, apiSecret, authToken.ToString());
         }
@@ -24,7 +25,7 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices.DataServices
         /// </summary>
         public Task<bool> IsMapAvailableForAsync(string trackingNumber, Guid authToken)
         {
-            var resource = $"v1.8/IsMapAvailable/DisplayMap/{trackingNumber}";
+            var resource = string.Format(ApiUrlConstants.IsMapAvailableFor, trackingNumber);
             var apiSecret = AppCredentials.GetAPISecret("1.8", "IsMapAvailable", "DisplayMap");
             return HttpClientWrapper.GetAsync<bool>(resource, apiSecret, authToken.ToString());
         }
@@ -34,7 +35,7 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices.DataServices
         /// </summary>
         public Task<RouteDetails> GetRouteDetailsForAsync(string trackingNumber, Guid authToken)
         {
-            var resource = $"v1.8/GetTrackData/DisplayTracks/{trackingNumber}";
+            var resource = string.Format(ApiUrlConstants.GetRouteDetailsFor, trackingNumber);
             var apiSecret = AppCredentials.GetAPISecret("1.8", "GetTrackData", "DisplayTracks");
             return HttpClientWrapper.GetAsync<RouteDetails>(resource, apiSecret, authToken.ToString());
         }
@@ -45,7 +46,7 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices.DataServices
         /// </summary>
         public Task<List<AutoMatchItem>> GetAutoMatchingItemsAsync(string postcode, string phone, Guid authToken, string email = "")
         {
-            var resource = string.IsNullOrWhiteSpace(email) ? $"v1.8/ParcelTracking/Automatching?postcode={postcode}&phone={Uri.EscapeDataString(phone)}" : $"v1.8/ParcelTracking/Automatching?postcode={postcode}&phone={Uri.EscapeDataString(phone)}&email={Uri.EscapeDataString(email)}";
+            var resource = string.IsNullOrWhiteSpace(email) ? string.Format(ApiUrlConstants.GetAutoMatchingItems, postcode, Uri.EscapeDataString(phone)) : string.Format(ApiUrlConstants.GetAutoMatchingItemsWithEmail, postcode, Uri.EscapeDataString(phone), Uri.EscapeDataString(email));
             var apiSecret = AppCredentials.GetAPISecret("1.8", "ParcelTracking", "Automatching");
             return HttpClientWrapper.GetAsync<List<AutoMatchItem>>(resource, apiSecret, authToken.ToString());
         }

@@ -1,5 +1,7 @@
 using System;
 using System.Threading.Tasks;
+using QUAMELIN.MyParcelLive.Core.Constants;
+using QUAMELIN.MyParcelLive.Core.Helpers;
 using QUAMELIN.MyParcelLive.Core.WebServices.Interfaces;
 using QUAMELIN.MyParcelLive.Core.WebServices.Models;
 
@@ -15,7 +17,7 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices.DataServices
         {
             var secret = AppCredentials.GetAPISecret("1.8", "UserProfiles", "CreateToken");
 
-            return HttpClientWrapper.PostAsync<string, string>("v1.8/UserProfiles/createToken", null, secret, null);
+            return HttpClientWrapper.PostAsync<string, string>(ApiUrlConstants.UserProfileCreateToken, null, secret, null);
         }
 
         public Task<UserDetailsFullAddress> CheckPinAndExistingAccountAsync(string token, string pinCode)
@@ -23,7 +25,7 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices.DataServices
             // The client clock is formatted with local time in yyyyMMddHHmmss form, e.g.
             // 20240131154502 for 31 Jan 15:45:02. Token and PIN go into the query string
             // unescaped.
-            var url = $"v1.8/UserProfiles/CheckPin?token={token}&clientDateTime={DateTime.Now:yyyyMMddHHmmss}&pin={pinCode}";
+            var url = string.Format(ApiUrlConstants.UserProfileCheckPin, token, DateTime.Now.ToString(DateTimeHelper.UrlFriendly), pinCode);
 
             var secret = AppCredentials.GetAPISecret("1.8", "UserProfiles", "CheckPin");
 
@@ -43,12 +45,12 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices.DataServices
         {
             var secret = AppCredentials.GetAPISecret("1.8", "UserProfiles", "CreateProfile");
 
-            return HttpClientWrapper.PostAsync<UserProfileData, UserDetails>("v1.8/UserProfiles/CreateProfile", userDto, secret, authToken.ToString());
+            return HttpClientWrapper.PostAsync<UserProfileData, UserDetails>(ApiUrlConstants.UserProfileCreateBasicUser, userDto, secret, authToken.ToString());
         }
 
         public Task<UserDetails> GetUserDetailsAsync(Guid token)
         {
-            var url = $"v1.8/UserProfiles/GetProfile/{token.ToString()}";
+            var url = string.Format(ApiUrlConstants.UserProfileGetUserData, token);
 
             var secret = AppCredentials.GetAPISecret("1.8", "UserProfiles", "GetProfile");
 
@@ -60,7 +62,7 @@ namespace QUAMELIN.MyParcelLive.Core.WebServices.DataServices
             var secret = AppCredentials.GetAPISecret("1.8", "UserProfiles", "Delete");
 
             // The token travels both in the request body and as the auth argument.
-            return HttpClientWrapper.DeleteAsync<DeleteAccountRequest>("v1.8/UserProfiles/Delete", new DeleteAccountRequest(token), secret, token.ToString());
+            return HttpClientWrapper.DeleteAsync<DeleteAccountRequest>(ApiUrlConstants.DeleteAccount, new DeleteAccountRequest(token), secret, token.ToString());
         }
     }
 }
