@@ -28,7 +28,7 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
             // With the default empty string the deserializer yields null, so callers must treat
             // null as "no slides stored yet".
             return JsonConvert.DeserializeObject<List<OnboardingSlide>>(
-                CrossSettings.Current.GetValueOrDefault("OnboardingSlides", string.Empty));
+                CrossSettings.Current.GetValueOrDefault(OnboardingDetails.OnboardingSlidesKey, string.Empty));
         }
 
         // Logged In Status
@@ -137,7 +137,7 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
                 slide.IsDisplayed = true;
 
             var updatedSlidesStr = JsonConvert.SerializeObject(slides);
-            CrossSettings.Current.AddOrUpdateValue("OnboardingSlides", updatedSlidesStr);
+            CrossSettings.Current.AddOrUpdateValue(OnboardingDetails.OnboardingSlidesKey, updatedSlidesStr);
         }
 
         public Task InitializeDbAsync()
@@ -227,11 +227,11 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
         private static void SetupOnboardingSlides()
         {
             var existingSlides = GetOnboardingSlides();
-            var updatedSlidesStr = Enumerable.Empty<OnboardingSlide>();
+            var updatedSlides = Enumerable.Empty<OnboardingSlide>();
 
             if (existingSlides == null || !existingSlides.Any())
             {
-                updatedSlidesStr = OnboardingDetails.AllSlides;
+                updatedSlides = OnboardingDetails.AllSlides;
             }
             else
             {
@@ -244,16 +244,16 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
                 {
                     // Union compares instances, not SlideId; newSlides holds only unmatched ids,
                     // so no slide is duplicated.
-                    updatedSlidesStr = existingSlides.Union(newSlides);
+                    updatedSlides = existingSlides.Union(newSlides);
                 }
             }
 
             // Nothing new means the stored value is left untouched.
-            if (!updatedSlidesStr.Any())
+            if (!updatedSlides.Any())
                 return;
 
-            var slides = JsonConvert.SerializeObject(updatedSlidesStr);
-            CrossSettings.Current.AddOrUpdateValue("OnboardingSlides", slides);
+            var updatedSlidesStr = JsonConvert.SerializeObject(updatedSlides);
+            CrossSettings.Current.AddOrUpdateValue(OnboardingDetails.OnboardingSlidesKey, updatedSlidesStr);
         }
 
         #endregion

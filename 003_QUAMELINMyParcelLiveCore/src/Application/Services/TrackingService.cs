@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using QUAMELIN.MyParcelLive.Core.Application.Interfaces;
 using QUAMELIN.MyParcelLive.Core.Application.Models;
+using QUAMELIN.MyParcelLive.Core.Helpers;
 using QUAMELIN.MyParcelLive.Core.Persistence.Interfaces;
 using QUAMELIN.MyParcelLive.Core.Persistence.Models;
 using QUAMELIN.MyParcelLive.Core.WebServices.Interfaces;
@@ -90,11 +91,11 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
         {
             // An empty search string is passed so that every stored entry is returned, not just
             // those matching a filter.
-            List<LastSearchesTable> previousAutoMatchingData = await _lastSearchesRepository.GetAllAsync(string.Empty)
+            List<LastSearchesTable> previousSearches = await _lastSearchesRepository.GetAllAsync(string.Empty)
                 .ConfigureAwait(false);
 
             // Deleting previous instance of search string to override date
-            LastSearchesTable existingSearchItem = previousAutoMatchingData.Find(x => x.Id == item.Id);
+            LastSearchesTable existingSearchItem = previousSearches.Find(x => x.Id == item.Id);
             // Removing and re-adding the row gives it a fresh added-on stamp, so a repeated search
             // moves to the newest position instead of leaving a duplicate Id.
             if (existingSearchItem != null)
@@ -235,7 +236,7 @@ namespace QUAMELIN.MyParcelLive.Core.Application.Services
             // If we cant parse the cached items data, then update cache with server items.
             if (!DateTime.TryParseExact(
                 items.First().CachedOn,
-                "u",
+                DateTimeHelper.UniversalSortable,
                 null,
                 System.Globalization.DateTimeStyles.None, out DateTime date))
             {
