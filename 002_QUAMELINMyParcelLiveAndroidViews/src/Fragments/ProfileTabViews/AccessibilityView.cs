@@ -30,12 +30,12 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews
         {
             base.OnCreateView(inflater, container, savedInstanceState);
             // Inflated without a parent; the returned view is attached by the fragment host.
-            var ignore = this.BindingInflate(Resource.Layout.layout_accessibility, null);
-            var actionBar = SetActionBar(ignore);
+            var view = this.BindingInflate(Resource.Layout.layout_accessibility, null);
+            var actionBar = SetActionBar(view);
             _toolbarBackButton = actionBar.FindViewById<RelativeLayout>(Resource.Id.BackButton);
-            _accessibilityButton = ignore.FindViewById<LinearLayout>(Resource.Id.AccessibilityButton);
-            _accessibilityWebView = ignore.FindViewById<WebView>(Resource.Id.accessibilityWebView);
-            _accessibilityImage = ignore.FindViewById<ImageView>(Resource.Id.accessibilityImageView);
+            _accessibilityButton = view.FindViewById<LinearLayout>(Resource.Id.AccessibilityButton);
+            _accessibilityWebView = view.FindViewById<WebView>(Resource.Id.accessibilityWebView);
+            _accessibilityImage = view.FindViewById<ImageView>(Resource.Id.accessibilityImageView);
             // Set in code rather than the layout, so this icon overrides whatever the layout
             // declares.
             _accessibilityImage.SetImageResource(Resource.Drawable.icon_accessible);
@@ -46,7 +46,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews
             // these click bindings.
             CreateWebView();
             bindingSet.Apply();
-            return ignore;
+            return view;
         }
         /// <summary>
         /// Loads the HTML string resource directly, with no base URL, so relative links in it have

@@ -22,8 +22,8 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews
             base.OnCreateView(inflater, container, savedInstanceState);
             // Inflated with no parent, so the view is not attached here; the fragment host
             // attaches the returned view.
-            var ignore = this.BindingInflate(Resource.Layout.layout_edit_last_name, null);
-            var actionBar = SetActionBar(ignore);
+            var view = this.BindingInflate(Resource.Layout.layout_edit_last_name, null);
+            var actionBar = SetActionBar(view);
             var backButton = actionBar.FindViewById<RelativeLayout>(Resource.Id.BackButton);
             var bindingSet = this.CreateBindingSet<EditLastNameView, QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.EditLastNameViewModel>();
             // Binding by property name "Click" means a missing BackButton id in the layout fails
@@ -32,7 +32,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews
             bindingSet.Apply();
             // Hides the tab bar while editing; the profile screen shows it again when it resumes.
             MainView.SetTabHostToInvisible();
-            return ignore;
+            return view;
         }
         LinearLayout SetActionBar(View view)
         {

@@ -19,15 +19,15 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
-            var ignore = this.BindingInflate(Resource.Layout.layout_edit_phone_number, null);
-            var actionBar = SetActionBar(ignore);
+            var view = this.BindingInflate(Resource.Layout.layout_edit_phone_number, null);
+            var actionBar = SetActionBar(view);
             var backButton = actionBar.FindViewById<RelativeLayout>(Resource.Id.BackButton);  
             var bindingSet = this.CreateBindingSet<EditPhoneNumberView, QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.EditPhoneNumberViewModel>();
             bindingSet.Bind(backButton).For("Click").To(vm => vm.NavigateBackToProfileCommand);
             bindingSet.Apply();
             // Hides the tab bar for the editor; ProfileView makes it visible again in OnResume.
             MainView.SetTabHostToInvisible();
-            return ignore;
+            return view;
         }
         LinearLayout SetActionBar(View view)
         {

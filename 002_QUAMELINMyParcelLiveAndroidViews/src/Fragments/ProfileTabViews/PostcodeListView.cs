@@ -22,10 +22,10 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
-            var ignore = this.BindingInflate(Resource.Layout.layout_postcode_list, null);
+            var view = this.BindingInflate(Resource.Layout.layout_postcode_list, null);
 
-            var manualLookupText = ignore.FindViewById<TextView>(Resource.Id.manualLookupText);
-            var actionBar = SetActionBar(ignore);
+            var manualLookupText = view.FindViewById<TextView>(Resource.Id.manualLookupText);
+            var actionBar = SetActionBar(view);
             var linkLayout = actionBar.FindViewById<RelativeLayout>(Resource.Id.LinkLayout);
             var backButton = actionBar.FindViewById<RelativeLayout>(Resource.Id.BackButton);
 
@@ -38,7 +38,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews
             bindingSet.Apply();
             // Registration steps run with the tab bar hidden.
             MainView.SetTabHostToInvisible();
-            return ignore;
+            return view;
         }
 
         LinearLayout SetActionBar(View view)

@@ -26,24 +26,24 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
-            var ignore = this.BindingInflate(Resource.Layout.layout_profile, null);
-            _accountTab = ignore.FindViewById<Button>(Resource.Id.accountTab);
+            var view = this.BindingInflate(Resource.Layout.layout_profile, null);
+            _accountTab = view.FindViewById<Button>(Resource.Id.accountTab);
             // Handlers are added each time the view is created, on freshly inflated buttons, so
             // they do not stack on one instance.
             _accountTab.Click += OnAccountTabClick;
-            _deliveryInfoTab = ignore.FindViewById<Button>(Resource.Id.deliveryInfoTab);
+            _deliveryInfoTab = view.FindViewById<Button>(Resource.Id.deliveryInfoTab);
             _deliveryInfoTab.Click += OnDeliveryInfoTabClick;
             // The font must be loaded before SetActiveTab, which applies it to the account tab.
             GetFont();
             // Account is the default tab, so it starts bold; the delivery tab keeps the layout's
             // own style.
             SetActiveTab();
-            SetActionBar(ignore);
+            SetActionBar(view);
             var bindingSet = this.CreateBindingSet<ProfileView, ProfileViewModel>();
             bindingSet.Apply();
             // Restores the tab bar that editing and registration screens hide.
             MainView.SetTabHostToVisible();
-            return ignore;
+            return view;
         }
         public override void OnResume()
         {

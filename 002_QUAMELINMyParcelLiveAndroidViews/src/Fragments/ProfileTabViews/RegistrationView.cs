@@ -23,13 +23,13 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
-            var ignore = this.BindingInflate(Resource.Layout.layout_registration, null);
-            var actionBar = SetActionBar(ignore);
+            var view = this.BindingInflate(Resource.Layout.layout_registration, null);
+            var actionBar = SetActionBar(view);
             _closeLayout = actionBar.FindViewById<RelativeLayout>(Resource.Id.LinkLayout);
             // Registration runs with the tab bar hidden.
             MainView.SetTabHostToInvisible();
-            SetBindings(ignore);
-            return ignore;
+            SetBindings(view);
+            return view;
         }
 
         LinearLayout SetActionBar(View view)

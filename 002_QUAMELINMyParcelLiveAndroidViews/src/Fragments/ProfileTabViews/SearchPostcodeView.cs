@@ -19,10 +19,10 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
-            var ignore = this.BindingInflate(Resource.Layout.layout_search_postcode, null);
+            var view = this.BindingInflate(Resource.Layout.layout_search_postcode, null);
 
-            var manualLookupText = ignore.FindViewById<TextView>(Resource.Id.manualLookupText);
-            var actionBar = SetActionBar(ignore);
+            var manualLookupText = view.FindViewById<TextView>(Resource.Id.manualLookupText);
+            var actionBar = SetActionBar(view);
             var linkLayout = actionBar.FindViewById<RelativeLayout>(Resource.Id.LinkLayout);
 
             var bindingSet = this.CreateBindingSet<SearchPostcodeView, QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.SearchPostcodeViewModel>();
@@ -32,7 +32,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews
           
             bindingSet.Apply();
             MainView.SetTabHostToInvisible();
-            return ignore;
+            return view;
         }
 
         LinearLayout SetActionBar(View view)
