@@ -23,7 +23,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews
     {
         WebView _accessibilityWebView;
         ImageView _accessibilityImage;
-        string _cookieConsentContent;
+        string _accessibilityContent;
         RelativeLayout _toolbarBackButton;
         LinearLayout _accessibilityButton;
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -54,10 +54,10 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews
         /// </summary>
         void CreateWebView()
         {
-            _cookieConsentContent = Resources.GetString(Resource.String.accessibility_content);
+            _accessibilityContent = Resources.GetString(Resource.String.accessibility_content);
             // JavaScript in the resource content runs only because of this setting.
             _accessibilityWebView.Settings.JavaScriptEnabled = true;
-            _accessibilityWebView.LoadDataWithBaseURL(null, _cookieConsentContent, "text/html", "utf-8", null);
+            _accessibilityWebView.LoadDataWithBaseURL(null, _accessibilityContent, "text/html", "utf-8", null);
         }
         LinearLayout SetActionBar(View view)
         {
