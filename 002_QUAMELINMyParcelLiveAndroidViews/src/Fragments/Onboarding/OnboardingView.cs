@@ -29,8 +29,8 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.Onboarding
             // throw.
             if (_viewPager != null)
             {
-                var sides = GetSides();
-                _viewPager.Adapter = new MvxViewPagerFragmentAdapter(this, SupportFragmentManager, sides);
+                var slides = GetSlides();
+                _viewPager.Adapter = new MvxViewPagerFragmentAdapter(this, SupportFragmentManager, slides);
                 var sliderDot = FindViewById<TabLayout>(Resource.Id.pagerDoticator);
                 // The dots follow the pager, and passing true keeps them in sync when the adapter
                 // data changes.
@@ -42,7 +42,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.Onboarding
         /// Order matters: index 1 must stay the offers slide because MoveToSecondSlide jumps to it.
         /// Each slide gets its own view model instance.
         /// </summary>
-        private static IEnumerable<FragmentInfo> GetSides()
+        private static IEnumerable<FragmentInfo> GetSlides()
         {
             return new List<FragmentInfo> {
                 new FragmentInfo { FragmentType = typeof(OnboardingAutoTrackView), ViewModel = Mvx.IoCProvider.IoCConstruct<OnboardingViewModel>() },
@@ -52,7 +52,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.Onboarding
 
         public void MoveToSecondSlide() 
         {
-            // Smooth scroll to index 1, which is the second entry returned by GetSides.
+            // Smooth scroll to index 1, which is the second entry returned by GetSlides.
             _viewPager.SetCurrentItem(1, true);
         }
     }
