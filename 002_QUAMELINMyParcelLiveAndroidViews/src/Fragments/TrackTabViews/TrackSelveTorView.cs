@@ -51,11 +51,11 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.TrackTabViews
             _rmContentLabel.TextFormatted = Html.FromHtml(Resources.GetString(Resource.String.Track_RMDetails_Body), FromHtmlOptions.ModeLegacy);
 
             _rmWebsiteLabel = view.FindViewById<TextView>(Resource.Id.FrTrackRMDetails_WebsiteLink);
-            var ss = new SpannableString(Resources.GetString(Resource.String.Track_RMDetails_WebsiteText));
+            var websiteText = new SpannableString(Resources.GetString(Resource.String.Track_RMDetails_WebsiteText));
             // Underlining spans the whole string, from 0 to its length, so the label reads as a
             // link; tapping it runs the website command.
-            ss.SetSpan(new UnderlineSpan(), 0, ss.Length(), SpanTypes.ExclusiveExclusive);
-            _rmWebsiteLabel.TextFormatted = ss;
+            websiteText.SetSpan(new UnderlineSpan(), 0, websiteText.Length(), SpanTypes.ExclusiveExclusive);
+            _rmWebsiteLabel.TextFormatted = websiteText;
 
 
             var set = this.CreateBindingSet<TrackSelveTorView, TrackSelveTorViewModel>();
