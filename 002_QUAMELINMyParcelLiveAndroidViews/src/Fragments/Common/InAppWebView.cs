@@ -101,15 +101,15 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.Common
         /// An exact match on the terms link acts like the back button. An exact match on the cookie
         /// link is passed to the view model. Any other link is ignored.
         /// </summary>
-        private void LaunchPolicy(string result)
+        private void LaunchPolicy(string url)
         {
-            if (result.Equals(StringConstants.TermsAndConditionsUrl))
+            if (url.Equals(StringConstants.TermsAndConditionsUrl))
             {
                 _toolbarBackButton.CallOnClick();
             }
-            else if (result.Equals(StringConstants.CookiePolicyUrl))
+            else if (url.Equals(StringConstants.CookiePolicyUrl))
             {
-                ViewModel.NativeUrlCommand.Execute(result);
+                ViewModel.NativeUrlCommand.Execute(url);
             }
         }
     }

@@ -168,8 +168,8 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.LegalViews
         /// <summary>
         /// This method is used to opens the app cookies policy screen.
         /// </summary>
-        /// <param name="result">This is used for url of cookie policy</param>
-        private void LaunchCookiesPolicy(string result)
+        /// <param name="url">This is used for url of cookie policy</param>
+        private void LaunchCookiesPolicy(string url)
         {
             // The intercepted URL is ignored, and the view model decides which policy page to
             // open.

@@ -96,8 +96,8 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.LegalViews
         /// <summary>
         /// This method is used to open QUAMELIN privacy policy.
         /// </summary>
-        /// <param name="result">This is the url of privacy policy.</param>
-        private void LaunchPrivacyPolicy(string result)
+        /// <param name="url">This is the url of privacy policy.</param>
+        private void LaunchPrivacyPolicy(string url)
         {
             // The URL passed in is ignored, and every intercepted link opens the privacy policy.
             ViewModel.LaunchPrivacyPolicyCommand.Execute();
