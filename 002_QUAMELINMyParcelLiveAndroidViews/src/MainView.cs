@@ -261,7 +261,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views
         /// built, whatever OnCreate has done. Example: tag "1" with the send icon and Strings.Send
         /// gives the Send tab.
         /// </summary>
-        private TabHost.TabSpec CreateTabFor(string tabSpec, int imageId, string title)
+        private TabHost.TabSpec CreateTabFor(string tag, int imageId, string title)
         {
             View view = this.BindingInflate(Resource.Layout.CustomTab, null);
             view.FindViewById<ImageView>(Resource.Id.image_icon).SetImageResource(imageId);
@@ -269,9 +269,9 @@ namespace QUAMELIN.MyParcelLive.Android.Views
             TabHost = FindViewById<TabHost>(global::Android.Resource.Id.TabHost);
             TabHost.TabWidget.SetDividerDrawable(null as Drawable);
             TabHost.Setup();
-            TabHost.TabSpec tabs = TabHost.NewTabSpec(tabSpec);
-            tabs.SetIndicator(view);
-            return tabs;
+            TabHost.TabSpec tabSpec = TabHost.NewTabSpec(tag);
+            tabSpec.SetIndicator(view);
+            return tabSpec;
         }
 
         private void OnProprietyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
