@@ -21,6 +21,7 @@ using QUAMELIN.MyParcelLive.Android.Views.Components;
 using QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews;
 using QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab;
 using QUAMELIN.MyParcelLive.Core.Resources;
+using QUAMELIN.MyParcelLive.Core.Constants;
 using QUAMELIN.MyParcelLive.Core.ViewModels.TrackTab;
 using QUAMELIN.MyParcelLive.Core.ViewModels.SendTab;
 using QUAMELIN.MyParcelLive.Core.ViewModels.MoreTabViewModels;
@@ -104,7 +105,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views
                 fragment is MoreView ||
                 fragment is CreateAccountView)
             {
-                TabHost.SetCurrentTabByTag(0.ToString()); 
+                TabHost.SetCurrentTabByTag(((int)TabIdentifier.TrackTab).ToString()); 
             }
             else
             {
@@ -158,19 +159,19 @@ namespace QUAMELIN.MyParcelLive.Android.Views
         /// </summary>
         protected override void AddTabs(Bundle args)
         {
-            AddTab<TrackHomeView>(args, Mvx.IoCProvider.IoCConstruct<TrackHomeViewModel>(), CreateTabFor(0.ToString(), Resource.Drawable.trackTabActive, Strings.Track));
-            AddTab<SendView>(args, Mvx.IoCProvider.IoCConstruct<SendViewModel>(), CreateTabFor(1.ToString(), Resource.Drawable.sendTabActive, Strings.Send));
+            AddTab<TrackHomeView>(args, Mvx.IoCProvider.IoCConstruct<TrackHomeViewModel>(), CreateTabFor(((int)TabIdentifier.TrackTab).ToString(), Resource.Drawable.trackTabActive, Strings.Track));
+            AddTab<SendView>(args, Mvx.IoCProvider.IoCConstruct<SendViewModel>(), CreateTabFor(((int)TabIdentifier.SendTab).ToString(), Resource.Drawable.sendTabActive, Strings.Send));
 
             if (MainViewModel.IsUserLoggedIn())
             {
-                AddTab<ProfileView>(args, Mvx.IoCProvider.IoCConstruct<ProfileViewModel>(), CreateTabFor(2.ToString(), Resource.Drawable.profileTabActive, Strings.Profile));
+                AddTab<ProfileView>(args, Mvx.IoCProvider.IoCConstruct<ProfileViewModel>(), CreateTabFor(((int)TabIdentifier.ProfileTab).ToString(), Resource.Drawable.profileTabActive, Strings.Profile));
             }
             else
             {
-                AddTab<CreateAccountView>(args, Mvx.IoCProvider.IoCConstruct<CreateAccountViewModel>(), CreateTabFor(2.ToString(), Resource.Drawable.profileTabActive, Strings.Profile));
+                AddTab<CreateAccountView>(args, Mvx.IoCProvider.IoCConstruct<CreateAccountViewModel>(), CreateTabFor(((int)TabIdentifier.ProfileTab).ToString(), Resource.Drawable.profileTabActive, Strings.Profile));
             }
 
-            AddTab<MoreView>(args, Mvx.IoCProvider.IoCConstruct<MoreViewModel>(), CreateTabFor(3.ToString(), Resource.Drawable.moreTabActive, Strings.More));
+            AddTab<MoreView>(args, Mvx.IoCProvider.IoCConstruct<MoreViewModel>(), CreateTabFor(((int)TabIdentifier.MoreTab).ToString(), Resource.Drawable.moreTabActive, Strings.More));
         }
         protected async override void OnCreate(Bundle bundle)
         {
@@ -208,7 +209,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views
             {
 
                 // The flag is cleared here so a later OnCreate opens the default tab again.
-                TabHost.SetCurrentTabByTag(2.ToString()); //Opening Profile tab after logging out or deleting account
+                TabHost.SetCurrentTabByTag(((int)TabIdentifier.ProfileTab).ToString()); //Opening Profile tab after logging out or deleting account
                 MainViewModel.ShouldRecreateTabs = false;
             }
 
