@@ -80,8 +80,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Components
                 var uri = global::Android.Net.Uri.Parse(url);
                 var intent = new Intent(Intent.ActionView, uri);
                 // NewTask is required when starting an activity from a non-activity context.
-                var flags = ActivityFlags.NewTask;
-                intent.SetFlags(flags);
+                intent.SetFlags(ActivityFlags.NewTask);
                 _context.ApplicationContext.StartActivity(intent);
             }
             catch { }

@@ -38,10 +38,9 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.LegalViews
                             url += "&" + AdobeManager.AdobeID;
                     }
                 var externalIntent = new global::Android.Content.Intent(global::Android.Content.Intent.ActionView, global::Android.Net.Uri.Parse(url));
-                var newTaskFlag = global::Android.Content.ActivityFlags.NewTask;
                 // A new task flag is needed because the activity is started from the application
                 // context, which has no task.
-                externalIntent.SetFlags(newTaskFlag);
+                externalIntent.SetFlags(global::Android.Content.ActivityFlags.NewTask);
                 view.Context.ApplicationContext.StartActivity(externalIntent);
             }
             else if (url.Contains(StringConstants.PrivacyPolicyUrl) ||

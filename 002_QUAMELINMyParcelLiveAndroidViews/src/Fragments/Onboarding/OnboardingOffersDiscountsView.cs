@@ -13,8 +13,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.Onboarding
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
-            var viewLayout = this.BindingInflate(Resource.Layout.fragment_onboarding_offers_discounts, null);
-            return viewLayout;
+            return this.BindingInflate(Resource.Layout.fragment_onboarding_offers_discounts, null);
         }
     }
 }
