@@ -136,11 +136,11 @@ namespace QUAMELIN.MyParcelLive.Android.Views
         {
             if (ev.Action == MotionEventActions.Down)
             {
-                View v = CurrentFocus;
-                if (v is EditText)
+                View focusedView = CurrentFocus;
+                if (focusedView is EditText)
                 {
                     global::Android.Graphics.Rect outRect = new global::Android.Graphics.Rect();
-                    v.GetGlobalVisibleRect(outRect);
+                    focusedView.GetGlobalVisibleRect(outRect);
 
                     int x = (int)ev.RawX;
                     int y = (int)ev.RawY;
