@@ -21,6 +21,7 @@ using QUAMELIN.MyParcelLive.Android.Views.Components;
 using QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews;
 using QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab;
 using QUAMELIN.MyParcelLive.Core.Resources;
+using QUAMELIN.MyParcelLive.Core.Constants;
 using QUAMELIN.MyParcelLive.Core.ViewModels.TrackTab;
 using QUAMELIN.MyParcelLive.Core.ViewModels.SendTab;
 using QUAMELIN.MyParcelLive.Core.ViewModels.MoreTabViewModels;
@@ -104,7 +105,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views
                 fragment is MoreView ||
                 fragment is CreateAccountView)
             {
-                TabHost.SetCurrentTabByTag(0.ToString()); 
+                TabHost.SetCurrentTabByTag(((int)TabIdentifier.TrackTab).ToString()); 
             }
             else
             {
@@ -135,11 +136,11 @@ namespace QUAMELIN.MyParcelLive.Android.Views
         {
             if (ev.Action == MotionEventActions.Down)
             {
-                View v = CurrentFocus;
-                if (v is EditText)
+                View focusedView = CurrentFocus;
+                if (focusedView is EditText)
                 {
                     global::Android.Graphics.Rect outRect = new global::Android.Graphics.Rect();
-                    v.GetGlobalVisibleRect(outRect);
+                    focusedView.GetGlobalVisibleRect(outRect);
 
                     int x = (int)ev.RawX;
                     int y = (int)ev.RawY;
@@ -158,19 +159,19 @@ namespace QUAMELIN.MyParcelLive.Android.Views
         /// </summary>
         protected override void AddTabs(Bundle args)
         {
-            AddTab<TrackHomeView>(args, Mvx.IoCProvider.IoCConstruct<TrackHomeViewModel>(), CreateTabFor(0.ToString(), Resource.Drawable.trackTabActive, Strings.Track));
-            AddTab<SendView>(args, Mvx.IoCProvider.IoCConstruct<SendViewModel>(), CreateTabFor(1.ToString(), Resource.Drawable.sendTabActive, Strings.Send));
+            AddTab<TrackHomeView>(args, Mvx.IoCProvider.IoCConstruct<TrackHomeViewModel>(), CreateTabFor(((int)TabIdentifier.TrackTab).ToString(), Resource.Drawable.trackTabActive, Strings.Track));
+            AddTab<SendView>(args, Mvx.IoCProvider.IoCConstruct<SendViewModel>(), CreateTabFor(((int)TabIdentifier.SendTab).ToString(), Resource.Drawable.sendTabActive, Strings.Send));
 
             if (MainViewModel.IsUserLoggedIn())
             {
-                AddTab<ProfileView>(args, Mvx.IoCProvider.IoCConstruct<ProfileViewModel>(), CreateTabFor(2.ToString(), Resource.Drawable.profileTabActive, Strings.Profile));
+                AddTab<ProfileView>(args, Mvx.IoCProvider.IoCConstruct<ProfileViewModel>(), CreateTabFor(((int)TabIdentifier.ProfileTab).ToString(), Resource.Drawable.profileTabActive, Strings.Profile));
             }
             else
             {
-                AddTab<CreateAccountView>(args, Mvx.IoCProvider.IoCConstruct<CreateAccountViewModel>(), CreateTabFor(2.ToString(), Resource.Drawable.profileTabActive, Strings.Profile));
+                AddTab<CreateAccountView>(args, Mvx.IoCProvider.IoCConstruct<CreateAccountViewModel>(), CreateTabFor(((int)TabIdentifier.ProfileTab).ToString(), Resource.Drawable.profileTabActive, Strings.Profile));
             }
 
-            AddTab<MoreView>(args, Mvx.IoCProvider.IoCConstruct<MoreViewModel>(), CreateTabFor(3.ToString(), Resource.Drawable.moreTabActive, Strings.More));
+            AddTab<MoreView>(args, Mvx.IoCProvider.IoCConstruct<MoreViewModel>(), CreateTabFor(((int)TabIdentifier.MoreTab).ToString(), Resource.Drawable.moreTabActive, Strings.More));
         }
         protected async override void OnCreate(Bundle bundle)
         {
@@ -208,7 +209,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views
             {
 
                 // The flag is cleared here so a later OnCreate opens the default tab again.
-                TabHost.SetCurrentTabByTag(2.ToString()); //Opening Profile tab after logging out or deleting account
+                TabHost.SetCurrentTabByTag(((int)TabIdentifier.ProfileTab).ToString()); //Opening Profile tab after logging out or deleting account
                 MainViewModel.ShouldRecreateTabs = false;
             }
 
@@ -261,7 +262,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views
         /// built, whatever OnCreate has done. Example: tag "1" with the send icon and Strings.Send
         /// gives the Send tab.
         /// </summary>
-        private TabHost.TabSpec CreateTabFor(string tabSpec, int imageId, string title)
+        private TabHost.TabSpec CreateTabFor(string tag, int imageId, string title)
         {
             View view = this.BindingInflate(Resource.Layout.CustomTab, null);
             view.FindViewById<ImageView>(Resource.Id.image_icon).SetImageResource(imageId);
@@ -269,9 +270,9 @@ namespace QUAMELIN.MyParcelLive.Android.Views
             TabHost = FindViewById<TabHost>(global::Android.Resource.Id.TabHost);
             TabHost.TabWidget.SetDividerDrawable(null as Drawable);
             TabHost.Setup();
-            TabHost.TabSpec tabs = TabHost.NewTabSpec(tabSpec);
-            tabs.SetIndicator(view);
-            return tabs;
+            TabHost.TabSpec tabSpec = TabHost.NewTabSpec(tag);
+            tabSpec.SetIndicator(view);
+            return tabSpec;
         }
 
         private void OnProprietyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)

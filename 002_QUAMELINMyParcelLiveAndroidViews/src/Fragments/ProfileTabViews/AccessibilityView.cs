@@ -23,19 +23,19 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews
     {
         WebView _accessibilityWebView;
         ImageView _accessibilityImage;
-        string _cookieConsentContent;
+        string _accessibilityContent;
         RelativeLayout _toolbarBackButton;
         LinearLayout _accessibilityButton;
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
             // Inflated without a parent; the returned view is attached by the fragment host.
-            var ignore = this.BindingInflate(Resource.Layout.layout_accessibility, null);
-            var actionBar = SetActionBar(ignore);
+            var view = this.BindingInflate(Resource.Layout.layout_accessibility, null);
+            var actionBar = SetActionBar(view);
             _toolbarBackButton = actionBar.FindViewById<RelativeLayout>(Resource.Id.BackButton);
-            _accessibilityButton = ignore.FindViewById<LinearLayout>(Resource.Id.AccessibilityButton);
-            _accessibilityWebView = ignore.FindViewById<WebView>(Resource.Id.accessibilityWebView);
-            _accessibilityImage = ignore.FindViewById<ImageView>(Resource.Id.accessibilityImageView);
+            _accessibilityButton = view.FindViewById<LinearLayout>(Resource.Id.AccessibilityButton);
+            _accessibilityWebView = view.FindViewById<WebView>(Resource.Id.accessibilityWebView);
+            _accessibilityImage = view.FindViewById<ImageView>(Resource.Id.accessibilityImageView);
             // Set in code rather than the layout, so this icon overrides whatever the layout
             // declares.
             _accessibilityImage.SetImageResource(Resource.Drawable.icon_accessible);
@@ -46,7 +46,7 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews
             // these click bindings.
             CreateWebView();
             bindingSet.Apply();
-            return ignore;
+            return view;
         }
         /// <summary>
         /// Loads the HTML string resource directly, with no base URL, so relative links in it have
@@ -54,10 +54,10 @@ namespace QUAMELIN.MyParcelLive.Android.Views.Fragments.ProfileTabViews
         /// </summary>
         void CreateWebView()
         {
-            _cookieConsentContent = Resources.GetString(Resource.String.accessibility_content);
+            _accessibilityContent = Resources.GetString(Resource.String.accessibility_content);
             // JavaScript in the resource content runs only because of this setting.
             _accessibilityWebView.Settings.JavaScriptEnabled = true;
-            _accessibilityWebView.LoadDataWithBaseURL(null, _cookieConsentContent, "text/html", "utf-8", null);
+            _accessibilityWebView.LoadDataWithBaseURL(null, _accessibilityContent, "text/html", "utf-8", null);
         }
         LinearLayout SetActionBar(View view)
         {
