@@ -502,12 +502,12 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.SendTab
             }
         }
 
-        private void SelectCountryItem(CountryListItem obj)
+        private void SelectCountryItem(CountryListItem country)
         {
             // The code is set before the name, so it is already in place when the SendingTo change
             // runs Validate and notifies. A null item throws.
-            SendingToCode = obj.Id.ToString();
-            SendingTo = obj.Name;
+            SendingToCode = country.Id.ToString();
+            SendingTo = country.Name;
         }
 
         public static List<CountryListItem> GetCountryList()
