@@ -444,13 +444,13 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.SendTab
             // 100 x 50 x 40 sorts to 40, 50, 100, giving 100 + 2 * (40 + 50) = 280. That is within
             // both limits. The limit is 500 when SendingTo equals Strings.Default_Sender_Country
             // and 300 otherwise.
-            bool isLTCheck = string.Equals(SendingTo, Strings.Default_Sender_Country) ? (max + (2 * (min + mid)) > 500) : (max + (2 * (min + mid)) > 300);
+            bool isLargerThanMax = string.Equals(SendingTo, Strings.Default_Sender_Country) ? (max + (2 * (min + mid)) > 500) : (max + (2 * (min + mid)) > 300);
 
             // Removes the "Other" error when the parcel is within the limit, and sets it when the
             // parcel is over.
-            UpdateErrorMessages(!isLTCheck, "Other", Strings.MaxDimensions);
+            UpdateErrorMessages(!isLargerThanMax, "Other", Strings.MaxDimensions);
 
-            return isLTCheck;
+            return isLargerThanMax;
         }
 
         private async Task<bool> ValidatePostcodeAsync(string postcode, string propertyName)
@@ -464,7 +464,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.SendTab
 
         private bool ValidateDimensions(string dimension, string propertyName, string errorMessage)
         {
-            var badDimension = false;
+            var isValidDimension = false;
             if (decimal.TryParse(dimension, out var result))
             {
                 if (propertyName == nameof(Weight))
@@ -472,15 +472,15 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.SendTab
                     // True here means the value parsed and is in range. Weight is allowed from
                     // 0.001 to 30, both ends included. Unparsable text stays false and records the
                     // error.
-                    badDimension = result >= 0.001m && result <= 30;
+                    isValidDimension = result >= 0.001m && result <= 30;
                 }
                 else
                 {
-                    badDimension = result >= 0.001m && result <= 999.999m;
+                    isValidDimension = result >= 0.001m && result <= 999.999m;
                 }
             }
-            UpdateErrorMessages(badDimension, propertyName, errorMessage);
-            return (IsFormValid && badDimension);
+            UpdateErrorMessages(isValidDimension, propertyName, errorMessage);
+            return (IsFormValid && isValidDimension);
         }
 
         /// <summary>
