@@ -121,7 +121,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels
             _termsAndConditionDismissed = messenger.SubscribeOnMainThread<TermsAndConditionModalDismissedMessage>(HandleTermsAndConditionDismissed);
             // Handlers for dismissals and consent expiry run on the main thread because they
             // navigate. Tab messages are delivered on the publisher's thread.
-            _tealiumConsentExpired = messenger.SubscribeOnMainThread<TealiumConsentExpiredMessage>(HanldeTealiumConsentExpiry);
+            _tealiumConsentExpired = messenger.SubscribeOnMainThread<TealiumConsentExpiredMessage>(HandleTealiumConsentExpiry);
 
             // Subscribing to the shared CrossConnectivity instance keeps this view model
             // referenced by that event source.
@@ -584,7 +584,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels
             }
         }
 
-        private void HanldeTealiumConsentExpiry(TealiumConsentExpiredMessage message)
+        private void HandleTealiumConsentExpiry(TealiumConsentExpiredMessage message)
         {
             // Not awaited; the modal is shown again whenever consent expires.
             DisplayCookieConsentModalAsync();
