@@ -150,13 +150,13 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels
             {
                 // The probe can take up to the 5 second timeout, and the connection state may
                 // change meanwhile, hence _isOnline is read again below.
-                var host = await IsHostReachable();
+                var isReachable = await IsHostReachable();
 
-                if (_isOnline && !host)
+                if (_isOnline && !isReachable)
                 {
                     await DisplayNoInternetConnDialogAsync(dispatcher).ConfigureAwait(true);
                 }
-                else if (_isOnline && host)
+                else if (_isOnline && isReachable)
                 {
                     await dispatcher.ExecuteOnMainThreadAsync(() =>
                     {
