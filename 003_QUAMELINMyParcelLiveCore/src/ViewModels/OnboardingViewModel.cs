@@ -6,6 +6,7 @@ using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 using QUAMELIN.MyParcelLive.Core.Analytics;
 using QUAMELIN.MyParcelLive.Core.Application.Interfaces;
+using QUAMELIN.MyParcelLive.Core.Application.Models;
 
 #endregion
 
@@ -55,7 +56,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels
             // navigation fails.
             _appService.MarkOnboardingAsSeen();
             // The main screen receives CloseOnboardingScreens as the string "true", not a bool.
-            var bundle = new MvxBundle(new System.Collections.Generic.Dictionary<string, string>() { { "CloseOnboardingScreens", "true" } });
+            var bundle = new MvxBundle(new System.Collections.Generic.Dictionary<string, string>() { { OnboardingDetails.CloseOnboardingSlidesKey, OnboardingDetails.CloseOnboardingSlidesValue } });
             return _navigationService.Navigate<MainViewModel>(bundle);
         }
 
