@@ -9,6 +9,7 @@ using QUAMELIN.MyParcelLive.Core.Analytics;
 using QUAMELIN.MyParcelLive.Core.Analytics.Interfaces;
 using QUAMELIN.MyParcelLive.Core.Application.Exceptions;
 using QUAMELIN.MyParcelLive.Core.Application.Interfaces;
+using QUAMELIN.MyParcelLive.Core.Constants;
 using QUAMELIN.MyParcelLive.Core.Helpers;
 using QUAMELIN.MyParcelLive.Core.ViewModels.Common;
 using QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.PinVerification;
@@ -185,7 +186,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
                 // 4 digit extension, e.g. "01234 567 890" or "+44 20 1234 5678#123".
                 IsFormValid =
                     _phoneNumber.CompliesWith(
-                        "^(((\\+44\\s?\\d{4}|\\(?0\\d{4}\\)?)\\s?\\d{3}\\s?\\d{3})|((\\+44\\s?\\d{3}|\\(?0\\d{3}\\)?)\\s?\\d{3}\\s?\\d{4})|((\\+44\\s?\\d{2}|\\(?0\\d{2}\\)?)\\s?\\d{4}\\s?\\d{4}))(\\s?\\#(\\d{4}|\\d{3}))?$");
+                        RegexPatterns.UkPhonePattern);
                 ShouldDisplayErrorMessage = !IsFormValid;
             }
         }

@@ -179,7 +179,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
                 // Accepts UK numbers starting +44 or 0 in 4+3+3, 3+3+4 or 2+4+4 digit groups, with
                 // optional single spaces and brackets around the 0 prefix, plus an optional # and
                 // a 3 or 4 digit extension, e.g. "01234 567 890" or "+44 20 1234 5678".
-                var isValid = _phoneNumber.CompliesWith("^(((\\+44\\s?\\d{4}|\\(?0\\d{4}\\)?)\\s?\\d{3}\\s?\\d{3})|((\\+44\\s?\\d{3}|\\(?0\\d{3}\\)?)\\s?\\d{3}\\s?\\d{4})|((\\+44\\s?\\d{2}|\\(?0\\d{2}\\)?)\\s?\\d{4}\\s?\\d{4}))(\\s?\\#(\\d{4}|\\d{3}))?$");
+                var isValid = _phoneNumber.CompliesWith(RegexPatterns.UkPhonePattern);
 
                 UpdateErrorMessages(isValid, nameof(PhoneNumber), Strings.InvalidPhoneNumberError);
             }
