@@ -109,14 +109,14 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
             IUserService userService,
             IDialogService dialogService,
             IMvxMainThreadAsyncDispatcher dispatcher,
-            ITealiumManager tealiumMangaer,
+            ITealiumManager tealiumManager,
             IMvxMessenger messenger)
         {
             _navigationService = navigationService;
             _userService = userService;
             _dialogService = dialogService;
             _dispatcher = dispatcher;
-            _tealiumManager = tealiumMangaer;
+            _tealiumManager = tealiumManager;
 
             // Registers this instance as the current registration flow in the shared broker before
             // subscribing to captcha results.
