@@ -52,7 +52,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
             _tealiumManager = tealiumManager;
             // The handler runs on the main thread for every CaptchaVerificationMessage. The token
             // is stored in a field so the subscription stays alive.
-            _receiveToken = messenger.SubscribeOnMainThread<CaptchaVerificationMessage>(ReceiveTokenAsync);
+            _receiveToken = messenger.SubscribeOnMainThread<CaptchaVerificationMessage>(ReceiveToken);
         }
 
         public string ErrorMessage { get; set; } = Strings.InvalidEmailError;
@@ -210,7 +210,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
             IsFormValid = true;
         }
         
-        private void ReceiveTokenAsync(CaptchaVerificationMessage message)
+        private void ReceiveToken(CaptchaVerificationMessage message)
         {
             if(_displayCaptcha)
             {

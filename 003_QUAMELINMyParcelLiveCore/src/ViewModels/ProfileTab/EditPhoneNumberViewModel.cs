@@ -55,7 +55,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
             _tealiumManager = tealiumManager;
             // The subscription only lives while this token is held, so the field keeps the captcha
             // callback alive for the life of the view model.
-            _receiveToken = messenger.SubscribeOnMainThread<CaptchaVerificationMessage>(ReceiveTokenAsync);
+            _receiveToken = messenger.SubscribeOnMainThread<CaptchaVerificationMessage>(ReceiveToken);
 
         }
 
@@ -210,7 +210,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
             IsFormValid = true;
         }
 
-        private void ReceiveTokenAsync(CaptchaVerificationMessage message)
+        private void ReceiveToken(CaptchaVerificationMessage message)
         {
             if (_displayCaptcha)
             {

@@ -125,7 +125,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
             // the token is no longer referenced.
             _receiveToken =
                 messenger.SubscribeOnMainThread<CaptchaVerificationMessage>(
-                    ReceiveTokenAsync);
+                    ReceiveToken);
         }
 
         public override void ViewAppeared()
@@ -299,7 +299,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
             IsFormValid = true;
         }
 
-        private void ReceiveTokenAsync(CaptchaVerificationMessage message)
+        private void ReceiveToken(CaptchaVerificationMessage message)
         {
             // The flag is cleared before registering, so a repeated captcha message for the same
             // display is ignored. Only the registration screen recorded in the broker registers,
