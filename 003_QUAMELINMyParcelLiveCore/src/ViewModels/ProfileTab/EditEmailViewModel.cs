@@ -215,9 +215,8 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
             if(_displayCaptcha)
             {
                 _displayCaptcha = false;
-                string content = message.Content;
                 // The task is not awaited. SaveAsync handles its own exceptions.
-                VerifyCaptcha(content);
+                VerifyCaptcha(message.Content);
             }
         }
     }

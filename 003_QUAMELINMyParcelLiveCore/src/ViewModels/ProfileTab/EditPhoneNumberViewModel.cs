@@ -216,10 +216,9 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
             {
                 // Cleared first so a repeated captcha message cannot trigger a second save.
                 _displayCaptcha = false;
-                string token = message.Content;
                 // Not awaited: the messenger callback is synchronous, so the save runs on without
                 // the caller waiting.
-                VerifyCaptcha(token);
+                VerifyCaptcha(message.Content);
             }
         }
     }

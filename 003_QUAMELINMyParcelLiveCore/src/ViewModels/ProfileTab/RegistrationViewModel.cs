@@ -308,8 +308,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
             if (_displayCaptcha && ProfileDataBroker.RegistrationFlow == this)
             {
                 _displayCaptcha = false;
-                var accessToken = message.Content;
-                VerifyCaptcha(accessToken);
+                VerifyCaptcha(message.Content);
             }
         }
     }
