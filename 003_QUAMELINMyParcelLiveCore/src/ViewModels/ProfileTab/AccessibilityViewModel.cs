@@ -31,7 +31,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
 
         public IMvxCommand NavigateToRmAppCommand
         {
-            get { return new MvxCommand(NavigateToRmAppAsync); }
+            get { return new MvxCommand(NavigateToRmApp); }
         }
 
         #endregion bindable properties
@@ -44,10 +44,9 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
         }
 
         /// <summary>
-        /// Runs synchronously despite its name; it is wrapped in MvxCommand, not MvxAsyncCommand.
         /// Opens the installed app when present, otherwise its store page.
         /// </summary>
-        private void NavigateToRmAppAsync()
+        private void NavigateToRmApp()
         {
             if (_rmTrackingService.IsRMAppInstalled())
                 _rmTrackingService.RedirectToRmApp();
