@@ -101,9 +101,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.Common
         private async Task<string> GetCaptchaHtmlAsync(string fileName)
         {
             var assembly = Assembly.GetExecutingAssembly();
-            var captchaHtmlFileResource = "Captcha.html";
- 
-            captchaHtmlFileResource = assembly.GetManifestResourceNames().Single(str => str.EndsWith(fileName));
+            var captchaHtmlFileResource = assembly.GetManifestResourceNames().Single(str => str.EndsWith(fileName));
             using (var stream = assembly.GetManifestResourceStream(captchaHtmlFileResource))
             using (var reader = new StreamReader(stream))
             {
