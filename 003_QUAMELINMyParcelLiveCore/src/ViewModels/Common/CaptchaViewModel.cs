@@ -101,8 +101,8 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.Common
         private async Task<string> GetCaptchaHtmlAsync(string fileName)
         {
             var assembly = Assembly.GetExecutingAssembly();
-            var captchaHtmlFileResource = assembly.GetManifestResourceNames().Single(str => str.EndsWith(fileName));
-            using (var stream = assembly.GetManifestResourceStream(captchaHtmlFileResource))
+            var resourceName = assembly.GetManifestResourceNames().Single(name => name.EndsWith(fileName));
+            using (var stream = assembly.GetManifestResourceStream(resourceName))
             using (var reader = new StreamReader(stream))
             {
                 return await reader.ReadToEndAsync();
