@@ -144,8 +144,8 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.Legal
         /// This is true while either category is still Unattend. Any accept or reject tap on a
         /// category moves it out of that state.
         /// </summary>
-        private bool ShouldShowError => (PerformanceCookieAccepted == CookieStatus.Unattend ||
-                                         MarketingCookieAccepted == CookieStatus.Unattend) ? true : false;
+        private bool ShouldShowError => PerformanceCookieAccepted == CookieStatus.Unattend ||
+                                        MarketingCookieAccepted == CookieStatus.Unattend;
 
         /// <summary>
         /// The screen opens on the consent panel with both categories Unattend, so Save is refused
