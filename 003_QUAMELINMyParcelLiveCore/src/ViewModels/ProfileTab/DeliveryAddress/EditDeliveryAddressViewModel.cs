@@ -56,12 +56,12 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.DeliveryAddress
             {
                 await Dispatcher.ExecuteOnMainThreadAsync(async () =>
                 {
-                    var confirmationMessage = await DialogService.ShowAsync(Strings.EditAddressModalTitle,
-                                                                            Strings.EditAddressModalMessage,
-                                                                            Strings.Ok).ConfigureAwait(true);
+                    var isConfirmed = await DialogService.ShowAsync(Strings.EditAddressModalTitle,
+                                                                    Strings.EditAddressModalMessage,
+                                                                    Strings.Ok).ConfigureAwait(true);
                     // If the user declines, the page stays open with the new address already
                     // saved.
-                    if (confirmationMessage == true)
+                    if (isConfirmed == true)
                     {
                         try
                         {
