@@ -206,8 +206,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.PreferredPostOfficeVi
 
         private async Task SetSelectedAddressLocationAsync()
         {
-            var postOfficeItem = await AddressService.GetSelectedAddressLocationAsync().ConfigureAwait(false);
-            DeliveryAddressPostOffice = postOfficeItem;
+            DeliveryAddressPostOffice = await AddressService.GetSelectedAddressLocationAsync().ConfigureAwait(false);
         }
 
         public void SelectionChanged(PostOfficeItem selectedItem)
