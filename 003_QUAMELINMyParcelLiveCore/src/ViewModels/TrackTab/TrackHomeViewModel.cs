@@ -243,7 +243,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.TrackTab
         {
             // The "u" format means a universal sortable string such as "2021-03-05 14:07:00Z". If
             // parsing fails, the previous LastAutomatchUpdate text is kept.
-            if (DateTime.TryParseExact(items.First().CachedOn, "u", null, System.Globalization.DateTimeStyles.None, out DateTime cachedOn))
+            if (DateTime.TryParseExact(items.First().CachedOn, DateTimeHelper.UniversalSortable, null, System.Globalization.DateTimeStyles.None, out DateTime cachedOn))
             {
                 // The parsed value is treated as UTC and shown in device-local time.
                 var time = TimeZoneInfo.ConvertTimeFromUtc(cachedOn, TimeZoneInfo.Local);
