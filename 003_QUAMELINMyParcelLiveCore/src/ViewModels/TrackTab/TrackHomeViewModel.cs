@@ -163,8 +163,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.TrackTab
 
         private async Task NavigateToParcelAsync(AutoMatchItem selectedItem)
         {
-            var itemId = selectedItem.Id;
-            await NavigateToSelectedItem(itemId).ConfigureAwait(false);
+            await NavigateToSelectedItem(selectedItem.Id).ConfigureAwait(false);
         }
 
         private Task FindTrackingNumberAsync()
@@ -190,10 +189,9 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.TrackTab
         {
             try
             {
-                var canShowAutoMatchItems = await CanShowAutoMatchItemsAsync().ConfigureAwait(false);
                 // This is stored on the property so the view can tell "not allowed to show" apart
                 // from "allowed but empty".
-                CanShowAutomatchingList = canShowAutoMatchItems;
+                CanShowAutomatchingList = await CanShowAutoMatchItemsAsync().ConfigureAwait(false);
 
                 if (!CanShowAutomatchingList)
                 {
