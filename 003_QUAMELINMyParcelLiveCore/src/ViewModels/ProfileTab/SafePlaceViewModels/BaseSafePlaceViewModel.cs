@@ -48,7 +48,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.SafePlaceViewModels
             _tealiumManager = tealiumManager;
             // The option list is built in the constructor, so Items holds the fixed eight choices
             // before any saved choice is applied.
-            var safePlaceItems = AttributeSafePlaceList();
+            var safePlaceItems = BuildSafePlaceList();
             Items = new MvxObservableCollection<SafePlaceItem>(safePlaceItems);
         }
 
@@ -202,7 +202,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab.SafePlaceViewModels
             SelectionChanged(safePlaceItem);
         }
 
-        private static IEnumerable<SafePlaceItem> AttributeSafePlaceList()
+        private static IEnumerable<SafePlaceItem> BuildSafePlaceList()
         {
             return new List<SafePlaceItem>
             {
