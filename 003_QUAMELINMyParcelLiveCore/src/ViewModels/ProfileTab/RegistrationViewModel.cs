@@ -109,14 +109,14 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
             IUserService userService,
             IDialogService dialogService,
             IMvxMainThreadAsyncDispatcher dispatcher,
-            ITealiumManager tealiumMangaer,
+            ITealiumManager tealiumManager,
             IMvxMessenger messenger)
         {
             _navigationService = navigationService;
             _userService = userService;
             _dialogService = dialogService;
             _dispatcher = dispatcher;
-            _tealiumManager = tealiumMangaer;
+            _tealiumManager = tealiumManager;
 
             // Registers this instance as the current registration flow in the shared broker before
             // subscribing to captcha results.
@@ -125,7 +125,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
             // the token is no longer referenced.
             _receiveToken =
                 messenger.SubscribeOnMainThread<CaptchaVerificationMessage>(
-                    ReceiveTokenAsync);
+                    ReceiveToken);
         }
 
         public override void ViewAppeared()
@@ -179,7 +179,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
                 // Accepts UK numbers starting +44 or 0 in 4+3+3, 3+3+4 or 2+4+4 digit groups, with
                 // optional single spaces and brackets around the 0 prefix, plus an optional # and
                 // a 3 or 4 digit extension, e.g. "01234 567 890" or "+44 20 1234 5678".
-                var isValid = _phoneNumber.CompliesWith("^(((\\+44\\s?\\d{4}|\\(?0\\d{4}\\)?)\\s?\\d{3}\\s?\\d{3})|((\\+44\\s?\\d{3}|\\(?0\\d{3}\\)?)\\s?\\d{3}\\s?\\d{4})|((\\+44\\s?\\d{2}|\\(?0\\d{2}\\)?)\\s?\\d{4}\\s?\\d{4}))(\\s?\\#(\\d{4}|\\d{3}))?$");
+                var isValid = _phoneNumber.CompliesWith(RegexPatterns.UkPhonePattern);
 
                 UpdateErrorMessages(isValid, nameof(PhoneNumber), Strings.InvalidPhoneNumberError);
             }
@@ -299,7 +299,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
             IsFormValid = true;
         }
 
-        private void ReceiveTokenAsync(CaptchaVerificationMessage message)
+        private void ReceiveToken(CaptchaVerificationMessage message)
         {
             // The flag is cleared before registering, so a repeated captcha message for the same
             // display is ignored. Only the registration screen recorded in the broker registers,
@@ -308,8 +308,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.ProfileTab
             if (_displayCaptcha && ProfileDataBroker.RegistrationFlow == this)
             {
                 _displayCaptcha = false;
-                var accessToken = message.Content;
-                VerifyCaptcha(accessToken);
+                VerifyCaptcha(message.Content);
             }
         }
     }

@@ -163,8 +163,7 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.TrackTab
 
         private async Task NavigateToParcelAsync(AutoMatchItem selectedItem)
         {
-            var itemId = selectedItem.Id;
-            await NavigateToSelectedItem(itemId).ConfigureAwait(false);
+            await NavigateToSelectedItem(selectedItem.Id).ConfigureAwait(false);
         }
 
         private Task FindTrackingNumberAsync()
@@ -190,10 +189,9 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.TrackTab
         {
             try
             {
-                var canShowAutoMatchItems = await CanShowAutoMatchItemsAsync().ConfigureAwait(false);
                 // This is stored on the property so the view can tell "not allowed to show" apart
                 // from "allowed but empty".
-                CanShowAutomatchingList = canShowAutoMatchItems;
+                CanShowAutomatchingList = await CanShowAutoMatchItemsAsync().ConfigureAwait(false);
 
                 if (!CanShowAutomatchingList)
                 {
@@ -243,10 +241,10 @@ namespace QUAMELIN.MyParcelLive.Core.ViewModels.TrackTab
         {
             // The "u" format means a universal sortable string such as "2021-03-05 14:07:00Z". If
             // parsing fails, the previous LastAutomatchUpdate text is kept.
-            if (DateTime.TryParseExact(items.First().CachedOn, "u", null, System.Globalization.DateTimeStyles.None, out DateTime res))
+            if (DateTime.TryParseExact(items.First().CachedOn, DateTimeHelper.UniversalSortable, null, System.Globalization.DateTimeStyles.None, out DateTime cachedOn))
             {
                 // The parsed value is treated as UTC and shown in device-local time.
-                var time = TimeZoneInfo.ConvertTimeFromUtc(res, TimeZoneInfo.Local);
+                var time = TimeZoneInfo.ConvertTimeFromUtc(cachedOn, TimeZoneInfo.Local);
                 var timeToString = $"{Strings.AutoMatchLastUpdateTitle} {time:d MMM yyyy H:mm}";
                 var cultureInfo = new System.Globalization.CultureInfo("en-GB", false);
                 var textInfo = cultureInfo.TextInfo;
